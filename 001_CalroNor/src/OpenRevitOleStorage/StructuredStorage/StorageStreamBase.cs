@@ -1,0 +1,25 @@
+using System.IO.Packaging;
+
+namespace OpenRevitOleStorage.StructuredStorage
+{
+  /// <summary>
+  /// Base for a stream inside a compound file. It keeps the StorageInfo that holds the stream.
+  /// </summary>
+  public abstract class StorageStreamBase : StorageBase
+  {
+    private StorageInfo fi = (StorageInfo) null;
+
+    public StorageStreamBase(string fileName, StorageInfo storage)
+      : base(fileName)
+    {
+      this.FileName = fileName;
+      this.Storage = storage;
+    }
+
+    public StorageInfo Storage
+    {
+      get => this.fi;
+      set => this.fi = value;
+    }
+  }
+}
