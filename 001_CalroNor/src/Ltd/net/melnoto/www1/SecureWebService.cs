@@ -77,7 +77,7 @@ namespace CalroNor.Ltd.net.melnoto.www1 {
         private bool useDefaultCredentialsSetExplicitly;
         
         public SecureWebService() {
-            this.Url = "https://contentservice.example/SecureWebService.asmx";
+            this.Url = global::CalroNor.Ltd.Properties.Settings.Default.CalroNor_Ltd_net_melnoto_www1_SecureWebService;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
