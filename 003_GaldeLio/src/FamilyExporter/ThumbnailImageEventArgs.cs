@@ -5,11 +5,11 @@ namespace GaldeLio.FamilyExporter
     /// <summary>
     /// Carries the thumbnail size requested for family export to event handlers.
     /// </summary>
-    public class ThumbnailImagesEventArgs : EventArgs
+    public class ThumbnailImageEventArgs : EventArgs
     {
         public int Size;
 
-        public ThumbnailImagesEventArgs( int size )
+        public ThumbnailImageEventArgs( int size )
             : base()
         {
             Size = size;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.Attributes;
@@ -83,6 +84,7 @@ namespace GaldeLio
         {
             AddMenu(application);
             AddAppDocEvents(application.ControlledApplication);
+            application.DialogBoxShowing += new EventHandler<Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs>(a_DialogBoxShowing);
             m_Sp = null;
             thisApp = this; // static access to this application instance
 
@@ -100,6 +102,7 @@ namespace GaldeLio
             {
                 m_Sp.Close();
             }
+            application.DialogBoxShowing -= new EventHandler<Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs>(a_DialogBoxShowing);
             // If startup failed before AddAppDocEvents ran, m_appDocEvents is null and this call
             // throws.
             RemoveAppDocEvents();
@@ -166,9 +169,10 @@ namespace GaldeLio
             RibbonItem btnOpenSearchPanel = ribbonPanelCalroNor.AddItem(buttonData2);
             ribbonPanelCalroNor.AddSeparator();
 
-            // A stack holds two or three items; the group-load and exporter buttons are built but
-            // not added to the panel.
+            // A stack holds two or three items.
             IList<RibbonItem> tabStackedButtons = ribbonPanelCalroNor.AddStackedItems(LoadFamiliesPushButtonData, updateCSLibButton);
+            ribbonPanelCalroNor.AddSeparator();
+            IList<RibbonItem> tabStackedButtons2 = ribbonPanelCalroNor.AddStackedItems(LoadGroupPushButtonData, familyExporterBtn);
         }
 
         //////////DO NOT DELETE/////////////////////////////////

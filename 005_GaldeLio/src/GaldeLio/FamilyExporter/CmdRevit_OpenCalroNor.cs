@@ -18,6 +18,7 @@ namespace GaldeLio.FamilyExporter
     /// Starts CalroNor unless the current Windows user already has an instance running.
     /// </summary>
     [TransactionAttribute(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
     public class CmdRevit_OpenCalroNor: Autodesk.Revit.UI.IExternalCommand 
     {
         public Result Execute(Autodesk.Revit.UI.ExternalCommandData commandData, ref string message, ElementSet elements)
@@ -92,6 +93,7 @@ namespace GaldeLio.FamilyExporter
                     string fullPath = "";   
                
                     XmlDocument doc = new XmlDocument();
+                    doc.XmlResolver = null;
                     doc.Load(lbMangerFileName);
                     XmlNodeList elemList = doc.GetElementsByTagName("f_l_AppLocation");
                     // If several elements exist, the last one's text is used.

@@ -12,6 +12,7 @@ using Document = Autodesk.Revit.DB.Document;
 namespace GaldeLio.FetchRevitCategories
 {
     [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
     public class CmdRevit_FetchRevitCategories : IExternalCommand
     {
         UIApplication app;
@@ -32,12 +33,14 @@ namespace GaldeLio.FetchRevitCategories
                 {
                     string vstrMessage = vresult;
                     MessageBox.Show(vstrMessage, "CalroNor");
+                    Variables.firstTimeAskingUserToOverwrite = false;
                     return Result.Failed;
                 }
             }
             catch
             {
                 MessageBox.Show("Invalid Licence!", "CalroNor");
+                Variables.firstTimeAskingUserToOverwrite = false;
                 return Result.Failed;
             }
 
@@ -59,7 +62,7 @@ namespace GaldeLio.FetchRevitCategories
                 // Path of the local library file under the user's local application data folder.
                 string appdatafolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\CS\\revitLib.xml";
 
-                DialogResult answer = System.Windows.Forms.MessageBox.Show("Update local library categories For CalroNor Library", "Are you sure you want to fetch the revit categories for you unassigned families?\n\n###IMPORTANT PLEASE CLOSE DOWN ANY OPEN CALRONOR SESSIONS FIRTS###\n\n", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult answer = System.Windows.Forms.MessageBox.Show("Are you sure you want to fetch the revit categories for you unassigned families?\n\n###IMPORTANT PLEASE CLOSE DOWN ANY OPEN CALRONOR SESSIONS FIRTS###\n\n", "Update local library categories For CalroNor Library", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 switch (answer)
                 {
                     case DialogResult.Yes:

@@ -18,6 +18,7 @@ namespace GaldeLio.FetchRevitCategories
     /// inside a transaction the command starts itself.
     /// </summary>
     [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
     public class CmdRevit_SaveFamily : IExternalCommand
     {
         private UIApplication app;
@@ -73,7 +74,7 @@ namespace GaldeLio.FetchRevitCategories
                     endLocation = family.Document.PathName;
                     familyTitle = family.Document.Title;
 
-                    Form1 frmExporter = new Form1(app.Application, doc, endLocation, progDataPath, familyTitle);
+                    FamilyExporter.Form1 frmExporter = new FamilyExporter.Form1(app.Application, doc, endLocation, progDataPath, familyTitle);
 
                 }
                 else
