@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using CalroNor.Platform;
-using CalroNor.Platform.Extensions;
 using CalroNor.Ltd.Properties;
 
 namespace CalroNor

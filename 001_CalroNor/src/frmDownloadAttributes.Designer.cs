@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CalroNor.Widgets;
-using CalroNor.Platform.Extensions;
 using CalroNor.Platform;
 using CalroNor.Ltd.Properties;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CalroNor.Platform;
 using CalroNor.Widgets;
-using CalroNor.Platform.Extensions;
 using CalroNor.Ltd.Properties;
 
 namespace CalroNor

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using CalroNor.Platform;
 using CalroNor.Widgets;
-using CalroNor.Platform.Extensions;
 using CalroNor.Ltd.Properties;
 
 

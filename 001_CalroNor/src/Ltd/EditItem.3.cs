@@ -657,7 +657,7 @@ namespace CalroNor.Ltd
                 if (!root.BaseRoot.StreamExists(StreamName))
                     throw new NotSupportedException(string.Format("File doesn't contain {0} stream", StreamName));
 
-               System.IO.Packaging.StreamInfo p =  root.BaseRoot.GetStreamInfo(StreamName);
+               var p =  root.BaseRoot.GetStreamInfo(StreamName);
 
                 using (var stream = p.GetStream(FileMode.Open, FileAccess.Read))
                 {

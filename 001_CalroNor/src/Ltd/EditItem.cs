@@ -18,12 +18,15 @@ namespace CalroNor.Ltd
     {
         private const string StreamName = "BasicFileInfo";
         System.Windows.Forms.DataGridView dg;
+        System.Windows.Forms.DataGridView dataGrid => dg;
         public string csUser = "YOUR_CS_USER";
         public string csPassword = "YOUR_CS_PASSWORD";
         private int counter;
         System.Collections.Hashtable _dc;
+        System.Collections.Hashtable columnIndexMap => _dc;
         bool isCL = false;
-        string fP;
+        bool isCentralLibrary => isCL;
+        string filePath;
         string uId;
         string fName;
         string lName;
@@ -31,14 +34,15 @@ namespace CalroNor.Ltd
         string userRole; string eAddress;
         string comp;
         System.Data.DataSet catsD;
-        System.Data.DataSet dsC;
-        System.Data.DataSet dsL;
+        System.Data.DataSet centralDataSet;
+        System.Data.DataSet localDataSet;
         System.Data.DataTable dtCats;
-        string lFP;
-        string cFP;
+        string localFilePath;
+        string centralFilePath;
         System.Collections.Hashtable cN;
         ArrayList arrRows = new ArrayList();
         bool iRO;
+        bool isReadOnly => iRO;
         string downLoadsf;
         string xmlPath;
         System.Windows.Forms.BindingSource bsFams;
@@ -79,6 +83,7 @@ namespace CalroNor.Ltd
         private System.Windows.Forms.CheckBox ckBSize;
         private System.Windows.Forms.CheckBox ckBRating;
         private System.Windows.Forms.ComboBox cbCat;
+        private System.Windows.Forms.ComboBox categoryComboBox => cbCat;
         private System.Windows.Forms.Button btnTypeCatalog;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.CheckBox chkComments;
@@ -163,11 +168,11 @@ namespace CalroNor.Ltd
             }
             // iRO is assigned a second time with the same value, so this line changes nothing.
             this.iRO = isReadOnly;
-            this.lFP = localFP;
-            this.cFP = centralFP;
+            this.localFilePath = localFP;
+            this.centralFilePath = centralFP;
             this.dtCats = catsDT;
-            this.dsC = dsCentral;
-            this.dsL = dsLocal;
+            this.centralDataSet = dsCentral;
+            this.localDataSet = dsLocal;
             this.centralFileStore = centralFileStorepath;
             this.userRole = uR;
             this.fName = firstName;
@@ -176,7 +181,7 @@ namespace CalroNor.Ltd
             _dc = _dataColumns2;
             this.catsD = catsDs;
             this.isCL = isCentralLib;
-            this.fP = filePath;
+            this.filePath = filePath;
             this.uId = userId;
             this.cN = columnNames;
             System.Data.DataTable dt = catsDs.Tables[0];
@@ -828,18 +833,6 @@ namespace CalroNor.Ltd
 
         public event ThumbnailImageEventHandler OnImageSizeChanged;
         private static int _thumbWidth;
-        /// <summary>
-        /// Cancels any attempt to switch to the tab at index 3. It is attached only in standalone
-        /// mode.
-        /// </summary>
-        private void DisableTab_Selecting(object sender, TabControlCancelEventArgs e)
-        {
-            if (e.TabPageIndex == 3)
-            {
-                e.Cancel = true;
-            }
-        }
-
         private ImageViewer m_ActiveImageViewer;
 
         private ThumbnailController m_Controller;

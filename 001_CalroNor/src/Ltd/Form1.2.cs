@@ -10,8 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using CalroNor.Ltd.Properties;
-using CalroNor.Ltd.Classes;
-using CalroNor.Ltd.Extensions;
 using System.Security.Principal;
 using System.Data.SqlClient;
 

@@ -749,7 +749,9 @@ namespace CalroNor.Ltd
                     view = new DataView();
                 }
 
+                string rowFilter = view.RowFilter; // Mono's BindingSource clears it on binding
                 this.bsFamilies.DataSource = view;
+                view.RowFilter = rowFilter;
                 this.dataGridView2.DataSource = this.bsFamilies;
 
 

@@ -13,8 +13,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
-using TreeViewProviderDLL;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
@@ -796,6 +794,7 @@ namespace CalroNor.Ltd
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
+            m_Controller.CancelScanning = true;
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ using System.Diagnostics;
 using System.Xml.Serialization;
 using System.Net;
 using System.Diagnostics.CodeAnalysis;
+using GaldeLio.FamilyExporter;
 
 
 namespace CalroNor.Ltd

@@ -13,7 +13,6 @@ namespace CalroNor.Ltd {
     using System.Net;
     using System.Text.RegularExpressions;
     using Microsoft.WindowsAPICodePack.Shell;
-    using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
     using System.Threading;
     using System.Drawing;
     using DSOFile;

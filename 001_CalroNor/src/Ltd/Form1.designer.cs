@@ -5,15 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using CalroNor.Ltd.Images;
 using CalroNor.Ltd.Properties;
-using CalroNor.Ltd.Service;
-using CalroNor.Ltd.Tools;
 using Ionic.Zip;
-using CalroNor.Ltd.Helper;
 using System.Diagnostics;
 using System.Reflection;
-using ItemMonitor.Service;
 using System.Web;
 
 namespace CalroNor.Ltd

@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using System.Linq;
 
 
-using GaldeLio.FamilyExporter;
 
 namespace CalroNor.Ltd
 {
@@ -21,7 +20,7 @@ namespace CalroNor.Ltd
         #region Variables
         private DataView dv;
         private System.ComponentModel.BackgroundWorker backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
-        private static string xmlPath = "C:\\\\CS Templates";
+        private static string xmlPath = Path.GetDirectoryName(typeof(AdvancedSearch).Assembly.Location);
         private string advancedRowFilter;
         private string viewFilterStr = "";
         private string viewQueryStr = "";
@@ -38,7 +37,12 @@ namespace CalroNor.Ltd
         private DataTable dtAllCats = new DataTable();
         private DataColumn[] keyColumns;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-        private GaldeLio.FamilyExporter.SearchPallete f1;
+        private Form1 f1;
+        private ThumbnailController m_Controller;
+        private DataGridView dataGridView2;
+        private Label numRowsLbl;
+        private BindingSource bsFamilies;
+        private string currentGrid;
 
         #region event BackgroundWorkFinished
         private event EventHandler BackgroundWorkFinished;
@@ -103,11 +107,13 @@ namespace CalroNor.Ltd
         private System.ComponentModel.Container components = null;
 
         public AdvancedSearch(
-            GaldeLio.FamilyExporter.SearchPallete for1,
-            DataSet dsCentral,
+            Form1 for1, bool isStandalone, string firstName, string lastName, TreeView treeView1,
+            string currentView, bool isCentralLib, string localFilePath,
+            DataSet dsCentral, DataSet dsFamilies, DataSet dsCentralSecondaryFamilies,
+            DataGridView dg2, string curGrid,
             System.Windows.Forms.FlowLayoutPanel flp,
-            ThumbnailController m_cont,
-            DataView dg2)
+            ThumbnailController m_cont, long numRows, Label numLbl, bool blockImageRefresh,
+            BindingSource bs)
         {
             //
             // Required for Windows Form Designer support
@@ -143,7 +149,11 @@ namespace CalroNor.Ltd
             cbKeywords.SelectedIndex = 0;
             f1 = for1;
             flowLayoutPanel1 = flp;
-            dv = dg2;
+            dataGridView2 = dg2;
+            m_Controller = m_cont;
+            numRowsLbl = numLbl;
+            bsFamilies = bs;
+            currentGrid = curGrid;
             dsCentralFamilies = dsCentral;
             // create the dataset for the category listbox
             string path1 = xmlPath + "\\revitCategories.xml";
@@ -185,19 +195,24 @@ namespace CalroNor.Ltd
             progressBar1.Value = 0;
             this.button4.Enabled = true;
             this.lblStatus.Text = "Search Complete!";
+            string rowFilter = dv.RowFilter;
+            bsFamilies.DataSource = dv;
+            dataGridView2.DataSource = bsFamilies;
+            dv.RowFilter = rowFilter;
             // clearing the tab pages for an updated search
-            f1.flowLayoutPanel1.Controls.Clear();
+            flowLayoutPanel1.Controls.Clear();
             // reset of the thumbnailcontroller
-            f1.m_Controller.RowIndexStart = 0;
+            m_Controller.RowIndexStart = 0;
             // The controller is reset to the first row and a single interval before the view is
             // loaded again, so the thumbnails start from the top.
-            f1.m_Controller.NumberOfIntervals = 1;
-            AddFolder();
+            m_Controller.NumberOfIntervals = 1;
+            if (currentGrid == "image")
+                AddFolder();
 
             // now bringing the flowlayoutpanel to the front again
-            f1.flowLayoutPanel1.BringToFront();
+            (currentGrid == "image" ? (Control)flowLayoutPanel1 : dataGridView2).BringToFront();
             int numRows = dv.Count;
-            f1.numRows.Text = (numRows + " Library items");
+            numRowsLbl.Text = (numRows + " Library items");
         }
 
         /// <summary>
@@ -205,7 +220,7 @@ namespace CalroNor.Ltd
         /// </summary>
         public void AddFolder()
         {
-            f1.m_Controller.AddFolder(dv);
+            m_Controller.AddFolder(dataGridView2);
             this.btnCancel.Enabled = true;
         }
 
@@ -228,7 +243,7 @@ namespace CalroNor.Ltd
         /// <param name="e"></param>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A cancelled run still raises BackgroundWorkFinished, so the palette is refreshed
+            // A cancelled run still raises BackgroundWorkFinished, so the main window is refreshed
             // either way.
             if (e.Cancelled == true)
             {
@@ -523,16 +538,21 @@ namespace CalroNor.Ltd
             }
             else
             {
-                f1.flowLayoutPanel1.Controls.Clear();
+                string rowFilter = dv.RowFilter;
+                bsFamilies.DataSource = dv;
+                dataGridView2.DataSource = bsFamilies;
+                dv.RowFilter = rowFilter;
+                flowLayoutPanel1.Controls.Clear();
                 // reset of the thumbnailcontroller
-                f1.m_Controller.RowIndexStart = 0;
-                f1.m_Controller.NumberOfIntervals = 1;
-                AddFolder();
+                m_Controller.RowIndexStart = 0;
+                m_Controller.NumberOfIntervals = 1;
+                if (currentGrid == "image")
+                    AddFolder();
 
                 // now bringing the flowlayoutpanel to the front again
-                f1.flowLayoutPanel1.BringToFront();
+                (currentGrid == "image" ? (Control)flowLayoutPanel1 : dataGridView2).BringToFront();
                 int numRows = dv.Count;
-                f1.numRows.Text = (numRows + " Library items");
+                numRowsLbl.Text = (numRows + " Library items");
             }
         }
 
@@ -582,12 +602,11 @@ namespace CalroNor.Ltd
                 errorProvider1.SetError(txtBParameterType, string.Empty);
             }
 
-            // The palette is made at least 640 high so the results panel fits.
+            // The main window is made at least 640 high so the results fit.
             if (f1.Height < 640)
             {
                 f1.Height = 640;
             }
-            f1.panel2.Visible = true;
 
 
             // for searching
@@ -730,7 +749,7 @@ namespace CalroNor.Ltd
 
             this.dv = new DataView();
             dv = null;
-            dv = dsCentralFamilies.Tables[0].DefaultView;
+            dv = new DataView(dsCentralFamilies.Tables[0]);
             // Results are listed with the highest c_Id first.
             dv.Sort = "c_Id DESC";
             dv.RowFilter = "";
@@ -870,10 +889,9 @@ namespace CalroNor.Ltd
             // these will be used for querying the text and xml files for the data
             advancedRowFilter = "";
             matchFound = false;
-            f1.dv = dv;
 
             // Type files are scanned in the background only when some parameter text is given.
-            // Otherwise the palette is refreshed at once with the category and keyword filter.
+            // Otherwise the main window is refreshed at once with the category and keyword filter.
             if ((this.txtBParameterName.Text.Length > 0 || this.txtBParameterType.Text.Length > 0 || this.txtBParameterValue.Text.Length > 0) && (this.chkIncludeTypeParameters.Checked == true || this.chkIncludeTypeCat.Checked == true))
             {
                 this.lblStatus.Text = "Reading Parameters...";
@@ -1224,10 +1242,9 @@ namespace CalroNor.Ltd
 
         private void AdvancedSearch_Load(object sender, EventArgs e)
         {
-            // The dialog sits at the top edge, just left of the palette, which is at the right of
-            // the screen. Example: right edge 1920, width 532, palette width 400 gives Left 988.
-            this.Left = Screen.PrimaryScreen.WorkingArea.Right - (this.Width + f1.Width);
-            this.Top = 0;
+            // The dialog sits at the top right corner of the main window.
+            this.Left = f1.Right - this.Width;
+            this.Top = f1.Top;
         }
 
         private void chkIncludeTypeCat_CheckedChanged(object sender, EventArgs e)
