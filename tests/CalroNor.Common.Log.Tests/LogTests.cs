@@ -43,16 +43,17 @@ namespace CalroNor.Common.Log.Tests
             Assert.EndsWith(",Null,Warning,none", File.ReadAllText(path).TrimEnd());
         }
 
-        [Fact]
-        public void Factory_UnusablePathFallsBackToTheDefaultLog()
+        [Theory]
+        [InlineData("/sys/calronor-log-test/app.log")] // unwritable: UnauthorizedAccessException
+        [InlineData("bad\0name.log")]                  // illegal character: ArgumentException
+        public void Factory_UnusablePathFallsBackToTheDefaultLog(string path)
         {
-            // A path the file system refuses (an illegal character) is replaced by the default log.
-            var factory = new FileTextLogFactory(_folder + "/bad\0name.log");
+            var factory = new FileTextLogFactory(path);
 
-            factory.Log(typeof(LogTests)).Message(StatusType.Debug, "fallback " + _folder);
+            factory.Log(typeof(LogTests)).Message(StatusType.Debug, "fallback " + _folder + path.Length);
 
             string fallback = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"Cylato\logs\Cylato.Common.Domain.log");
-            Assert.Contains("fallback " + _folder, File.ReadAllText(fallback));
+            Assert.Contains("fallback " + _folder + path.Length, File.ReadAllText(fallback));
         }
     }
 }
