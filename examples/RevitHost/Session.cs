@@ -106,6 +106,22 @@ namespace RevitHost
             return result;
         }
 
+        /// <summary>Calls add-in code outside a command (what a command runs after its licence check), watching its dialogs as Run does.</summary>
+        public void Call(Action call)
+        {
+            var watch = new Timer { Interval = 200 };
+            watch.Tick += Watch;
+            watch.Start();
+            try
+            {
+                call();
+            }
+            finally
+            {
+                watch.Dispose();
+            }
+        }
+
         private void Watch(object sender, EventArgs e)
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && m_seen.Add(f)).ToList())

@@ -1,6 +1,6 @@
 // Stand-in of the Revit API (RevitAPI.dll): Document, kept in memory and stored in a plain XML file (see README):
 // <Document Kind="Project|Family" [Title] [Path]> <Category Name>..</Category> <View Name Type/>
-//   <Family Name Category [Host] [InPlace] [Editable] [File]> <Type Name> <Param Name [Type] Value/> </Type> </Family> </Document>
+//   <Family Name Category [Host] [InPlace] [Editable] [File]> <Type Name> <Param Name [Type] Value/> </Type> </Family> <Instance Family Type/> </Document>
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,7 +56,8 @@ namespace Autodesk.Revit.DB
                 Settings.Categories.Map.Values.Select(WriteCategory),
                 Elements.OfType<View>().Select(v => new XElement("View", new XAttribute("Name", v.Name), new XAttribute("Type", v.ViewType))),
                 IsFamilyDocument ? WriteFamily(OwnerFamily) : null,
-                Families.Select(WriteFamily));
+                Families.Select(WriteFamily),
+                Elements.OfType<FamilyInstance>().Select(i => new XElement("Instance", new XAttribute("Family", i.Symbol.Family.Name), new XAttribute("Type", i.Symbol.Name))));
         }
 
         internal void FromXml(XElement root, string baseDir = null)
@@ -89,6 +90,23 @@ namespace Autodesk.Revit.DB
                 else Add(f, f.Name);
             }
             if (IsFamilyDocument && OwnerFamily == null) throw new InvalidDataException("A family document needs its family.");
+            foreach (XElement ie in root.Elements("Instance"))
+                Place(Families.First(f => f.Name == (string)ie.Attribute("Family")).Symbols.Items.First(s => s.Name == (string)ie.Attribute("Type")));
+        }
+
+        internal FamilyInstance Place(FamilySymbol symbol)
+        {
+            if (symbol == null || symbol.Document != this) throw new ArgumentException("The type is not loaded in this document.");
+            return Add(new FamilyInstance { Symbol = symbol }, symbol.Name);
+        }
+
+        /// <summary>Writes a DWF stand-in (an XML list of the exported views) as folder\name.dwf.</summary>
+        public bool Export(string folder, string name, ViewSet views, DWFExportOptions options)
+        {
+            if (views == null || views.IsEmpty || !Directory.Exists(folder)) return false;
+            new XDocument(new XElement("DWF", new XAttribute("Document", Title), views.Cast<View>().Select(v =>
+                new XElement("Sheet", new XAttribute("View", v.Name), new XAttribute("Type", v.ViewType))))).Save(Path.Combine(folder, name + ".dwf"));
+            return true;
         }
 
         private T Add<T>(T e, string name) where T : Element

@@ -52,6 +52,13 @@ namespace Autodesk.Revit.DB
         public Family Family { get; internal set; }
     }
 
+    public class FamilyInstance : Element
+    {
+        public FamilySymbol Symbol { get; internal set; }
+    }
+
+    public class DWFExportOptions { }
+
     public class FamilySymbolSet : IEnumerable
     {
         internal readonly List<FamilySymbol> Items = new List<FamilySymbol>();

@@ -69,6 +69,13 @@ namespace Autodesk.Revit.UI
         internal UIDocument(UIApplication app, Document doc) { Application = app; Document = doc; }
         public UIApplication Application { get; }
         public Document Document { get; }
+
+        /// <summary>With no user here, the placement is one instance of the type (one click, then Esc).</summary>
+        public void PromptForFamilyInstancePlacement(FamilySymbol familySymbol)
+        {
+            if (Document.IsModifiable) throw new InvalidOperationException("The placement cannot start while a transaction is open.");
+            Document.Place(familySymbol);
+        }
     }
 
     public class UIControlledApplication

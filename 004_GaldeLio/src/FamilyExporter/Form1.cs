@@ -13,10 +13,11 @@ using System.Data;
 using System.Linq;
 using System.Threading; 
 using System.Text; 
+using System.Text.RegularExpressions;
 
 namespace GaldeLio.FamilyExporter
 {
-    public class Form1 : System.Windows.Forms.Form
+    public partial class Form1 : System.Windows.Forms.Form
     {
         protected override void Dispose(bool disposing)
         {
@@ -267,7 +268,7 @@ namespace GaldeLio.FamilyExporter
                 if (result1 == DialogResult.Cancel)
                 {
                     Variables.firstTimeAskingUserToOverwrite = false;
-                    return Autodesk.Revit.UI.Result.Failed;
+                    return Autodesk.Revit.UI.Result.Cancelled;
                 }
 
                 DateTime dt = System.DateTime.Now;
@@ -390,7 +391,7 @@ namespace GaldeLio.FamilyExporter
             }
             catch (Exception ex)
             {
-                MessageBox.Show(errorMessages + "Exception caught " + ex.Message, "Errors!");
+                MessageBox.Show(errorMessages += "Exception caught " + ex.Message, "Errors!");
             }
             finally
             {
@@ -398,15 +399,16 @@ namespace GaldeLio.FamilyExporter
                 lblProgress.Visible = false;
             }
             SuccessForm success;
-            // The success form opens even when some or all families failed. Failures show up only
-            // in the earlier "Errors!" message box.
-            success = new SuccessForm(path);
-            success.Show();
+            // The success form opens only when every ticked family was exported; failures are in
+            // the earlier "Errors!" message box.
+            if (errorMessages.Length == 0)
+            {
+                success = new SuccessForm(path);
+                success.Show();
+            }
             Close();
             Variables.firstTimeAskingUserToOverwrite = false;
-            // The method returns Failed on every path, so callers cannot use the result to tell
-            // success from failure.
-            return Autodesk.Revit.UI.Result.Failed;
+            return errorMessages.Length == 0 ? Autodesk.Revit.UI.Result.Succeeded : Autodesk.Revit.UI.Result.Failed;
         }
 
         public UIApplication loadData(UIApplication app)
@@ -447,7 +449,7 @@ namespace GaldeLio.FamilyExporter
             _countWanted = nullItems.Count;
             foreach (Family f in fwc)
             {
-                if (0 < f.Symbols.Size)
+                if (0 < f.Symbols.Size && !f.IsInPlace && f.IsEditable)
                 {
                     string _T = f.Name;
                     Autodesk.Revit.DB.Category _C = f.FamilyCategory;
@@ -801,31 +803,30 @@ namespace GaldeLio.FamilyExporter
                     //get last id and increment for next record
                     XElement xml = XElement.Load(lp);
                     // Reads the highest existing f_Id from the library file and uses the next
-                    // number for the new row. Last() takes the id in document order, not the
-                    // largest value. It throws when the library has no f_Id element yet, and the
+                    // number for the new row. It throws when the library has no f_Id element yet, and the
                     // outer catch then reports that the family was not added.
                     _ID = Convert.ToInt64(
                         XElement
                         .Parse(xml.ToString())                       
                         .DescendantsAndSelf("families")
                         .Descendants("f_Id")
-                        .Last().Value);
+                        .Max(e => (Int64)e));
                     _ID = _ID + 1;
 
 
                      DataRow dr = dts.NewRow();
                     //add this row
-                    if (rApp.Application.Product.ToString() == "Unknown")
+                    if (f.Document.Application.Product.ToString() == "Unknown")
                     {
                         dr["f_Product"] = "<Unknown>";
                     }
                     else
                     {
-                        dr["f_Product"] = rApp.Application.Product.ToString();
+                        dr["f_Product"] = f.Document.Application.Product.ToString();
                     }
-                    if (rApp.Application.VersionBuild.Length > 1)
+                    if (f.Document.Application.VersionBuild.Length > 1)
                     {
-                        dr["f_Build"] = rApp.Application.VersionBuild;
+                        dr["f_Build"] = f.Document.Application.VersionBuild;
                     }
                     else
                     {
@@ -838,30 +839,34 @@ namespace GaldeLio.FamilyExporter
                     dr["f_DocType"] = "Family";
                     // VersionName is matched by substring against known product names. Anything
                     // else falls through to the numeric check below.
-                    if (rApp.Application.VersionName.Contains("Autodesk Revit Architecture 2010") || rApp.Application.VersionName.Contains("Autodesk Revit Structure 2010") || rApp.Application.VersionName.Contains("Autodesk Revit MEP 2010"))
+                    if (f.Document.Application.VersionName.Contains("Autodesk Revit Architecture 2010") || f.Document.Application.VersionName.Contains("Autodesk Revit Structure 2010") || f.Document.Application.VersionName.Contains("Autodesk Revit MEP 2010"))
                     {
                         dr["f_Version"] = "Revit 2010";
                     }
-                    else if (rApp.Application.VersionName.Contains("Autodesk Revit Architecture 2011") || rApp.Application.VersionName.Contains("Autodesk Revit Structure 2011") || rApp.Application.VersionName.Contains("Autodesk Revit MEP 2011"))
+                    else if (f.Document.Application.VersionName.Contains("Autodesk Revit Architecture 2011") || f.Document.Application.VersionName.Contains("Autodesk Revit Structure 2011") || f.Document.Application.VersionName.Contains("Autodesk Revit MEP 2011"))
                     {
                         dr["f_Version"] = "Revit 2011";
                     }
-                    else if (rApp.Application.VersionName.Contains("Autodesk Revit Architecture 2012") || rApp.Application.VersionName.Contains("Autodesk Revit Structure 2012") || rApp.Application.VersionName.Contains("Autodesk Revit MEP 2012"))
+                    else if (f.Document.Application.VersionName.Contains("Autodesk Revit Architecture 2012") || f.Document.Application.VersionName.Contains("Autodesk Revit Structure 2012") || f.Document.Application.VersionName.Contains("Autodesk Revit MEP 2012"))
                     {
                         dr["f_Version"] = "Revit 2012";
                     }
-                    else if (rApp.Application.VersionName.Contains("Revit 2013") || rApp.Application.VersionName.Contains("Autodesk Revit Architecture 2013") || rApp.Application.VersionName.Contains("Autodesk Revit Structure 2013") || rApp.Application.VersionName.Contains("Autodesk Revit MEP 2013"))
+                    else if (f.Document.Application.VersionName.Contains("Revit 2013") || f.Document.Application.VersionName.Contains("Autodesk Revit Architecture 2013") || f.Document.Application.VersionName.Contains("Autodesk Revit Structure 2013") || f.Document.Application.VersionName.Contains("Autodesk Revit MEP 2013"))
                     {
                         dr["f_Version"] = "Revit 2013";
                     }
+                    else if (Regex.IsMatch(f.Document.Application.VersionName, @"Revit\D*20\d\d"))
+                    {
+                        dr["f_Version"] = "Revit " + Regex.Match(f.Document.Application.VersionName, @"Revit\D*(20\d\d)").Groups[1].Value;
+                    }
                     else
                     {
-                        if (rApp.Application.VersionName.Length > 1)
+                        if (f.Document.Application.VersionName.Length > 1)
                         {
-                            // Reads the first six characters as a yyyymm-style number. This throws
-                            // if the name is shorter than six characters or not numeric, and the
-                            // outer catch then drops the family from the library.
-                            int n = Convert.ToInt32(rApp.Application.VersionName.Substring(0, 6));
+                            // Reads the first six characters as a yyyymm-style number; any other
+                            // name gives <Unknown>.
+                            int n;
+                            int.TryParse(f.Document.Application.VersionName.Substring(0, Math.Min(6, f.Document.Application.VersionName.Length)), out n);
                             if (n >= 200703 && n <= 200802)
                             {
                                 dr["f_Version"] = "Revit 2008";
@@ -890,7 +895,7 @@ namespace GaldeLio.FamilyExporter
                     String FileSize = ConvertBytesToMegabytes(fInfo.Length).ToString("0.00") + " MB";
                     dr["f_FileSize"] = FileSize;
                     dr["f_DateModified"] = File.GetLastWriteTime(results).ToString();
-                    string _location = this._path + @"\" + rApp.Application.VersionName + @"\" + c.Name + @"\";
+                    string _location = this._path + @"\" + f.Document.Application.VersionName + @"\" + c.Name + @"\";
                     
                     dr["f_Location"] = _location + f.Name + ".rfa";
                     string sFilePathxml = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\CS\revitEnvSettings.xml";
@@ -949,7 +954,7 @@ namespace GaldeLio.FamilyExporter
                     ds.WriteXml(lp);
 
                     string ESResPath = _location + f.Name + ".xml";
-                    string ESRvtFile = this._path + @"\" + rApp.Application.VersionName + @"\" + c.Name + @"\" + f.Name + ".rfa";
+                    string ESRvtFile = this._path + @"\" + f.Document.Application.VersionName + @"\" + c.Name + @"\" + f.Name + ".rfa";
 
                     if (ESRvtFile.Length > 0)
                     {

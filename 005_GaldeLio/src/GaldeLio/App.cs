@@ -247,7 +247,7 @@ namespace GaldeLio
                 // We give the objects to the new dialog;
                 // The dialog becomes the owner responsible fot disposing them, eventually.
                 m_form2 = new Form2(exEvent, handler, uiapp, dv);
-                m_form2.Show();
+                if (!m_form2.IsDisposed) m_form2.Show();
             }
         }
     }

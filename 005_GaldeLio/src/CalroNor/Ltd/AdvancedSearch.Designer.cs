@@ -397,7 +397,7 @@ namespace CalroNor.Ltd
             "Any",
             "Ceiling",
             "Face",
-            "Floor ",
+            "Floor",
             "Roof",
             "Wall"});
             this.cbHost.Location = new System.Drawing.Point(168, 298);

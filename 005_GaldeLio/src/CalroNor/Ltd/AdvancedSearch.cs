@@ -851,7 +851,7 @@ namespace CalroNor.Ltd
                         if (v1.ToString().Length > 0)
                         {
                             dv.RowFilter = textQuery.Append(" and ( f_Category = '" +
-                                categoryNow + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                                categoryNow + "'  )").ToString() + (textBArrayCount == 1 ? "" : " and (" + v1.ToString() + ")") + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                         }
                         else
                         {
@@ -894,6 +894,7 @@ namespace CalroNor.Ltd
                 // it.
                 advancedRowFilter = "";
                 matchFound = false;
+                Variables.typeParamCount = 0;
                 this.f1.dv = dv;
 
                 // If there are search values, then go into the background thread and
@@ -1051,9 +1052,9 @@ namespace CalroNor.Ltd
                                     String[] rstrng3 = rstrng2.Split(delimiter.ToCharArray());
                                     //..Ignore first 0 position, as it's the type catalog value.
 
-                                    foreach (String rstrng4 in rstrng3)
+                                    foreach (String rstrng4 in rstrng3.Skip(Array.IndexOf(column_names, strng)).Take(1))
                                     {
-                                    	 if (rstrng4 != rstrng3[0])
+                                    	 if (Array.IndexOf(column_names, strng) > 0)
                                         {
                                             DataRow dr = dsTxtData.Tables[dtName].NewRow();
                                             dr[typeCol] = rstrng3[0];
@@ -1404,7 +1405,7 @@ namespace CalroNor.Ltd
             // included, so the host box follows this checkbox.
             if (!this.chkIncludeTypeParameters.Checked)
             {
-                this.cbHost.SelectedValue = "Any";
+                this.cbHost.SelectedIndex = 0;
                 this.cbHost.Enabled = false;
             }
             else

@@ -559,6 +559,7 @@ namespace GaldeLio.FamilyExporter
                 int progressBarV = 0;
 
                 Variables.errorLog = "";
+                Variables.familyFilePath = "";
                 foreach (TreeNode parentNode in treeView1.Nodes)
                 {
 
@@ -569,7 +570,7 @@ namespace GaldeLio.FamilyExporter
                         {
 
                             String fileName = childNode.Name;
-                            Variables.familyFilePath = fileName; //set globally for use with the external event
+                            Variables.familyFilePath += fileName + "\n"; //the external event runs once, after this click, for all of them
                             Thread.Sleep(50);
                             progressBarV = progressBarV + 1;
 
@@ -693,7 +694,7 @@ namespace GaldeLio.FamilyExporter
                 }
             }
             catch (Exception ex)
-            { Debug.Print("Error processing '{0}'", ex.InnerException.Message); }
+            { Debug.Print("Error processing '{0}'", ex.Message); }
         }
 
         private void getChildren(TreeNode node)

@@ -375,7 +375,7 @@ namespace GaldeLio.FamilyExporter
                         location = getAbsoluteRelativePath(r[System.Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                         fName = getAbsoluteRelativePath(r[System.Convert.ToInt32(_dc2["Name"])].ToString(), Variables.centralFileStorePath);
                         cpID = i + 1;
-                        items.Add(new TreeCategoryLoc(cpID, i, fName, location));
+                        items.Add(new TreeCategoryLoc(cpID, items.First(c => c.ParentID == 0 && c.NodeText == catName).ID, fName, location));
                     }
                 }
                 catch (Exception ex)
@@ -653,7 +653,7 @@ namespace GaldeLio.FamilyExporter
             catch (Exception ex)
             {
 
-                System.Diagnostics.Debug.Print("Error processing '{0}'", ex.InnerException.Message);
+                System.Diagnostics.Debug.Print("Error processing '{0}'", ex.Message);
 
 
             }

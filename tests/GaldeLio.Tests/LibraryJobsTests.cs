@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
+using CalroNor.Ltd;
+using GaldeLio.FamilyExporter;
+using RevitHost;
+using Xunit;
+using Form = System.Windows.Forms.Form;
+
+namespace GaldeLio.Tests
+{
+    /// <summary>
+    /// The palette, reload and group jobs behind the licence check, on Office.xml and a central library of four
+    /// families in a temporary %LOCALAPPDATA%. OnStartup stops at the WPF icons, so the tests do what it does
+    /// after them (App.thisApp, the DialogBoxShowing handler); modal windows are answered by a timer.
+    /// </summary>
+    public class LibraryJobsTests : IDisposable
+    {
+        private static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "galdelio-" + Guid.NewGuid().ToString("N"));
+        private readonly string savedDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        private readonly Session session = new Session(new StringWriter());
+        private readonly List<string> dialogs = new List<string>();
+        private readonly HashSet<Form> seen = new HashSet<Form>();
+        private readonly System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly App app = new App();
+        private readonly FieldInfo templates = typeof(AdvancedSearch).GetField("xmlPath", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object savedTemplates;
+        private Func<Form, bool> answer;
+        private Document doc;
+
+        public LibraryJobsTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);
+            string cs = Path.Combine(dir, "CS"), central = Path.Combine(dir, "Central", "CS");
+            Directory.CreateDirectory(cs);
+            File.WriteAllText(Path.Combine(cs, "revitEnvSettings.xml"), "<Settings_Table><f_c_ConfigLocation>" + central + "\\CentralRevitEnvSettings.xml</f_c_ConfigLocation><tvhvhcdcxgdxgxdx /></Settings_Table>");
+            File.WriteAllText(Path.Combine(cs, "Entrance_group.xml"), "<NewDataSet><c_id>1</c_id><c_id>2</c_id><c_id>3</c_id></NewDataSet>");
+            File.WriteAllText(Path.Combine(dir, "revitCategories.xml"), "<NewDataSet><c><f_Category>Doors</f_Category></c><c><f_Category>Furniture</f_Category></c></NewDataSet>");
+            savedTemplates = templates.GetValue(null);
+            templates.SetValue(null, dir);
+            doc = session.Open(Path.Combine(bin, "Office.xml"));
+            session.LoadAddIn(Path.Combine(bin, "GaldeLio.dll"));
+            Library(central,
+                Row(central, 1, "Single-Flush", "Doors", "Revit 2014", "door steel", "Wall", true, "0915 x 2134mm", "0864 x 2032mm"),
+                Row(central, 2, "Desk", "Furniture", "Revit 2014", "desk timber", null, false, "1525 x 762mm", "1800 x 900mm"),
+                Row(central, 3, "Bi-Fold", "Doors", "Revit 2013", "door steel timber", "Wall", true, "0915 x 2134mm", "1830 x 2134mm"),
+                Row(central, 4, "Trapdoor", "Doors", "Revit 2014", "door steel hatch", "Floor", true, "0600 x 0600mm"));
+            File.WriteAllLines(Path.Combine(central, "Data", "3", "Bi-Fold.txt"), new[] { ",Width##LENGTH##MILLIMETERS,Height##LENGTH##MILLIMETERS", "0915 x 2134mm,915,2134", "1830 x 2134mm,1830,2134" });
+            watch.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => answer != null && f.Modal && seen.Add(f)).ToList())
+                {
+                    dialogs.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string ?? f.Text);
+                    Func<Form, bool> reply = answer;
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        try { if (!reply(f)) f.Close(); }
+                        catch (Exception ex) { dialogs.Add(ex.Message); f.Close(); }
+                    }));
+                }
+            };
+            watch.Start();
+        }
+
+        public void Dispose()
+        {
+            watch.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+            Application.DoEvents();
+            typeof(App).GetField("thisApp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            templates.SetValue(null, savedTemplates);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", savedDataHome);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void PaletteShowsTheLibraryAndPostsEachRequestToTheActiveProject()
+        {
+            BehindTheRibbon();
+            app.ShowForm(session.UIApplication);
+            SearchPallete palette = Application.OpenForms.OfType<SearchPallete>().Single();
+            Pump(() => Cards(palette).Count() == 4);
+            Assert.Equal("4 Library items", palette.numRows.Text);
+            Assert.Equal(new[] { "Trapdoor", "Bi-Fold", "Desk", "Single-Flush" }, Cards(palette).Select(c => c.dg2[c.index]["f_Name"]));
+
+            Request(palette, 0, "Load Family");
+            Request(palette, 2, "Place Instance");
+            answer = f => Choose(f, "0915 x 2134mm");
+            Request(palette, 1, "Load From Type Catalogue...");
+            answer = f => Click(f, "Yes");
+            Request(palette, 3, "Reload Into Project...");
+            Assert.Equal(new[] { "0915 x 2134mm" }, Types("Bi-Fold"));
+            Assert.Equal(new[] { "0600 x 0600mm" }, Types("Trapdoor"));
+            Assert.Contains("0864 x 2032mm", Types("Single-Flush"));
+            Assert.Equal("Desk", new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Single().Symbol.Family.Name);
+            Request(palette, 0, "Extract DWF");
+            Assert.True(File.Exists(Path.Combine(dir, "Central", "CS", "Data", "4", "Trapdoor-ThreeD-{3D}.dwf")));
+            Request(palette, 2, "Open Family");
+            Assert.Equal("Desk", session.UIApplication.ActiveUIDocument.Document.Title);
+            Assert.Equal(new[] { "Select a Type - Bi-Fold", "Click Yes to overwrite existing families and parameters.\nClick No to overwrite existing familes only." }, dialogs);
+
+            answer = f => Pick(f, "Entrance");
+            Click(palette, "Group...");
+            Pump(() => Cards(palette).Count() == 3);
+            Assert.Equal("3 Library items", palette.numRows.Text);
+            string second = Path.Combine(dir, "Second", "CS");
+            Library(second, Row(second, 7, "Canopy", "Doors", "Revit 2014", "canopy", null, false, "1200 x 0600mm"));
+            File.WriteAllText(Path.Combine(dir, "CS", "revitSLib.xml"), "<NewDataSet><libraries><l_Id>1</l_Id><l_Name>Second</l_Name><l_Location>" + second + "\\revitCLib.xml</l_Location></libraries></NewDataSet>");
+            answer = f => Pick(f, "Second");
+            Click(palette, "Library...");
+            Pump(() => Cards(palette).Count() == 1);
+            Assert.Equal("Second", Variables.currentLibName);
+        }
+
+        [Fact]
+        public void ReloadRefreshesEveryTickedProjectFamilyFromTheLibrary()
+        {
+            Assert.Equal(Result.Failed, session.Run("CmdRevit_LoadFamiliesIntoProject"));
+            Assert.Equal(new[] { "CalroNor is not registered on this computer. Please open CalroNor and register." }, session.Dialogs);
+            BehindTheRibbon();
+            CmdRevit_LoadFamiliesIntoProject.LoadForm(session.UIApplication);
+            Form form = Application.OpenForms.Cast<Form>().Single(f => f.Text == "CalroNor Refresh Project Families");
+            TreeView tree = Controls(form).OfType<TreeView>().Single();
+            Assert.Equal(new[] { "Doors: Single-Flush", "Furniture: Desk" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(c => n.Text + ": " + c.Text)));
+            foreach (TreeNode n in tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())) n.Checked = true;
+            answer = f => Click(f, "Yes");
+            Click(form, "Load Into Project");
+            Pump(() => Types("Desk").Length == 2);
+            Assert.Contains("0864 x 2032mm", Types("Single-Flush"));
+            Assert.False(Variables.firstTimeAskingUserToOverwrite);
+        }
+
+        [Fact]
+        public void GroupFamiliesLoadByCategoryWithTheTypePickedFromTheCatalogue()
+        {
+            Assert.Equal(Result.Failed, session.Run("CmdRevit_LoadGroupIntoProject"));
+            Assert.Equal(new[] { "CalroNor is not registered on this computer. Please open CalroNor and register." }, session.Dialogs);
+            BehindTheRibbon();
+            string[] tree = null;
+            answer = f =>
+            {
+                if (f is SelectGroup) return Pick(f, "Entrance");
+                if (f is TypeParametersFormByGroup) return Choose(f, "1830 x 2134mm");
+                if (!(f is Form3)) return Click(f, "Yes");
+                TreeView view = Controls(f).OfType<TreeView>().Single();
+                tree = view.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(c => n.Text + ": " + c.Text + " " + c.ForeColor.Name)).ToArray();
+                foreach (TreeNode n in view.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())) n.Checked = true;
+                view.SelectedNode = view.Nodes[0].Nodes[0];
+                Click(f, "Load Into Project");
+                f.Close();
+                return true;
+            };
+            Assert.Equal(Result.Succeeded, CmdRevit_LoadGroupIntoProject.LoadForm(session.UIApplication));
+            Assert.Equal(new[] { "Doors: Bi-Fold Blue", "Doors: Single-Flush Green", "Furniture: Desk Green" }, tree);
+            Assert.Equal(new[] { "1830 x 2134mm" }, Types("Bi-Fold"));
+            Assert.Contains("0864 x 2032mm", Types("Single-Flush"));
+            Assert.Contains("1800 x 900mm", Types("Desk"));
+        }
+
+        [Fact]
+        public void AdvancedSearchFiltersByKeywordsVersionHostAndTypeParameter()
+        {
+            BehindTheRibbon();
+            Assert.Equal(new[] { "Trapdoor", "Bi-Fold", "Single-Flush" }, Search("Doors", "door steel"));
+            Assert.Equal(new[] { "Bi-Fold" }, Search("Doors", "door steel", versions: "chk2013"));
+            Assert.Equal(new[] { "Bi-Fold", "Single-Flush" }, Search("Doors", "", host: "Wall"));
+            Assert.Equal(new[] { "Trapdoor" }, Search("Doors", "", host: "Floor"));
+            Assert.Equal(new[] { "Bi-Fold", "Single-Flush" }, Search("Doors", "", parameter: "Width", value: "915"));
+            Assert.Empty(Search("Doors", "", parameter: "Height", value: "915"));
+            dialogs.Clear();
+            Search("Furniture", "", host: "Wall");
+            Search("Furniture", "", host: "Wall");
+            Assert.Equal(2, dialogs.Count(d => d.Contains("could not search 1 families")));
+        }
+
+        /// <summary>Runs one search from the palette's Advanced Search window and returns the names the palette then shows.</summary>
+        private string[] Search(string category, string keywords, string versions = "chk2012 chk2013 chk2014 chkUnknown", string host = "Any", string parameter = "", string value = "")
+        {
+            Form palette = Palette();
+            answer = f =>
+            {
+                if (!(f is AdvancedSearch)) return false;
+                ((ComboBox)Find(f, "comboBox1")).SelectedValue = category;
+                Find(f, "txtBkeywords").Text = keywords;
+                foreach (CheckBox c in Controls(f).OfType<CheckBox>().Where(c => c.Name.StartsWith("chk2") || c.Name == "chkUnknown")) c.Checked = versions.Contains(c.Name);
+                ((ComboBox)Find(f, "cbHost")).SelectedItem = host;
+                Find(f, "txtBParameterType").Text = parameter;
+                Find(f, "txtBParameterValue").Text = value;
+                Click(f, "Search");
+                Pump(() => Find(f, "lblStatus").Text == "Search Complete!");
+                f.Close();
+                return true;
+            };
+            Click(palette, "Advanced Search");
+            palette.Close();
+            return ((SearchPallete)palette).dv.Cast<DataRowView>().Select(r => (string)r["f_Name"]).ToArray();
+        }
+
+        private SearchPallete Palette()
+        {
+            RequestHandler handler = new RequestHandler();
+            SearchPallete palette = new SearchPallete(ExternalEvent.Create(handler), handler, session.UIApplication);
+            palette.Show();
+            Pump(() => Cards(palette).Count() == 4);
+            return palette;
+        }
+
+        private void BehindTheRibbon()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            typeof(App).GetField("thisApp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
+            session.UIApplication.DialogBoxShowing += (EventHandler<DialogBoxShowingEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<DialogBoxShowingEventArgs>), app, "a_DialogBoxShowing");
+        }
+
+        /// <summary>Right-clicks the card and runs the menu item; the palette is asleep until the handler has run.</summary>
+        private void Request(SearchPallete palette, int card, string item)
+        {
+            ImageViewer viewer = Cards(palette).ElementAt(card);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            viewer.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+            Pump(() => palette.panel2.Enabled);
+        }
+
+        private string[] Types(string family)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Family)).Cast<Family>().Where(f => f.Name == family).SelectMany(f => f.Symbols.Cast<FamilySymbol>()).Select(s => s.Name).ToArray();
+        }
+
+        private string Row(string root, int id, string name, string category, string version, string keywords, string host, bool partAtom, params string[] types)
+        {
+            string folder = Path.Combine(root, "Data", id.ToString()), rfa = Path.Combine(folder, name + ".rfa");
+            Directory.CreateDirectory(folder);
+            new XElement("Document", new XAttribute("Kind", "Family"), new XElement("Family", new XAttribute("Name", name), new XAttribute("Category", category), host == null ? null : new XAttribute("Host", host),
+                types.Select(t => new XElement("Type", new XAttribute("Name", t), new[] { "Width", "Height" }.Select((p, i) => new XElement("Param", new XAttribute("Name", p), new XAttribute("Type", "Double"),
+                    new XAttribute("Value", int.Parse(t.Replace("mm", "").Split('x')[i])))))))).Save(rfa);
+            if (partAtom) session.UIApplication.Application.ExtractPartAtomFromFamilyFile(rfa, Path.ChangeExtension(rfa, ".xml"));
+            string[] values = { id.ToString(), category, name, "", keywords, "", "1.00 MB", version, "", "Family", "", "", "...\\" + id + "\\" + name + ".rfa", id.ToString(), "", "1", "", "Approved", "", "0", "CalroNor.Ltd.Images.3stars.png", "", "", "" };
+            return new XElement("families", "f_Id f_Category f_Name f_Description f_Keywords f_Sector f_FileSize f_Version f_DateModified f_DocType f_Product f_Build f_Location c_Id f_author f_fileVersion f_lastUpdatedBy f_status f_comments f_downloads f_rating f_custom1 f_custom2 f_custom3"
+                .Split(' ').Select((c, i) => new XElement(c, values[i]))).ToString();
+        }
+
+        private static void Library(string root, params string[] rows)
+        {
+            File.WriteAllText(Path.Combine(root, "revitCLib.xml"), "<NewDataSet>" + string.Concat(rows) + "</NewDataSet>");
+        }
+
+        private static IEnumerable<ImageViewer> Cards(SearchPallete palette)
+        {
+            return palette.flowLayoutPanel1.Controls.OfType<ImageViewer>();
+        }
+
+        private static bool Pick(Form f, string item)
+        {
+            ComboBox box = Controls(f).OfType<ComboBox>().Single();
+            box.SelectedItem = box.Items.OfType<Item>().Single(i => i.Name == item);
+            return Click(f, "Select");
+        }
+
+        private static bool Choose(Form f, string type)
+        {
+            DataGridView grid = Controls(f).OfType<DataGridView>().Single();
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == type).Cells[0];
+            return Click(f, "OK");
+        }
+
+        private static bool Click(Control parent, string text)
+        {
+            Controls(parent).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+            return true;
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).Single();
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in Controls(c)) yield return d;
+            }
+        }
+    }
+}
