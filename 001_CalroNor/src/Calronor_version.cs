@@ -9,6 +9,9 @@ namespace CalroNor
 {
     public class Calronor_version
     {
+        // This machine's CalroNor folder, which holds version\ and CS_2013(_Lite)\version\.
+        public string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CalroNor");
+
         public int get_version_pane(string _filepath)
         {
             // The int's hash code is the int itself, so this returns the value from
@@ -21,14 +24,14 @@ namespace CalroNor
         {
             string src_dir, dest_dir;
             if (src.Contains("Lite"))
-                src_dir = "C:\\CalroNor\\CS_2013_Lite\\version";
+                src_dir = folder + "\\CS_2013_Lite\\version";
             else
-                src_dir = "C:\\CalroNor\\CS_2013\\version";
+                src_dir = folder + "\\CS_2013\\version";
 
             if (dest == "Lite")
-                dest_dir = "C:\\CalroNor\\CS_2013_Lite\\version";
+                dest_dir = folder + "\\CS_2013_Lite\\version";
             else
-                dest_dir = "C:\\CalroNor\\CS_2013\\version";
+                dest_dir = folder + "\\CS_2013\\version";
 
             // Files are moved from dest_dir into src_dir, and a file that already exists there is
             // skipped and left in place.
@@ -55,7 +58,7 @@ namespace CalroNor
             try
             {
                 string thumb_location;
-                thumb_location = "C:\\CalroNor\\version\\local_thumb_size.txt";
+                thumb_location = folder + "\\version\\local_thumb_size.txt";
                 // A stored choice is never overwritten; this only seeds LargerThumbnail when no
                 // file exists.
                 if (!File.Exists(thumb_location))
@@ -73,11 +76,11 @@ namespace CalroNor
         {
             int ThumbSize;
             
-            if (File.Exists("C:\\CalroNor\\version\\local_thumb_size.txt"))
+            if (File.Exists(folder + "\\version\\local_thumb_size.txt"))
             {
                 try
                 {
-                    string thumb_size = File.ReadAllText("C:\\CalroNor\\version\\local_thumb_size.txt");
+                    string thumb_size = File.ReadAllText(folder + "\\version\\local_thumb_size.txt");
                     // The match is exact and case-sensitive, so anything other than
                     // LargerThumbnail, including trailing whitespace, gives the small size.
                     if (thumb_size.Equals("LargerThumbnail"))
@@ -115,30 +118,30 @@ namespace CalroNor
                 if (Data.CurrentApplication == Applications.Desktop.Value)
                 {
                     if (ver_check == 1)
-                        _filepath = "C:\\CalroNor\\version\\CS_Desktop_Version.txt";
+                        _filepath = folder + "\\version\\CS_Desktop_Version.txt";
                     else
-                        _filepath = "C:\\CalroNor\\version\\CS_UpdateCheckVersion_Desktop.isv";
+                        _filepath = folder + "\\version\\CS_UpdateCheckVersion_Desktop.isv";
                 }
                 else if (Data.CurrentApplication == Applications.DesktopLite.Value)
                 {
                     if (ver_check == 1)
-                        _filepath = "C:\\CalroNor\\version\\CS_Desktop_Lite_Version.txt";
+                        _filepath = folder + "\\version\\CS_Desktop_Lite_Version.txt";
                     else
-                        _filepath = "C:\\CalroNor\\version\\CS_UpdateCheckVersion_Desktop_Lite.isv";
+                        _filepath = folder + "\\version\\CS_UpdateCheckVersion_Desktop_Lite.isv";
                 }
                 else if (Data.CurrentApplication == Applications.Pane.Value)
                 {
                     if (ver_check == 1)
-                        _filepath = "C:\\CalroNor\\version\\CS_Pane_Version.txt";
+                        _filepath = folder + "\\version\\CS_Pane_Version.txt";
                     else
-                        _filepath = "C:\\CalroNor\\version\\CS_UpdateCheckVersion_Pane.isv";
+                        _filepath = folder + "\\version\\CS_UpdateCheckVersion_Pane.isv";
                 }
                 else if (Data.CurrentApplication == Applications.PaneLite.Value)
                 {
                     if (ver_check == 1)
-                        _filepath = "C:\\CalroNor\\version\\CS_Pane_Lite_Version.txt";
+                        _filepath = folder + "\\version\\CS_Pane_Lite_Version.txt";
                     else
-                        _filepath = "C:\\CalroNor\\version\\CS_UpdateCheckVersion_Pane.isv";
+                        _filepath = folder + "\\version\\CS_UpdateCheckVersion_Pane_Lite.isv";
                 }
                 string contents = File.ReadAllText(_filepath).Trim();
                 if (!string.IsNullOrEmpty(contents))

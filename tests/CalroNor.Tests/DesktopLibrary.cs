@@ -112,5 +112,24 @@ namespace CalroNor.Tests
             if (Service != null) Service.Stop();
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
+
+        /// <summary>Writes a shared library (rows as CentralRows) in its own folder and lists it in revitSLib.xml; call before Open.</summary>
+        public string AddSharedLibrary(string name, string type, bool readOnly, string[][] rows)
+        {
+            string dir = Root + "/" + name + "/CS/", xml = "<NewDataSet>";
+            foreach (string[] r in rows)
+            {
+                string folder = r[6] + "-" + r[0] + "-" + r[1] + "-5";
+                Directory.CreateDirectory(dir + "Data/" + folder);
+                File.WriteAllText(dir + "Data/" + folder + "/" + r[2] + ".rfa", r[2]);
+                xml += Row(r, "...\\" + folder + "\\" + r[2] + ".rfa");
+            }
+            File.WriteAllText(dir + "revitCLib.xml", xml + "</NewDataSet>");
+            string libs = File.Exists(CsFolder + "revitSLib.xml") ? File.ReadAllText(CsFolder + "revitSLib.xml")
+                : "<NewDataSet><libraries><l_Id>0</l_Id><l_Name>schema</l_Name><l_Location>schema</l_Location><l_ReadOnly>False</l_ReadOnly><l_Type>Open</l_Type></libraries></NewDataSet>";
+            File.WriteAllText(CsFolder + "revitSLib.xml", libs.Replace("</NewDataSet>", "<libraries><l_Id>" + (libs.Split(new[] { "<libraries>" }, StringSplitOptions.None).Length) + "</l_Id><l_Name>" + name
+                + "</l_Name><l_Location>" + dir + "revitCLib.xml</l_Location><l_ReadOnly>" + readOnly + "</l_ReadOnly><l_Type>" + type + "</l_Type></libraries></NewDataSet>"));
+            return dir + "revitCLib.xml";
+        }
     }
 }

@@ -415,7 +415,7 @@ namespace CalroNor.Ltd
             }
             else
             {
-                errorProvider1.SetError(txtbLocation, "Library location must be between 2 and 150 characters long!");
+                errorProvider1.SetError(txtbLocation, "Library location must be between 3 and 150 characters long!");
                 return;
             }
             if (isExistingL)
@@ -479,7 +479,7 @@ namespace CalroNor.Ltd
 
             // Builds the folder and template files before registration, so the failure branch
             // below has a folder to remove.
-            createLibrary();
+            if (!createLibrary()) return;
 
             //update location with path to xml file
             if (!isExistingL)
@@ -668,7 +668,7 @@ namespace CalroNor.Ltd
         /// <summary>
         /// create library folder structure and esettings file for revit settings
         /// </summary>
-        public void createLibrary()
+        public bool createLibrary()
         {
             if (!isExistingL)
             {
@@ -689,14 +689,16 @@ namespace CalroNor.Ltd
                     catch
                     {
                         MessageBox.Show("Could not create new library structure, check an existing library is not present in " + txtbLocation.Text + "\\" + txtBLibName.Text + @"\CS\CentralRevitEnvSettings.xml", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }                   
                 }
                 catch
                 {
                     MessageBox.Show("Could not create new library structure, check an existing library is not present in " + txtbLocation.Text + @"\CS\CentralRevitEnvSettings.xml and that you have write permissions.", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
                 }
             }
+            return true;
         }
 
         /// <summary>

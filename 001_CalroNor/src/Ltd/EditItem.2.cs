@@ -235,10 +235,9 @@ namespace CalroNor.Ltd
                 try
                 {
                     DSODCOPClass.Open(fp, false, DSOFile.dsoFileOpenOptions.dsoOptionOpenReadOnlyIfNoWriteAccess);
-                      // && binds tighter than ||, so any non-empty author is cleared, not only the
-                      // current user. Close(true) saves the change, and the Close(false) in
-                      // finally then runs as well.
-                      if (DSODCOPClass.SummaryProperties.Author != string.Empty && DSODCOPClass.SummaryProperties.Author != null || DSODCOPClass.SummaryProperties.Author == fName + " " + lName)
+                      // Only the current user's own lock is cleared. Close(true) saves the change,
+                      // and the Close(false) in finally then runs as well.
+                      if (DSODCOPClass.SummaryProperties.Author == fName + " " + lName)
                         {
                             DSODCOPClass.SummaryProperties.Author = "";
                             DSODCOPClass.Close(true);
@@ -337,6 +336,11 @@ namespace CalroNor.Ltd
             {
                 multiSave = true;
             }
+            if (multiSave && chkStatus.Checked && Convert.ToString(cbStatus.SelectedItem) == "Rejected")
+            {
+                MessageBox.Show("Select a single listing to update the status", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
 
             ArrayList csvString = new ArrayList();
 
@@ -345,7 +349,7 @@ namespace CalroNor.Ltd
                 string c_id = row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString();
 
                 DataRowView view = (DataRowView)row.DataBoundItem;
-
+                view.BeginEdit(); // Mono applies each cell at once: a row leaving the grid's filter would vanish mid-save
 
                 if (updateRatings == true)
                 {
@@ -477,9 +481,9 @@ namespace CalroNor.Ltd
                         xmlDoc = XElement.Load(centralFilePath);
 
                         var q = (from c in xmlDoc.DescendantsAndSelf("families")
-                        where c.Element("name").Value == txtBName.Text &&
-                            c.Element("category").Value == thisCat &&
-                            c.Element("version").Value == thisVersion
+                        where c.Element("f_Name").Value == txtBName.Text &&
+                            c.Element("f_Category").Value == thisCat &&
+                            c.Element("f_Version").Value == thisVersion
                         select c);
 
                         if (q.Count() > 0)
@@ -653,17 +657,14 @@ namespace CalroNor.Ltd
                                         myProxy.Credentials = CredentialCache.DefaultCredentials;
                                         SecureWebService getdata = new SecureWebService();
                                         getdata.Proxy = myProxy;
-                                        // The listing name sent here is ckBName.Text, the checkbox
-                                        // caption, while the approval branch sends the row's Name
-                                        // cell.
-                                        output = getdata.sendEmailFromApp(csUser, csPassword, "listingRejected", fname, lname, fName, lName, ckBName.Text, eAddress, comment, userRole, comp);
+                                        output = getdata.sendEmailFromApp(csUser, csPassword, "listingRejected", fname, lname, fName, lName, row.Cells[Convert.ToInt32(columnIndexMap["Name"])].Value.ToString(), eAddress, comment, userRole, comp);
                                     }
                                     catch (Exception)
                                     {
                                         try
                                         {
                                             SecureWebService getdata = new SecureWebService();
-                                            output = getdata.sendEmailFromApp(csUser, csPassword, "listingRejected", fname, lname, fName, lName, ckBName.Text, eAddress, comment, userRole, comp);
+                                            output = getdata.sendEmailFromApp(csUser, csPassword, "listingRejected", fname, lname, fName, lName, row.Cells[Convert.ToInt32(columnIndexMap["Name"])].Value.ToString(), eAddress, comment, userRole, comp);
                                         }
                                         catch
                                         {
@@ -686,9 +687,6 @@ namespace CalroNor.Ltd
                     {
                         if (sStatus == "Rejected")
                         {
-                            // A multi-row rejection returns before updateData runs for this row,
-                            // so earlier rows are saved but this row and the later ones are not.
-                            // The check-in dialog and Close are skipped too.
                             if (dataGrid.SelectedRows.Count > 1)
                             {
                                 MessageBox.Show("Select a single listing to update the status", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -728,7 +726,7 @@ namespace CalroNor.Ltd
                         updateData("", false, true);
                     }
                 }
-
+                view.EndEdit();
             }
             // status holds the last status applied in the loop, so this summary is only sent when
             // the multi-row status was Approved.

@@ -346,7 +346,7 @@ namespace CalroNor.Ltd
                 }
                     else
                     {
-                        MessageBox.Show("This file has not been moderated, to download it, you must request that a moderator approves it first!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show("This file is awaiting approval or approved: only its author or an administrator can upload a new version!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         
            
                     }
@@ -646,7 +646,7 @@ namespace CalroNor.Ltd
         /// Returns the whole named stream as bytes. Throws NotSupportedException when the file is
         /// not structured storage or lacks the stream.
         /// </summary>
-        private static byte[] GetRawBasicFileInfo(string revitFileName)
+        internal static byte[] GetRawBasicFileInfo(string revitFileName)
         {
             if (!StructuredStorageUtils.IsFileStucturedStorage(revitFileName))
             {

@@ -54,6 +54,11 @@ namespace CalroNor.Ltd
                         ds = centralDataSet;
                         isReadOnly = false;
                     }
+                    if (isReadOnly)
+                    {
+                        MessageBox.Show("This library is read only!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
+                    }
                     var currRow = dataGrid.CurrentRow;
                     // Finds the grid row by id rather than using the current row, so the row
                     // written is the one named by the caller. If no row has that id, First throws
@@ -143,10 +148,8 @@ namespace CalroNor.Ltd
                             fam.Element("f_Custom3".ToLower()).Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom3"])].Value.ToString();
                         }
 
-                        // Runs once per matching catalogue element. Each call rewrites the whole
-                        // downloads file, so two matches mean two writes.
-                        updateDownloads(currRow1, true, false, downLoadsf);      
                     }
+                    updateDownloads(currRow1, true, false, downLoadsf);
 
                     // Save XML and all data
                     try

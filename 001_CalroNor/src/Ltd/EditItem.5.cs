@@ -51,8 +51,8 @@ namespace CalroNor.Ltd
                         foreach (System.Windows.Forms.DataGridViewRow r in dataGrid.SelectedRows)
                         {
                             // The outer loop runs once per selected row. For several rows, each
-                            // pass walks every selected row again and keeps folding the current
-                            // row r into the running values.
+                            // pass walks every selected row again and folds each one into the
+                            // running values.
                             if (dataGrid.SelectedRows.Count > 1)
                             {
                                 string cat = "";
@@ -176,9 +176,7 @@ namespace CalroNor.Ltd
                                         string custom22 = "";
                                         string custom32 = "";
 
-                                        // The comparison uses r, the row of the outer loop, not
-                                        // the row of this inner loop.
-                                        string nextCID = r.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString();
+                                        string nextCID = row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString();
                                         foreach (var families in xml.DescendantsAndSelf("families").Where(families => (string)families.Element("c_Id") == nextCID).OrderByDescending(families => (int)families.Element("c_Id")))
                                         {
                                             XElement node = families;

@@ -709,8 +709,8 @@ namespace CalroNor.Ltd
                             btnCheckout.Visible = true;
                             
                             // In the central library a non-Administrator can rate only items whose
-                            // Author text exactly equals "First Last".
-                            if (txtAuthor.Text == firstName + " " + lastName)
+                            // Author text is not "First Last".
+                            if (txtAuthor.Text != firstName + " " + lastName)
                             {
                                 pbRating.Enabled = true;
                             }

@@ -392,9 +392,7 @@ namespace CalroNor.Ltd
                                 tempGridViewDs.ReadXml(this.treeView1.SelectedNode.Parent.Name, XmlReadMode.InferTypedSchema);
                                 tempGridViewDs.Tables[0].TableName = this.treeView1.SelectedNode.Parent.Text;
                                 dsCentralSecondaryFamilies.Tables.Add(tempGridViewDs.Tables[0].Copy());
-                                // The secondary location is looked up by the parent node's Name
-                                // here, while the branch above looks it up by the node's Text.
-                                dsCentralSecondaryFamilies.Tables[this.treeView1.SelectedNode.Parent.Text].ReadXml(Variables.secondaryLibLocation[this.treeView1.SelectedNode.Parent.Name].ToString());
+                                dsCentralSecondaryFamilies.Tables[this.treeView1.SelectedNode.Parent.Text].ReadXml(Variables.secondaryLibLocation[this.treeView1.SelectedNode.Parent.Text].ToString());
                             }
                         }
                         catch 
@@ -402,7 +400,7 @@ namespace CalroNor.Ltd
                             tempGridViewDs.ReadXml(this.treeView1.SelectedNode.Parent.Name, XmlReadMode.InferTypedSchema);
                             tempGridViewDs.Tables[0].TableName = this.treeView1.SelectedNode.Parent.Text;
                             dsCentralSecondaryFamilies.Tables.Add(tempGridViewDs.Tables[0].Copy());
-                            dsCentralSecondaryFamilies.Tables[this.treeView1.SelectedNode.Parent.Text].ReadXml(Variables.secondaryLibLocation[this.treeView1.SelectedNode.Parent.Name].ToString());
+                            dsCentralSecondaryFamilies.Tables[this.treeView1.SelectedNode.Parent.Text].ReadXml(Variables.secondaryLibLocation[this.treeView1.SelectedNode.Parent.Text].ToString());
                         }
                     }
                     catch { }

@@ -255,15 +255,15 @@ namespace CalroNor.Ltd
                 }
                 else if (chkUnknown.Checked == true && year2013CheckBox.Checked == true && year2012CheckBox.Checked == true)
                 {
-                    colFilterSB.Append("f_Version = 'Revit 2010 or f_Version = 'Revit 2011' or f_Version = '<Unknown>' or f_Version = 'Revit 2012  or f_Version = 'Revit 2013'");
+                    colFilterSB.Append("f_Version = 'Revit 2010' or f_Version = 'Revit 2011' or f_Version = '<Unknown>' or f_Version = 'Revit 2012' or f_Version = 'Revit 2013'");
                 }
                 else if (chkUnknown.Checked == true && year2013CheckBox.Checked == true && year2014CheckBox.Checked == true)
                 {
-                    colFilterSB.Append("f_Version = 'Revit 2010' or f_Version = 'Revit 2011' or f_Version = '<Unknown>' or f_Version = 'Revit 2013 or f_Version = 'Revit 2014'");
+                    colFilterSB.Append("f_Version = 'Revit 2010' or f_Version = 'Revit 2011' or f_Version = '<Unknown>' or f_Version = 'Revit 2013' or f_Version = 'Revit 2014'");
                 }
                 else if (chkUnknown.Checked == true && year2012CheckBox.Checked == true && year2014CheckBox.Checked == true)
                 {
-                    colFilterSB.Append("f_Version = 'Revit 2011' or f_Version = 'Revit 2011' or f_Version = '<Unknown>' or f_Version = 'Revit 2012  or f_Version = 'Revit 2010' or f_Version = 'Revit 2014'");
+                    colFilterSB.Append("f_Version = 'Revit 2011' or f_Version = 'Revit 2011' or f_Version = '<Unknown>' or f_Version = 'Revit 2012' or f_Version = 'Revit 2010' or f_Version = 'Revit 2014'");
                 }
                 else if (year2014CheckBox.Checked == true && year2013CheckBox.Checked == true && year2012CheckBox.Checked == true)
                 {
@@ -283,7 +283,7 @@ namespace CalroNor.Ltd
                 }
                 else if (year2014CheckBox.Checked == true && year2012CheckBox.Checked == true)
                 {
-                    colFilterSB.Append("f_Version = 'Revit 20114 or f_Version = 'Revit 2012'");
+                    colFilterSB.Append("f_Version = 'Revit 2014' or f_Version = 'Revit 2012'");
                 }
                 else if (year2012CheckBox.Checked == true && chkUnknown.Checked == true)
                 {
@@ -310,10 +310,9 @@ namespace CalroNor.Ltd
                     colFilterSB.Append("f_Version = 'Revit 2012'");
                 }
 
-                // This clause is appended after whichever version clause was built, so any OR
-                // chain above binds more tightly than this AND only as DataView expression
-                // precedence allows. Row 273 is always left out of the results.
-                colFilterSB.Append(" and f_Id Not in (273) ");
+                // The version clause is bracketed, so row 273 and the status tests below hold
+                // for every version. Row 273 is always left out of the results.
+                colFilterSB.Insert(0, "(").Append(") and f_Id Not in (273) ");
 
                 ///SWITCH LIBRARY LOCATION BASED ON TREEVIEWNODE PARENTS VALUE///
                 if ((lPath == "MODERATED" || lPath == "REFERENCE" || lPath == "PROJECT") && (tv1.SelectedNode.Name != "mainL" && tv1.SelectedNode.Name != "rejectedL"))
@@ -337,7 +336,7 @@ namespace CalroNor.Ltd
 
                             // A missing store folder marks the library unavailable. The group node
                             // is found from the same ReadOnly, then Open, then Moderated order
-                            // used to build the tree. Loading still goes ahead afterwards.
+                            // used to build the tree. The library is then left unswitched.
                             if (!Directory.Exists(Path.GetDirectoryName(Variables.centralFileStorePath)))
                             {
                                 Variables.secondaryLibIsAvailable[tv1.SelectedNode.Text] = false;
@@ -373,6 +372,7 @@ namespace CalroNor.Ltd
                                         }
                                     }
                                 }
+                                break;
                             }
 
                             Variables.currentLibName = tv1.SelectedNode.Text;
@@ -410,9 +410,6 @@ namespace CalroNor.Ltd
                             {
                                 string rejectName = "Rejected";
 
-                                // The status test is joined to the version filter with "and" and
-                                // no brackets, so the OR terms in the version filter are not all
-                                // limited by the status test.
                                 view.RowFilter = "f_status <>'" + rejectName + "' and " + colFilterSB.ToString();
                             }
                             else
@@ -609,7 +606,7 @@ namespace CalroNor.Ltd
                             switchLibrary(centralFilePath, "rejectedL");
 
                             view = new DataView(dsCentralFamilies.Tables[0]);
-                            view.Sort = "f_Id DESC";
+                            view.Sort = "c_Id DESC";
                             string rejectName = "Rejected";
                             view.RowFilter = "f_status = '" + rejectName + "' and f_author = '" + firstNameRemoveQuotes + " " + lastNameRemoveQuotes + "' and " + colFilterSB.ToString();
                         }

@@ -100,11 +100,10 @@ namespace CalroNor.Ltd
                 if (File.Exists(fileName))
                 {
                     string workingDir = System.IO.Path.GetDirectoryName(fileName);
-                    // The item id is the run of digits between "CS\Data\" and the next "-". For
-                    // "...\CS\Data\123-Door\Door.rfa" the match is "CS\Data\123-", and the
-                    // replacements below strip it down to "123". With no match, p stays empty and
+                    // The item id is the run of digits after "CS\Data\" or a "From Rejected" folder.
+                    // For "...\CS\Data\123-Door\Door.rfa" it is "123". With no match, p stays empty and
                     // the cache path falls back to the folder root.
-                    string p = Regex.Match(fileName, @"CS\\\Data\\\d+-").Value;
+                    string p = Regex.Match(fileName, @"(?<=(CS\\Data|From Rejected[^\\]*)\\)\d+").Value;
                     p = p.Replace(@"\", "");
                     p = p.Replace("-", "");
                     p = p.Replace("CS", "");
@@ -137,9 +136,9 @@ namespace CalroNor.Ltd
                         if (fileName.Contains("From Rejected"))
                         {
                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\From Rejected\" + Variables.currentLibName + @"\" + p + @"\Thumbnail150.png";
+                                @"\CS\From Rejected\" + p + @"\Thumbnail150.png";
                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\From Rejected\" + Variables.currentLibName + @"\" + p + @"\";
+                                @"\CS\From Rejected\" + p + @"\";
                         }
                         else
                         {
@@ -173,7 +172,7 @@ namespace CalroNor.Ltd
                         {
                             var shellFile = ShellFile.FromFilePath(fileName);
                             Bitmap shellThumb = shellFile.Thumbnail.Bitmap;
-                            shellThumb.Save(workingDir + @"\Thumbnail150.png");
+                            using (FileStream fs = File.Create(workingDir + @"\Thumbnail150.png")) shellThumb.Save(fs, System.Drawing.Imaging.ImageFormat.Png); // by stream: GDI+ under Mono takes no backslash paths
                             shellThumb.Dispose();
 
                             if (!Directory.Exists(directoryCheckPath))
@@ -481,7 +480,7 @@ namespace CalroNor.Ltd
                                             // cache. This needs write access to the item's folder.
                                             var shellFile = ShellFile.FromFilePath(theLocation);
                                             Bitmap shellThumb = shellFile.Thumbnail.Bitmap;
-                                            shellThumb.Save(workingDir2 + @"\Thumbnail150.png");
+                                            using (FileStream fs = File.Create(workingDir2 + @"\Thumbnail150.png")) shellThumb.Save(fs, System.Drawing.Imaging.ImageFormat.Png); // by stream: GDI+ under Mono takes no backslash paths
                                             shellThumb.Dispose();
 
                                             if (!Directory.Exists(directoryCheckPath))
@@ -575,7 +574,7 @@ namespace CalroNor.Ltd
                 int length = rowIndex.ToString().Length;
                 // The link starts at "Click". "Displaying first " is 17 characters, then come the
                 // digits of rowIndex, then ". ". With rowIndex 50, the link starts at 19 + 2 = 21.
-                linkLabel1.Links.Add(19 + length, rowIndex);
+                linkLabel1.Links.Add(19 + length, 21);
                 linkLabel1.Text = "Displaying first " + rowIndex + ". Click to show more...";
                 linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(linkLabel1_LinkClicked);
                 Font myFont = new Font("Arial", 20, FontStyle.Italic, GraphicsUnit.Pixel);
@@ -705,7 +704,7 @@ namespace CalroNor.Ltd
                 }
                 else
                 {
-                    var shellFile = ShellFile.FromFilePath(getAbsoluteRelativePath(dataGridView2.CurrentRow.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), absFilename));
+                    var shellFile = ShellFile.FromFilePath(absFilename);
 
                     Bitmap shellThumb = shellFile.Thumbnail.Bitmap;
                     pictureBox1.Image = shellThumb;
@@ -815,7 +814,7 @@ namespace CalroNor.Ltd
                 }
 
                 ImageViewer imageViewer = new ImageViewer();
-                imageViewer.Dock = DockStyle.Bottom;
+                imageViewer.Dock = DockStyle.None; // docked tiles break the scrolling of Mono's FlowLayoutPanel
                 imageViewer.LoadImage(imageFilename, 120, 170, rowIndex, dataGridView2);
                 ToolTip ImageToolTip = new ToolTip();
                 String newTool = Path.GetFileNameWithoutExtension(imageFilename);
@@ -864,11 +863,11 @@ namespace CalroNor.Ltd
                 if (this.InvokeRequired)
                 {
 
-                    this.Invoke(m_AddImageDelegate, new object[] { imageFilename, filename });
+                    this.Invoke(new Action<string, string>(AddImageDashBoard), new object[] { imageFilename, filename });
                     return;
                 }
                 dashBoardViewer imageViewer = new dashBoardViewer();
-                imageViewer.Dock = DockStyle.Bottom;
+                imageViewer.Dock = DockStyle.None; // docked tiles break the scrolling of Mono's FlowLayoutPanel
                 imageViewer.LoadImageDashBoard(imageFilename, 70, 70, filename);
 
                 imageViewer.Width = 70;

@@ -202,7 +202,7 @@ namespace CalroNor.Ltd
             // The order of the Replace calls matters. Base64ToGuid applies the reverse
             // substitutions and then puts back the two "=" removed here.
             return System.Convert.ToBase64String(guid.ToByteArray())
-                .Replace("/", "-").Replace("_", "+").Replace("=", "");
+                .Replace("/", "-").Replace("+", "_").Replace("=", "");
         }
         #endregion
 
@@ -402,7 +402,7 @@ namespace CalroNor.Ltd
                 if (hit.Type == System.Windows.Forms.DataGridViewHitTestType.ColumnHeader)
                 {
                     //context menu to select/deselect columns
-                    contextMenuStrip2.Show(e.Location);
+                    contextMenuStrip2.Show(dataGridView2, e.Location);
                 }
             }
         }
@@ -624,7 +624,7 @@ namespace CalroNor.Ltd
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
                 //Right mouse click anywhere
-                contextMenuStrip2.Show(e.Location);
+                contextMenuStrip2.Show(button5, e.Location);
             }
         }
         #endregion

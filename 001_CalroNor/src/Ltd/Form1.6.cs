@@ -641,7 +641,7 @@ select type_Of_Library;
                     {
                         File.Copy(myFile.FullName, downloadsFileLocation, true);
                     }
-                    return false;
+                    return true;
                 }
                 catch
                 {
@@ -793,7 +793,7 @@ select type_Of_Library;
                     }
                     isReadOnlyRequired = true;
                 }
-                else if (isStandalone == true)
+                if (isStandalone == true)
                 {
                     MessageBox.Show("You cannot cannot delete libraries in the single user version!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;

@@ -22,20 +22,29 @@ namespace CalroNor.Ltd
                 RefreshSingleThumbnails_DoWork(getAbsoluteRelativePath(dataGridView2.CurrentRow.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), Variables.centralFileStorePath));
         }
 
-        // Download Selected: copies the selected items' files into a folder and counts the downloads.
+        // Download Selected (as EditItem's download): one file goes into the chosen folder, several into
+        // CS Downloads\<version>\<category>\ there; each download is counted.
         private void button16_Click(object sender, EventArgs e)
         {
             if (dataGridView2.SelectedRows.Count == 0) { MessageBox.Show("Please select a listing.", "CalroNor"); return; }
-            FolderBrowserDialog dialog = new FolderBrowserDialog { Description = "Download the selected listings to" };
-            if (dialog.ShowDialog(this) != DialogResult.OK) return;
+            FolderBrowserDialog dialog = new FolderBrowserDialog { Description = "Please choose a folder to save content to" };
+            if (dialog.ShowDialog(this) == DialogResult.OK) DownloadSelected(dialog.SelectedPath);
+        }
+
+        private void DownloadSelected(string folder)
+        {
+            bool single = dataGridView2.SelectedRows.Count == 1;
             foreach (DataGridViewRow row in dataGridView2.SelectedRows)
             {
                 if (!MayDownload(row)) continue;
                 try
                 {
                     string file = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), Variables.centralFileStorePath);
-                    File.Copy(file, dialog.SelectedPath + "\\" + Path.GetFileName(file), true);
-                    row.Cells[Convert.ToInt32(_dataColumns["Downloads"])].Value = Convert.ToInt32(row.Cells[Convert.ToInt32(_dataColumns["Downloads"])].Value) + 1;
+                    string to = folder + (single ? "" : "\\CS Downloads\\" + row.Cells[Convert.ToInt32(_dataColumns["Version"])].Value + "\\" + row.Cells[Convert.ToInt32(_dataColumns["Category"])].Value) + "\\";
+                    Directory.CreateDirectory(to);
+                    File.Copy(file, to + Path.GetFileName(file), true);
+                    if (File.Exists(Path.ChangeExtension(file, ".txt"))) File.Copy(Path.ChangeExtension(file, ".txt"), to + Path.GetFileNameWithoutExtension(file) + ".txt", true);
+                    row.Cells[Convert.ToInt32(_dataColumns["Downloads"])].Value = Convert.ToInt32(row.Cells[Convert.ToInt32(_dataColumns["Downloads"])].FormattedValue) + 1;
                     if (Variables.currentLibName == "isLocal") updateDownloads(row, false, true, "");
                     else updateDownloads(row, true, false, Path.GetDirectoryName(LibraryFile()) + "\\revitDownloads.xml");
                 }
@@ -44,6 +53,7 @@ namespace CalroNor.Ltd
                     MessageBox.Show("Could not download the file! " + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            if (!single) new ShowFilesForm(folder + "\\CS Downloads\\").Show();
         }
 
         // Removes the selected listings from the library (its file, or the local library); the items' files stay.
@@ -117,13 +127,16 @@ namespace CalroNor.Ltd
             }
         }
 
-        // Writes the selected listings with their files into a folder: revitCLib.xml and Data\<f_Id>\,
-        // the shape Import To Library reads.
+        // Writes the selected listings with their files into a folder as a library: revitCLib.xml and Data\<f_Id>\.
         private void exportObject_Click(object sender, EventArgs e)
         {
             if (dataGridView2.SelectedRows.Count == 0) { MessageBox.Show("Please select a listing.", "CalroNor"); return; }
             FolderBrowserDialog dialog = new FolderBrowserDialog { Description = "Export the selected listings to" };
-            if (dialog.ShowDialog(this) != DialogResult.OK) return;
+            if (dialog.ShowDialog(this) == DialogResult.OK) ExportSelected(dialog.SelectedPath);
+        }
+
+        private void ExportSelected(string folder)
+        {
             try
             {
                 DataTable export = ((DataView)bsFamilies.DataSource).Table.Clone();
@@ -132,16 +145,16 @@ namespace CalroNor.Ltd
                 {
                     DataRow source = ((DataRowView)row.DataBoundItem).Row;
                     string file = getAbsoluteRelativePath(source["f_Location"].ToString(), Variables.centralFileStorePath);
-                    string folder = dialog.SelectedPath + "\\Data\\" + source["f_Id"] + "\\";
-                    Directory.CreateDirectory(folder);
+                    string itemFolder = folder + "\\Data\\" + source["f_Id"] + "\\";
+                    Directory.CreateDirectory(itemFolder);
                     foreach (string part in new[] { file, Path.ChangeExtension(file, ".xml"), Path.ChangeExtension(file, ".txt") })
-                        if (File.Exists(part)) File.Copy(part, folder + Path.GetFileName(part), true);
+                        if (File.Exists(part)) File.Copy(part, itemFolder + Path.GetFileName(part), true);
                     export.Rows.Add(source.ItemArray)["f_Location"] = "...\\" + source["f_Id"] + "\\" + Path.GetFileName(file);
                 }
                 DataSet exportSet = new DataSet("NewDataSet");
                 exportSet.Tables.Add(export);
-                exportSet.WriteXml(dialog.SelectedPath + "\\revitCLib.xml");
-                MessageBox.Show(export.Rows.Count + " listing(s) exported to " + dialog.SelectedPath, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                exportSet.WriteXml(folder + "\\revitCLib.xml");
+                MessageBox.Show(export.Rows.Count + " listing(s) exported to " + folder, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -179,7 +192,7 @@ namespace CalroNor.Ltd
                 {
                     DataRow local = ((DataRowView)row.DataBoundItem).Row;
                     string file = local["f_Location"].ToString();
-                    string folder = centralFileStoreFilePath + (++cId) + "-" + local["f_Id"] + "-" + local["f_Category"] + "-" + userId + "\\";
+                    string folder = Path.GetDirectoryName(centralEnvSetttingsDir) + "\\Data\\" + (++cId) + "-" + local["f_Id"] + "-" + local["f_Category"] + "-" + userId + "\\";
                     Directory.CreateDirectory(folder);
                     foreach (string part in new[] { file, Path.ChangeExtension(file, ".xml"), Path.ChangeExtension(file, ".txt") })
                         if (File.Exists(part)) File.Copy(part, folder + Path.GetFileName(part), true);

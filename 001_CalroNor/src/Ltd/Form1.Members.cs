@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -146,33 +147,38 @@ namespace CalroNor.Ltd
             catch { }
         }
 
-        // Adds the files (and the files inside folders) as new rows of the local or central data set;
-        // returns the ones that could not be added.
+        // Adds the files (and the Revit files inside folders) as new rows of the local or central data set, with what
+        // each file tells of itself (as EditItem's updateDataContext reads it); returns the ones that could not be added.
         public ArrayList SetDataContext(string[] results, bool isCentral, int cId)
         {
             ArrayList errorFiles = new ArrayList();
             DataTable table = (isCentral ? dsCentralFamilies : dsFamilies).Tables[0];
             long fId = Convert.ToInt64(table.Compute("max(f_Id)", ""));
-            foreach (string result in results.SelectMany(r => Directory.Exists(r) ? Directory.GetFiles(r, "*", SearchOption.AllDirectories) : new[] { r }))
+            foreach (string result in LibraryFiles(results))
             {
                 try
                 {
                     if (table.Select("f_Location = '" + result.Replace("'", "''") + "'").Length > 0) { errorFiles.Add(result + " is already in the library"); continue; }
-                    string product = "<Unknown>", build = "<Unknown>", docType = "<Unknown>", version = "<Unknown>", category = "";
-                    Storage storage = StructuredStorageUtils.IsFileStucturedStorage(result) ? new Storage(result) : null;
-                    if (storage != null && storage.IsInitialized && storage.BasicInfo != null)
-                    {
-                        if (storage.BasicInfo.Product.ToString() != "Unknown") product = storage.BasicInfo.Product.ToString();
-                        if (storage.BasicInfo.BuildTimeStamp.Length > 1) build = storage.BasicInfo.BuildTimeStamp;
-                        docType = storage.BasicInfo.DocType.ToString();
-                        Match year = Regex.Match(storage.BasicInfo.RevitBuild, @"Revit.* (20\d\d)");
-                        if (year.Success) version = "Revit " + year.Groups[1].Value;
-                    }
+                    long size = new FileInfo(result).Length;
+                    BasicFileInfo info = new Storage(result).BasicInfo;
+                    string revitBuild = info.RevitBuild, category = "";
+                    if (revitBuild.Length == 0 && StructuredStorageUtils.IsFileStucturedStorage(result))
+                        try
+                        {
+                            byte[] raw = EditItem.GetRawBasicFileInfo(result);
+                            revitBuild = Regex.Match(Encoding.Unicode.GetString(raw) + "\n" + Encoding.BigEndianUnicode.GetString(raw), @"Revit Build: ([^\r\n\0]*)").Groups[1].Value;
+                        }
+                        catch (NotSupportedException) { }
+                    Match year = Regex.Match(revitBuild, @"Revit\D*(20\d\d)"), stamp = Regex.Match(revitBuild, @"\d{8}_\d{4}\(x\d\d\)");
+                    int n;
+                    int.TryParse(revitBuild.Substring(0, Math.Min(6, revitBuild.Length)), out n);
                     string partAtom = Path.ChangeExtension(result, ".xml");
                     if (File.Exists(partAtom)) category = Regex.Match(File.ReadAllText(partAtom), @"<category><term>(.+?)</term>", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
                     DataRow row = table.NewRow();
-                    object[] values = { ++fId, category, Path.GetFileNameWithoutExtension(result), "", "", "", (new FileInfo(result).Length / 1024f / 1024f).ToString("0.00") + " MB",
-                        version, File.GetLastWriteTime(result).ToString(), docType, product, build, result, cId, firstName + " " + lastName, 1,
+                    object[] values = { ++fId, category, Path.GetFileNameWithoutExtension(result), "", "", "", (size / 1024f / 1024f).ToString("0.00") + " MB",
+                        year.Success ? "Revit " + year.Groups[1].Value : n >= 200703 && n <= 200802 ? "Revit 2008" : n >= 200803 && n <= 200902 ? "Revit 2009" : "<Unknown>",
+                        File.GetLastWriteTime(result).ToString(), info.DocType.ToString(), info.Product.ToString() == "Unknown" ? "<Unknown>" : info.Product.ToString(),
+                        info.BuildTimeStamp.Length > 1 ? info.BuildTimeStamp : stamp.Success ? stamp.Value : "<Unknown>", result, cId, firstName + " " + lastName, 1,
                         firstName + " " + lastName, "Missing Basic Info", "", 0, "CalroNor.Ltd.Images.0stars.png", "", "", "" };
                     DataTable names = createDataTable();
                     for (int i = 0; i < values.Length; i++)
@@ -185,6 +191,12 @@ namespace CalroNor.Ltd
                 }
             }
             return errorFiles;
+        }
+
+        // The paths as given, a folder giving the Revit files inside it.
+        private static IEnumerable<string> LibraryFiles(IEnumerable<string> paths)
+        {
+            return paths.SelectMany(p => Directory.Exists(p) ? Directory.GetFiles(p, "*", SearchOption.AllDirectories).Where(f => Regex.IsMatch(f, @"\.(rvt|rfa|rft|rte)$", RegexOptions.IgnoreCase)) : new[] { p });
         }
 
         // "open" opens a read-only copy from CS\In Use; "edit" opens the library file itself,
@@ -276,6 +288,13 @@ namespace CalroNor.Ltd
             flowLayoutPanel2.BringToFront();
             flowLayoutPanel3.BringToFront();
             displayNewsFeed();
+            // Tiles of the newest listings of the selected view.
+            flowLayoutPanel2.Controls.Clear();
+            foreach (DataGridViewRow row in dataGridView2.Rows.Cast<DataGridViewRow>().Take(24))
+            {
+                string file = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), Variables.centralFileStorePath);
+                AddImageDashBoard(file, file);
+            }
         }
 
         // Reloads the libraries from their files and shows the selected node again.
@@ -289,6 +308,9 @@ namespace CalroNor.Ltd
                 dsCentralFamilies.ReadXml(centralFilePath);
                 dsCentralSecondaryFamilies.Tables.Clear();
                 setDownloads(Path.GetDirectoryName(centralFilePath) + "\\revitDownloads.xml", false, "");
+                Variables.secondaryDownloadsHashDownloadValue.Clear();
+                foreach (string name in Variables.secondaryLibLocation.Keys)
+                    if ((bool)Variables.secondaryLibIsAvailable[name]) setDownloads(Path.GetDirectoryName(Variables.secondaryLibLocation[name].ToString()) + "\\revitDownloads.xml", true, name);
                 if (treeView1.SelectedNode != null) treeView1_AfterSelect(treeView1, new TreeViewEventArgs(treeView1.SelectedNode));
             }
             catch (Exception ex)
@@ -345,15 +367,21 @@ namespace CalroNor.Ltd
             e.Handled = true;
         }
 
+        // Adds files and the Revit files of folders to the local library the way a drop onto the grid does.
         private void AddToLocalLibrary(string[] paths)
         {
-            dataGridView2_DragDrop(this, new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            dataGridView2_DragDrop(this, new DragEventArgs(new DataObject(DataFormats.FileDrop, LibraryFiles(paths).ToArray()), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        private void AddFilesDialog(string title)
+        {
+            OpenFileDialog dialog = new OpenFileDialog { Multiselect = true, Title = title, Filter = "CalroNor Library Files|*.rvt;*.rfa;*.rft;*.rte" };
+            if (dialog.ShowDialog(this) == DialogResult.OK) AddToLocalLibrary(dialog.FileNames);
         }
 
         private void addFilesToLibaryToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog { Multiselect = true, Title = "Add Files To Library" };
-            if (dialog.ShowDialog(this) == DialogResult.OK) AddToLocalLibrary(dialog.FileNames);
+            AddFilesDialog("Add Files To Library");
         }
 
         private void addFolderToLibraryToolStripMenuItem_Click(object sender, EventArgs e)
@@ -362,52 +390,28 @@ namespace CalroNor.Ltd
             if (dialog.ShowDialog(this) == DialogResult.OK) AddToLocalLibrary(new[] { dialog.SelectedPath });
         }
 
-        // Copies the listings of another library file into the local library.
         private void importToLibraryToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog { Title = "Import To Library", Filter = "CalroNor Library Files|revitLib.xml;revitCLib.xml" };
-            if (dialog.ShowDialog(this) != DialogResult.OK) return;
-            try
-            {
-                DataSet other = new DataSet();
-                other.ReadXml(dialog.FileName);
-                DataTable local = dsFamilies.Tables[0];
-                long fId = Convert.ToInt64(local.Compute("max(f_Id)", ""));
-                foreach (DataRow source in other.Tables[0].Rows.Cast<DataRow>().Where(r => r["f_Id"].ToString() != "273"))
-                {
-                    string location = getAbsoluteRelativePathNoCheck(source["f_Location"].ToString(), Path.GetDirectoryName(dialog.FileName) + "\\Data\\");
-                    if (local.Select("f_Location = '" + location.Replace("'", "''") + "'").Length > 0) continue;
-                    DataRow row = local.NewRow();
-                    foreach (DataColumn column in local.Columns)
-                        if (other.Tables[0].Columns.Contains(column.ColumnName) && source[column.ColumnName] != DBNull.Value) row[column] = source[column.ColumnName];
-                    row["f_Id"] = ++fId;
-                    row["c_Id"] = 0;
-                    row["f_Location"] = location;
-                    local.Rows.Add(row);
-                }
-                updateData(null, false, true);
-                currentView = "localL";
-                treeView1.SelectedNode = treeView1.Nodes["LOCAL PC"].Nodes["localL"];
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Could not import the library! " + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
+            AddFilesDialog("Import To Library");
         }
 
         // Saves the main shared library (its file, downloads and Data folder) into a zip file.
         private void backupLibraryToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog { Title = "Backup Library", Filter = "Zip files|*.zip", FileName = "CalroNor Library " + DateTime.Now.ToString("yyyy-MM-dd") + ".zip" };
-            if (dialog.ShowDialog(this) != DialogResult.OK) return;
+            if (dialog.ShowDialog(this) == DialogResult.OK) BackupLibrary(dialog.FileName);
+        }
+
+        private void BackupLibrary(string zipFile)
+        {
             try
             {
                 using (ZipFile zip = new ZipFile())
                 {
                     zip.AddDirectory(Path.GetDirectoryName(centralFilePath));
-                    zip.Save(dialog.FileName);
+                    zip.Save(zipFile);
                 }
-                MessageBox.Show("Library backed up to " + dialog.FileName, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Library backed up to " + zipFile, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {

@@ -313,6 +313,7 @@ namespace CalroNor.Ltd {
                             String resultSuccess = "Success!";
                             foreach (DataGridViewRow toUpdate in dataGridView2.SelectedRows) {// iterate over selected rows
                                 DataRowView rowView = ((DataRowView)toUpdate.DataBoundItem);
+                                rowView.BeginEdit();// keeps the row in its filtered view until it is written (Mono commits each cell at once)
                                 String c_Id2 = toUpdate.Cells[Convert.ToInt32(_dataColumns["c_Id"])].Value.ToString();
                                 // approved or rejected
                                 String s = "";
@@ -437,6 +438,7 @@ namespace CalroNor.Ltd {
                                         dbMessage = "failed!";
                                     }
                                 }
+                                rowView.EndEdit();
                             }
                             blockImageRefresh = false;
                             if (dbMessage != "failed!") {

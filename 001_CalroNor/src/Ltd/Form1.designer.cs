@@ -220,7 +220,7 @@ namespace CalroNor.Ltd
                             fsPath = System.IO.Path.GetDirectoryName(Variables.secondaryLibLocation[Variables.currentLibName].ToString()) + "\\Data\\";
                             fPath = Variables.secondaryLibLocation[Variables.currentLibName].ToString();
                             dscf = dsCentralSecondaryFamilies;
-                            rq = (bool)Variables.secondaryLibReadOnly[Variables.currentLibName];
+                            rq = Convert.ToBoolean(Variables.secondaryLibReadOnly[Variables.currentLibName]);
                         }
                         else
                         {
@@ -260,7 +260,7 @@ namespace CalroNor.Ltd
             {
                 string t = Path.GetTempPath();
 
-                foreach (DataGridViewRow row in dataGridView2.SelectedRows)
+                foreach (DataGridViewRow row in new[] { dataGridView2.CurrentRow })
                 {
                     string authorFullName = row.Cells[System.Convert.ToInt32(_dataColumns["Author"])].Value.ToString();
 
@@ -647,7 +647,7 @@ namespace CalroNor.Ltd
             }
 
             //custom1
-            try { c.DataPropertyName = ds.Tables[0].Columns["f_Custom1"].ColumnName.ToString(); }
+            try { c.DataPropertyName = ds.Tables[0].Columns["f_custom1"].ColumnName.ToString(); }
             catch
             {
                 if (!UpdateRequired)
@@ -663,7 +663,7 @@ namespace CalroNor.Ltd
                     foreach (XElement fName in result)
                     {
                         XElement lastChildElement = fName;
-                        lastChildElement.Add(new XElement("f_Custom1", ""));
+                        lastChildElement.Add(new XElement("f_custom1", ""));
                     }
                     xdoc.Save(filePath);
                 }

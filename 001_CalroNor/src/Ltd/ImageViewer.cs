@@ -199,7 +199,7 @@ namespace CalroNor.Ltd
                     ShellFile so = ShellFile.FromFilePath(location);
                     bm = so.Thumbnail.Bitmap;
                     newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\From Rejected-" + Variables.currentLibName + "-\\" + verName + "\\Thumbnail150.png";
-                    bm.Save(newLocation);
+                    using (FileStream fs = File.Create(newLocation)) bm.Save(fs, System.Drawing.Imaging.ImageFormat.Png); // by stream: GDI+ under Mono takes no backslash paths
                 }
                 else
                 {
@@ -215,7 +215,7 @@ namespace CalroNor.Ltd
                     newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\From Rejected\\" + verName + "\\Thumbnail150.png";
                     ShellFile so = ShellFile.FromFilePath(location);
                     bm = so.Thumbnail.Bitmap;
-                    bm.Save(newLocation);
+                    using (FileStream fs = File.Create(newLocation)) bm.Save(fs, System.Drawing.Imaging.ImageFormat.Png); // by stream: GDI+ under Mono takes no backslash paths
                 }
                 else
                 {
@@ -244,9 +244,7 @@ namespace CalroNor.Ltd
             }
             else
             {
-                // Bitmap keeps the cache file open until disposed, which happens after the copy
-                // below.
-                bm = new Bitmap(newLocation);
+                bm = new Bitmap(new MemoryStream(File.ReadAllBytes(newLocation))); // by stream: GDI+ under Mono takes no backslash paths
             }
             m_ImageLocation = newLocation;
             int bm_width  = bm.Width;

@@ -296,9 +296,7 @@ namespace CalroNor.Ltd
                                  }
                                  else
                                  {
-                                     // A Bitmap built from a path keeps that file open until it is
-                                     // disposed.
-                                     tmp3 = new System.Drawing.Bitmap(tsPath);
+                                     tmp3 = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(tsPath))); // by stream: GDI+ under Mono takes no backslash paths
                                  }
                              }
                              else

@@ -831,7 +831,7 @@ namespace CalroNor.Ltd
                     intCountFileName = intCountFileName + 1;
                     if (intCountFileName == 1)
                     {
-                        row.Append(" f_Name like " + fileNameContains + " '%" + item + "%'");
+                        row.Append(" f_Name " + fileNameContains + " like '%" + item + "%'");
                     }
                     else if (intCountFileName < (splitArrayFileName.Count()))
                     {
@@ -854,7 +854,7 @@ namespace CalroNor.Ltd
                     if (r2011QueryRev.ToString().Length > 0)
                     {
                         // The f_Id in the "not in" list is always excluded from the results.
-                        dv.RowFilter = row.Append(" and ( f_Category = '" + temp2 + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                        dv.RowFilter = "(" + tempRow + ") and " + row.Append(" and ( f_Category = '" + temp2 + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                     }
                     else
                     {
