@@ -149,12 +149,12 @@ namespace CalroNor.Tests
             return data.Tables["Libraries"].Rows.Cast<DataRow>().Select(r => r["libName"] + ":" + r["libType"] + ":" + r["readOnly"]).ToArray();
         }
 
-        private void SharedLibrary(string name, string type, bool available = true)
+        private void SharedLibrary(string name, string type)
         {
             string cs = lib.Root + "/libs/" + name + "/CS/";
             if (!File.Exists(lib.CsFolder + "revitSLib.xml"))
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitSLib.xml"), lib.CsFolder + "revitSLib.xml");
-            Directory.CreateDirectory(cs + (available ? "Data" : ""));
+            Directory.CreateDirectory(cs + "Data");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitCLib.xml"), cs + "revitCLib.xml");
             XElement list = XElement.Load(lib.CsFolder + "revitSLib.xml");
             list.Add(new XElement("libraries", new XElement("l_Id", list.Elements().Count()), new XElement("l_Name", name), new XElement("l_Location", cs + "revitCLib.xml"),
@@ -284,14 +284,14 @@ namespace CalroNor.Tests
         public void NewSharedLibrariesOfEachTypeAreMadeAndListed()
         {
             Open(service: true);
-            Directory.CreateDirectory(lib.Root + "/libs");
-            answer = f => f is CreateNewLibrary && Type(f, "txtBLibName", "Doors") && Type(f, "txtbLocation", lib.Root + "/libs") && Click(f, "Create");
-            Do("createNewModeratedLibraryToolStripMenuItem_Click");
-            answer = f => f is CreateNewLibrary && Type(f, "txtBLibName", "Site") && Type(f, "txtbLocation", lib.Root + "/libs") && Click(f, "Create");
-            Do("createNewProjectLibraryToolStripMenuItem_Click");
             Directory.CreateDirectory(lib.Root + "/libs/Ref/CS");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitCLib.xml"), lib.Root + "/libs/Ref/CS/revitCLib.xml");
-            answer = f => f is CreateNewLibrary && Type(f, "txtbLocation", lib.Root + "/libs\\Ref") && Click(f, "Create");
+            Func<string, string, Func<Form, bool>> fill = (name, location) => f => (name == null || Type(f, "txtBLibName", name)) && Type(f, "txtbLocation", location) && Click(f, "Create");
+            answer = fill("Doors", lib.Root + "/libs");
+            Do("createNewModeratedLibraryToolStripMenuItem_Click");
+            answer = fill("Site", lib.Root + "/libs");
+            Do("createNewProjectLibraryToolStripMenuItem_Click");
+            answer = fill(null, lib.Root + "/libs\\Ref");
             Do("addExistingReferenceLibraryToolStripMenuItem_Click");
 
             Assert.True(File.Exists(lib.Root + "/libs/Doors/CS/CentralRevitEnvSettings.xml") && Directory.Exists(lib.Root + "/libs/Site/CS/Data"));
