@@ -97,6 +97,12 @@ namespace CalroNor.Tests
             Window.ReadSettings();
             Window.LoadLibrary();
             Window.Show();
+            // The start's background workers write the thumbnail cache: let them finish before a test looks.
+            for (int i = 0; i < 400 && (Get<System.ComponentModel.BackgroundWorker>("bwRefreshThumbnails").IsBusy || Get<System.ComponentModel.BackgroundWorker>("bwCleanUpFolders").IsBusy); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
             Application.DoEvents();
             return Window;
         }
