@@ -223,7 +223,7 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>A family of the same name is overwritten only when the "family already exists" dialog is answered
-        /// with CommandLink1 (overwrite the existing version) or CommandLink2 (and its parameter values).</summary>
+        /// with CommandLink1 (overwrite the existing version and its parameter values) or CommandLink2 (the family only).</summary>
         public bool LoadFamily(string filename, out Family family)
         {
             family = null;
@@ -239,8 +239,8 @@ namespace Autodesk.Revit.DB
             if (XNode.DeepEquals(WriteFamily(existing), WriteFamily(incoming))) return false;
             int answer = Application.UI == null ? 0 : Application.UI.ShowDialog("TaskDialog_Family_Already_Exists",
                 "You are trying to load the family " + incoming.Name + ", which already exists in this project. What do you want to do?");
-            bool values = answer == (int)TaskDialogResult.CommandLink2;
-            if (answer != (int)TaskDialogResult.CommandLink1 && !values) return false;
+            bool values = answer == (int)TaskDialogResult.CommandLink1;
+            if (answer != (int)TaskDialogResult.CommandLink2 && !values) return false;
             existing.FamilyCategory = Settings.Categories.Get(incoming.FamilyCategory.Name);
             existing.Host = incoming.Host;
             foreach (FamilySymbol s in incoming.Symbols.Items)

@@ -133,10 +133,18 @@ namespace GaldeLio.Tests
             TreeView tree = Controls(form).OfType<TreeView>().Single();
             Assert.Equal(new[] { "Doors: Single-Flush", "Furniture: Desk" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(c => n.Text + ": " + c.Text)));
             foreach (TreeNode n in tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())) n.Checked = true;
-            answer = f => Click(f, "Yes");
+            string desk = Path.Combine(dir, "Central", "CS", "Data", "2", "Desk.rfa");
+            XDocument library = XDocument.Load(desk);
+            library.Descendants("Param").First().SetAttributeValue("Value", "1500");
+            library.Save(desk);
+            answer = f => Click(f, "No");
             Click(form, "Load Into Project");
             Pump(() => Types("Desk").Length == 2);
             Assert.Contains("0864 x 2032mm", Types("Single-Flush"));
+            Assert.Equal(1525, DeskWidth());
+            answer = f => Click(f, "Yes");
+            Click(form, "Load Into Project");
+            Pump(() => DeskWidth() == 1500);
             Assert.False(Variables.firstTimeAskingUserToOverwrite);
         }
 
@@ -234,6 +242,12 @@ namespace GaldeLio.Tests
         private string[] Types(string family)
         {
             return new FilteredElementCollector(doc).OfClass(typeof(Family)).Cast<Family>().Where(f => f.Name == family).SelectMany(f => f.Symbols.Cast<FamilySymbol>()).Select(s => s.Name).ToArray();
+        }
+
+        private double DeskWidth()
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Family)).Cast<Family>().Single(f => f.Name == "Desk").Symbols.Cast<FamilySymbol>()
+                .Single(s => s.Name == "1525 x 762mm").Parameters.Cast<Parameter>().Single(p => p.Definition.Name == "Width").AsDouble();
         }
 
         private string Row(string root, int id, string name, string category, string version, string keywords, string host, bool partAtom, params string[] types)
