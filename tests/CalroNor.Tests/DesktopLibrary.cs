@@ -43,7 +43,7 @@ namespace CalroNor.Tests
             Directory.CreateDirectory(Root + "/local");
             Directory.CreateDirectory(CentralData);
             File.WriteAllText(Root + "/share/CS/CentralRevitEnvSettings.xml", "<Settings_Table />");
-            File.WriteAllText(Root + "/share/CS/revitDownloads.xml", "<NewDataSet><families><c_Id>273</c_Id><f_downloads>0</f_downloads></families></NewDataSet>");
+            File.WriteAllText(Root + "/share/CS/revitDownloads.xml", "<NewDataSet><families><c_Id>273</c_Id><f_downloads>0</f_downloads></families><families><c_Id>1</c_Id><f_downloads>5</f_downloads></families></NewDataSet>");
             WriteLibrary(LocalLib, LocalRows, false);
             WriteLibrary(CentralLib, CentralRows, true);
             File.WriteAllText(CsFolder + "revitEnvSettings.xml",

@@ -202,8 +202,10 @@ namespace CalroNor.Tests
             {
                 Click(item, "button12_Click");
                 Click(item, "button7_Click");
-                Assert.Equal("274", F<TextBox>(item, "txtBDownloads").Text);
+                Assert.Equal("6", F<TextBox>(item, "txtBDownloads").Text);
+                Click(item, "button2_Click");
             }, "Door Single");
+            Assert.Equal("6", (string)XElement.Load(lib.Root + "/share/CS/revitDownloads.xml").Elements("families").Single(f => (string)f.Element("c_Id") == "1").Element("f_downloads"));
             Assert.Equal(new[] { "Door Single.rfa", "Door Single.txt" }, Directory.GetFiles(to).Select(Path.GetFileName).OrderBy(n => n));
 
             Edit(item => { Click(item, "button12_Click"); Click(item, "button7_Click"); }, "Door Single", "Window Fixed");

@@ -286,12 +286,12 @@ namespace CalroNor.Tests
             Open(service: true);
             Directory.CreateDirectory(lib.Root + "/libs/Ref/CS");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitCLib.xml"), lib.Root + "/libs/Ref/CS/revitCLib.xml");
-            Func<string, string, Func<Form, bool>> fill = (name, location) => f => (name == null || Type(f, "txtBLibName", name)) && Type(f, "txtbLocation", location) && Click(f, "Create");
+            Func<string, string, Func<Form, bool>> fill = (name, location) => f => (name == null || Type(f, "txtBLibName", name)) && Type(f, "txtbLocation", location) && Click(f, "Create") && f.DialogResult != DialogResult.None;
             answer = fill("Doors", lib.Root + "/libs");
             Do("createNewModeratedLibraryToolStripMenuItem_Click");
             answer = fill("Site", lib.Root + "/libs");
             Do("createNewProjectLibraryToolStripMenuItem_Click");
-            answer = fill(null, lib.Root + "/libs\\Ref");
+            answer = fill(null, lib.Root + "/libs/Ref");
             Do("addExistingReferenceLibraryToolStripMenuItem_Click");
 
             Assert.True(File.Exists(lib.Root + "/libs/Doors/CS/CentralRevitEnvSettings.xml") && Directory.Exists(lib.Root + "/libs/Site/CS/Data"));
@@ -316,12 +316,15 @@ namespace CalroNor.Tests
             answer = f => f is SelectLibrary && (Find<ComboBox>(f, "comboBox1").SelectedIndex = 1) == 1 && Click(f, "Select");
             Do("removeLibraryToolStripMenuItem2_Click");
 
-            Assert.Equal("schema:Open:False,Doors:Approved:False", Libraries(lib));
+            Assert.Equal("schema:Open:False", Libraries(lib));
             Assert.Empty(ServiceLibraries(lib));
             Assert.Empty(Node("SHARED LIBRARIES", "PROJECT").Nodes);
             Assert.Equal(new[] { "Main Library" }, Node("SHARED LIBRARIES", "MODERATED").Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(2, shown.Count(s => s == "Successfully deleted library!"));
             Assert.Empty(Variables.secondaryLibLocation);
+            lib.Window.Dispose();
+            lib.Open();
+            Assert.Equal(new[] { "Main Library" }, Node("SHARED LIBRARIES", "MODERATED").Nodes.Cast<TreeNode>().Select(n => n.Text));
         }
 
         [Fact]

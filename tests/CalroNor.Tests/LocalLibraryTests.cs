@@ -122,6 +122,7 @@ namespace CalroNor.Tests
             Call("AddToLocalLibrary", (object)new[] { lib.Root + "/in/set" });
 
             Assert.Equal(new[] { "Chair", "Door", "Window" }, Names());
+            Assert.Equal("3 Library items", lib.Get<Label>("numRowsLbl").Text);
             Assert.Equal("localL", lib.Get<TreeView>("treeView1").SelectedNode.Name);
             DataRow row = LocalRow("Door");
             Assert.Equal(new object[] { "Revit 2011", "Architecture", "20100326_1700(x64)", "Family", "Missing Basic Info", "Ann Lee", door, "0" },
@@ -165,8 +166,8 @@ namespace CalroNor.Tests
 
             Assert.True(File.Exists(lib.Root + "/out/Door Single.rfa"));
             string downloads = lib.Root + "/share/CS/revitDownloads.xml";
-            Assert.Equal(new[] { "275", "274" }, new[] { Downloads(downloads, "1"), Downloads(downloads, "2") });
-            Assert.Equal("275", grid.CurrentRow.Cells["tbdownloads"].FormattedValue);
+            Assert.Equal(new[] { "7", "274" }, new[] { Downloads(downloads, "1"), Downloads(downloads, "2") });
+            Assert.Equal("7", grid.CurrentRow.Cells["tbdownloads"].FormattedValue);
         }
 
         [Fact]
@@ -189,7 +190,7 @@ namespace CalroNor.Tests
             Assert.Equal("Door Single", File.ReadAllText(temp));
             File.Delete(temp);
             string downloads = lib.Root + "/share/CS/revitDownloads.xml";
-            Assert.Equal(new[] { "274", null }, new[] { Downloads(downloads, "1"), Downloads(downloads, "2") });
+            Assert.Equal(new[] { "6", null }, new[] { Downloads(downloads, "1"), Downloads(downloads, "2") });
         }
 
         [Fact]
@@ -296,7 +297,7 @@ namespace CalroNor.Tests
 
             Assert.Equal("8", Downloads(Path.GetDirectoryName(second) + "/revitDownloads.xml", "1"));
             Assert.Equal("8", Variables.secondaryDownloadsHashDownloadValue["1-Second"]);
-            Assert.Null(Downloads(lib.Root + "/share/CS/revitDownloads.xml", "1"));
+            Assert.Equal("5", Downloads(lib.Root + "/share/CS/revitDownloads.xml", "1"));
             Assert.Equal("Door Second", File.ReadAllText(lib.Root + "/out/Door Second.rfa"));
         }
 

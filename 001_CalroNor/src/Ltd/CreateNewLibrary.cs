@@ -317,11 +317,11 @@ namespace CalroNor.Ltd
                     // Alpha.
                     txtbLocation.Text = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(diag.FileName));
                     string temp = txtbLocation.Text;
-                    int index = temp.LastIndexOf("\\");
+                    int index = temp.LastIndexOfAny(new[] { '\\', '/' });
                     if (index > 0)
                         temp = temp.Substring(0, index);
                     txtBLibName.Text = txtbLocation.Text.Replace(temp, "");
-                    txtBLibName.Text = txtBLibName.Text.Replace("\\", "");                    
+                    txtBLibName.Text = txtBLibName.Text.Replace("\\", "").Replace("/", "");                    
                 }
             }
         }
@@ -356,14 +356,14 @@ namespace CalroNor.Ltd
                 if ((txtBLibName.Text.Trim().Length < 1) && (txtbLocation.Text.Trim().Length > 0) && isExistingL )
                 {
                     // The last path segment becomes the library name, e.g. \\srv\libs\Alpha gives
-                    // Alpha. A trailing backslash leaves an empty name, which the length check
+                    // Alpha. A trailing separator leaves an empty name, which the length check
                     // below rejects.
                     string temp = txtbLocation.Text;
-                    int index = temp.LastIndexOf("\\");
+                    int index = temp.LastIndexOfAny(new[] { '\\', '/' });
                     if (index > 0)
                         temp = temp.Substring(0, index);
                     txtBLibName.Text = txtbLocation.Text.Replace(temp, "");
-                    txtBLibName.Text = txtBLibName.Text.Replace("\\", "");
+                    txtBLibName.Text = txtBLibName.Text.Replace("\\", "").Replace("/", "");
                 }
             }
             catch (Exception ex)

@@ -117,9 +117,8 @@ namespace CalroNor.Ltd
                                 else
                                 {
                                     // First download of this item in this session: the count
-                                    // starts from the grid value plus one, and later downloads
-                                    // increment the cached value instead of the grid, which is not
-                                    // updated here.
+                                    // starts from the grid value plus one; later downloads
+                                    // increment the cached value, which updateDownloads saves.
                                     curDown = Convert.ToInt32(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value.ToString()) + 1;
                                     Variables.secondaryDownloadsHashDownloadValue.Add(dgvRow.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() + "-" + Variables.currentLibName, curDown.ToString());
 
@@ -134,17 +133,19 @@ namespace CalroNor.Ltd
                                 curDown++;
                                 Variables.downloadsHash[dgvRow.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString()] = curDown.ToString();
                                 txtBDownloads.Text = curDown.ToString();
+                                dgvRow.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value = curDown.ToString();
                             }
                             else
                             {
 
                                 // First download in this session for central or local items; the
-                                // cached count becomes grid value plus one, e.g. 7 in the grid
-                                // gives 8.
+                                // count becomes grid value plus one, e.g. 7 in the grid gives 8,
+                                // and goes to the grid, which updateDownloads saves.
                                 curDown = Convert.ToInt32(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value.ToString()) + 1;
                                 Variables.downloadsHash.Add(dgvRow.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString(), curDown.ToString());
 
                                 txtBDownloads.Text = curDown.ToString();
+                                dgvRow.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value = curDown.ToString();
 
                             }
 

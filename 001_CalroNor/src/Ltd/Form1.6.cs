@@ -353,6 +353,8 @@ namespace CalroNor.Ltd
 
                 currentView = "localL";
                 treeView1.SelectedNode = treeView1.Nodes[0].Nodes[0];
+                numRows = dataGridView2.Rows.Count;
+                numRowsLbl.Text = numRows + " Library items";
                 treeView1.Focus();
                 if (Variables.showWhatsNext == true && newRFAdded == true)
                 {
@@ -866,6 +868,12 @@ select type_Of_Library;
                                 {
                                     MessageBox.Show("Could not delete library! Internet connection required!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }
+                            }
+                            if (didDelete)
+                            {
+                                XElement reloadDoc = XElement.Load(secondaryLibsFilePath);
+                                reloadDoc.DescendantsAndSelf("libraries").Where(l => (string)l.Element("l_Location") == Variables.secondaryLibLocation[Variables.submitLibName].ToString().Trim()).Remove();
+                                reloadDoc.Save(secondaryLibsFilePath);
                             }
                         }
 

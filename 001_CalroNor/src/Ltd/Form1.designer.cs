@@ -277,7 +277,7 @@ namespace CalroNor.Ltd
 
                             File.Copy(clickedPb.Tag.ToString(), ms, true);
 
-                            int downloads = System.Convert.ToInt32(row.Cells[System.Convert.ToInt32(_dataColumns["Downloads"])].Value) + 1;
+                            int downloads = System.Convert.ToInt32(row.Cells[System.Convert.ToInt32(_dataColumns["Downloads"])].FormattedValue) + 1;
                             row.Cells[System.Convert.ToInt32(_dataColumns["Downloads"])].Value = downloads;
 
                             DataObject dragData = new DataObject();

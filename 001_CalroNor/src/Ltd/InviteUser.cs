@@ -199,7 +199,7 @@ namespace CalroNor.Ltd
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.button2;
-            this.ClientSize = new Size(340, 205);
+            this.ClientSize = new Size(340, 230);
             this.ControlBox = false;
             this.Controls.Add(this.button2);
             this.Controls.Add(this.button1);

@@ -64,7 +64,7 @@ namespace CalroNor.Ltd
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.button3;
-            this.ClientSize = new Size(354, 95);
+            this.ClientSize = new Size(354, 120);
             this.ControlBox = false;
             this.Controls.Add(this.button3);
             this.Controls.Add(this.button2);

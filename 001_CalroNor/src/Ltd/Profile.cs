@@ -100,7 +100,7 @@ namespace CalroNor.Ltd
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.button1;
-            this.ClientSize = new Size(340, 155);
+            this.ClientSize = new Size(340, 180);
             this.ControlBox = false;
             this.Controls.Add(this.button1);
             this.Controls.Add(this.lblCompany);

@@ -178,7 +178,7 @@ namespace CalroNor.Ltd
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
-            this.ClientSize = new Size(424, 190);
+            this.ClientSize = new Size(424, 215);
             this.ControlBox = false;
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.btnRetry);

@@ -150,7 +150,7 @@ namespace CalroNor.Ltd
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.button2;
-            this.ClientSize = new Size(424, 150);
+            this.ClientSize = new Size(424, 175);
             this.ControlBox = false;
             this.Controls.Add(this.button2);
             this.Controls.Add(this.button1);

@@ -61,7 +61,7 @@ namespace CalroNor.Ltd
             this.AcceptButton = this.button1;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(404, 170);
+            this.ClientSize = new Size(404, 195);
             this.ControlBox = false;
             this.Controls.Add(this.button1);
             this.Controls.Add(this.chkDontShow);
