@@ -64,6 +64,8 @@ namespace GaldeLio.Tests
             string program = Path.Combine(dir, "CalroNor.exe"), marker = Path.Combine(dir, "started");
             File.WriteAllText(program, "#!/bin/sh\necho started >> '" + marker + "'\n");
             Process.Start("chmod", "+x '" + program + "'").WaitForExit();
+            // Mono's file dialog opens in the folder it last showed (~/.mono/mwf_config); one deleted since stops it with a message box.
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", bin });
             session.Answer = f =>
             {
                 Controls(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = program;

@@ -210,6 +210,8 @@ namespace GaldeLio.Tests
                 return true;
             };
             Click(palette, "Advanced Search");
+            // A palette closed while its thread still adds cards leaves Mono's windows in disorder: wait for the last card.
+            Pump(() => Cards((SearchPallete)palette).Count() == ((SearchPallete)palette).dv.Count);
             palette.Close();
             return ((SearchPallete)palette).dv.Cast<DataRowView>().Select(r => (string)r["f_Name"]).ToArray();
         }
@@ -218,6 +220,8 @@ namespace GaldeLio.Tests
         {
             RequestHandler handler = new RequestHandler();
             SearchPallete palette = new SearchPallete(ExternalEvent.Create(handler), handler, session.UIApplication);
+            // Mono raises Load before the palette owns its handle, so the cards' thread would add them off the UI thread.
+            _ = palette.Handle;
             palette.Show();
             Pump(() => Cards(palette).Count() == 4);
             return palette;
