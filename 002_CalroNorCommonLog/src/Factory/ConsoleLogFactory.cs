@@ -22,7 +22,7 @@ namespace CalroNor.Common.Log.Factory
             public virtual void Message(StatusType statusType, string message)
             {
                 // Debug.Print is conditional on DEBUG, so release builds emit nothing.
-                Debug.Print("{0},{1},{2},{3}", DateTime.Now.ToString("d/M/yyyy hh:mm:ss"), _objectType, statusType, message);
+                Debug.Print("{0},{1},{2},{3}", DateTime.Now.ToString("d/M/yyyy HH:mm:ss"), _objectType, statusType, message);
             }
         }
     }

@@ -80,9 +80,7 @@ namespace CalroNor.Common.Log.Factory
                 StreamWriter w = File.AppendText(_logFilePath);
                 try
                 {
-                    // hh is a 12-hour clock with no AM/PM marker, so morning and afternoon times
-                    // look the same.
-                    string line = String.Format("{0},{1},{2},{3}", DateTime.Now.ToString("d/M/yyyy hh:mm:ss"), _objectType, statusType, message);
+                    string line = String.Format("{0},{1},{2},{3}", DateTime.Now.ToString("d/M/yyyy HH:mm:ss"), _objectType, statusType, message);
 
                     w.WriteLine(line);
                 }
