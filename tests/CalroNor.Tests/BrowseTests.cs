@@ -167,6 +167,8 @@ namespace CalroNor.Tests
             Directory.Delete(lib.Root + "/appdata/CS/From Rejected", true);
 
             PictureBox preview = lib.Get<PictureBox>("pictureBox1");
+            int drawnOn = 0;
+            preview.Invalidated += (s, e) => drawnOn = Thread.CurrentThread.ManagedThreadId;
             lib.Get<ToolStripMenuItem>("clearThumbnailCacheToolStripMenuItem").PerformClick();
             Assert.False(Directory.Exists(cache));
             Assert.Contains(dialogs, d => d.StartsWith("Successfully removed thumbnails!"));
@@ -174,11 +176,37 @@ namespace CalroNor.Tests
             Application.DoEvents();
             Assert.Equal(lib.CentralData + "1-274-Doors-5/Door Single.rfa", ((string)preview.Tag).Replace('\\', '/'));
             Assert.Equal(Color.Red.ToArgb(), ((Bitmap)preview.Image).GetPixel(preview.Image.Width / 2, preview.Image.Height / 2).ToArgb());
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, drawnOn);
 
             Select("rejectedL");
             lib.Get<ToolStripMenuItem>("downloadThumbnailInfoToolStripMenuItem").PerformClick();
             Assert.True(File.Exists(lib.Root + "/appdata/CS/From Rejected/3/Thumbnail150.png"));
             Assert.Contains(dialogs, d => d.StartsWith("Thumbnail downloaded!"));
+        }
+
+        [Fact]
+        public void ThumbnailRefreshGoesOnPastALockedOrDamagedLibrary()
+        {
+            lib.AddSharedLibrary("Project A", "Open", false, new[] { Row(1, "Gate", "Revit 2013", "Approved") });
+            Open();
+            BackgroundWorker refresh = lib.Get<BackgroundWorker>("bwRefreshThumbnails");
+            string cached = lib.Root + "/appdata/CS/TS/Project A/1/Thumbnail150.png";
+            Assert.True(File.Exists(cached));
+
+            File.Delete(cached);
+            using (new FileStream(lib.CentralLib, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                refresh.RunWorkerAsync();
+                Assert.True(WaitFor(() => !refresh.IsBusy));
+            }
+            Assert.True(File.Exists(cached));
+
+            File.Delete(cached);
+            File.WriteAllText(lib.CentralLib, "<NewDataSet><families>");
+            File.WriteAllText(lib.Root + "/share/CS/20130102-restorerevitCLib.xml", "<NewDataSet><families>");
+            refresh.RunWorkerAsync();
+            Assert.True(WaitFor(() => !refresh.IsBusy));
+            Assert.True(File.Exists(cached));
         }
 
         [Fact]

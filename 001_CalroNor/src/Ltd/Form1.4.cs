@@ -245,6 +245,7 @@ namespace CalroNor.Ltd
                     }
                     XElement doc = null;
                     bool loadFailed = true;
+                    bool restored = false;
                     bool trySecondary = false;
                     string workingParent = System.IO.Path.GetDirectoryName(libloc);
                     String workingDir = workingParent + "\\Data\\";
@@ -266,9 +267,9 @@ namespace CalroNor.Ltd
                         {
                             loadFailed = true;
                         }
-                        // This loop repeats the load after each restore attempt until the XML
-                        // parses. If the file is locked for reading, the loop ends at once without
-                        // loading it.
+                        // This loop repeats the load once after a restore attempt. If the file is
+                        // locked for reading, or the restore does not parse either, the loop ends
+                        // without loading it.
                         while (loadFailed)
                         {
                             if (!IsFileLockedForReading(libloc))
@@ -283,6 +284,11 @@ namespace CalroNor.Ltd
                                 }
                                 catch
                                 {
+                                    if (restored)
+                                    {
+                                        break;
+                                    }
+                                    restored = true;
                                     // Select the folder where we’re going to search for the file
                                     var dir = new DirectoryInfo(System.IO.Path.GetDirectoryName(libloc));
 
@@ -345,6 +351,11 @@ namespace CalroNor.Ltd
                         loadFailed = false;
                         MessageBox.Show("An error occured. Application will now close!" + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Application.Exit();
+                    }
+                    // A locked or unreadable index leaves doc null, and that library is skipped.
+                    if (doc == null)
+                    {
+                        continue;
                     }
                     // Rows with f_Id "273" are excluded. Rows are processed in ascending numeric
                     // c_Id order. A missing element or a non-numeric c_Id throws, and the outer
@@ -628,6 +639,12 @@ namespace CalroNor.Ltd
         /// </summary>
         private void bwDrawPictureBox_DoWork(object sender, DoWorkEventArgs e)
         {
+            // The grid and the picture box belong to the UI thread, so the work is handed to it.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new DoWorkEventHandler(bwDrawPictureBox_DoWork), new object[] { sender, e });
+                return;
+            }
             try
             {
                 // Column positions come from _dataColumns by name, so the grid layout can change
@@ -695,9 +712,11 @@ namespace CalroNor.Ltd
                     {
 
                         // ReadWrite sharing lets the refresh workers overwrite the cached
-                        // thumbnail while it is open here.
+                        // thumbnail while it is open here. The bitmap is a copy, so the stream can
+                        // be closed.
                         System.IO.FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite);
-                        Bitmap bmp = new Bitmap(fs);
+                        Bitmap bmp;
+                        using (Image streamed = Image.FromStream(fs)) bmp = new Bitmap(streamed);
                         pictureBox1.Image = bmp;
                         fs.Close();
                     }
