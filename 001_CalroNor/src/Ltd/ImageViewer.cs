@@ -143,10 +143,11 @@ namespace CalroNor.Ltd
             {
                 ShellFile so = ShellFile.FromFilePath(imageFilename);
                 Bitmap bmp = so.Thumbnail.Bitmap;
+                so.Dispose();
                 // The shell thumbnail is first forced to 96x96, so its own aspect ratio is lost
                 // before the fit below.
                 System.Drawing.Size surveysize = new System.Drawing.Size(96,96);
-                bmp = new Bitmap(bmp, surveysize);
+                using (Bitmap shellBmp = bmp) bmp = new Bitmap(shellBmp, surveysize);
                 bm=bmp;
             }
             m_ImageLocation = imageFilename;
@@ -186,7 +187,7 @@ namespace CalroNor.Ltd
         {
             RowGrid = dg;
             index = rowIndex;
-            Image bm;
+            Image bm = null;
             String verName = RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString();
             string newLocation = "";
             string newLocationAbs = "";
@@ -227,9 +228,13 @@ namespace CalroNor.Ltd
                 }
             }
             string cstatus = RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["Status"])].Value.ToString();
-            // The final source is chosen here. A c_Id of "0" reads the shell thumbnail of
-            // imageFilename. Otherwise the cached Thumbnail150.png is used, or the embedded
-            // placeholder when that file does not exist.
+            // The final source is chosen here, and a shell thumbnail read above is released. A
+            // c_Id of "0" reads the shell thumbnail of imageFilename. Otherwise the cached
+            // Thumbnail150.png is used, or the embedded placeholder when that file does not exist.
+            if (bm != null)
+            {
+                bm.Dispose();
+            }
             if (verName == "0")
             {
                 ShellFile so = ShellFile.FromFilePath(imageFilename);
@@ -301,7 +306,7 @@ namespace CalroNor.Ltd
                 Rectangle r = new Rectangle(x, y, image_width, image_height);
                 e.Graphics.FillRectangle(b, r); ;
 
-                gr.DrawRectangle(new Pen(new SolidBrush(Color.Gray)), r);
+                gr.DrawRectangle(Pens.Gray, r);
                 // The source rectangle reaches 30 px past the bitmap's right edge and 70 px past
                 // its bottom. A 150x150 bitmap therefore covers about 83 of the 100 px width and
                 // 102 of its 150 px height.
@@ -312,8 +317,8 @@ namespace CalroNor.Ltd
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        gr.DrawLine(new Pen(new SolidBrush(Color.DarkGray)), new Point(x + 3, y + image_height + 1 + i), new Point(x + image_width + 3, y + image_height + 1 + i));
-                        gr.DrawLine(new Pen(new SolidBrush(Color.DarkGray)), new Point(x + image_width + 1 + i, y + 3), new Point(x + image_width + 1 + i, y + image_height + 3));
+                        gr.DrawLine(Pens.DarkGray, new Point(x + 3, y + image_height + 1 + i), new Point(x + image_width + 3, y + image_height + 1 + i));
+                        gr.DrawLine(Pens.DarkGray, new Point(x + image_width + 1 + i, y + 3), new Point(x + image_width + 1 + i, y + image_height + 3));
                     }
                 }
                 
@@ -453,10 +458,13 @@ namespace CalroNor.Ltd
                 {
                     // Active tiles get a white outline on the tile box and a 2 px blue frame drawn
                     // 2 px outside it.
-                    gr.DrawRectangle(new Pen(Color.White, 1), x, y, image_width, image_height);
-                    gr.DrawRectangle(new Pen(Color.Blue, 2), x - 2, y - 2, image_width + 4, image_height + 4);
+                    gr.DrawRectangle(Pens.White, x, y, image_width, image_height);
+                    using (Pen frame = new Pen(Color.Blue, 2)) gr.DrawRectangle(frame, x - 2, y - 2, image_width + 4, image_height + 4);
                 }
-                // bmp, img and the resource stream are created on every paint and released here.
+                // bmp, img, the resource stream and the brushes are created on every paint and
+                // released here.
+                b.Dispose();
+                drawBrush1.Dispose();
                 if(bmp !=null)
                 {
                     bmp.Dispose();

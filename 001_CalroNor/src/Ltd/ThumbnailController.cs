@@ -387,10 +387,11 @@ namespace CalroNor.Ltd
                                     ShellFile shellFile = ShellFile.FromFilePath(filePath);
 
                                     tmp3 = shellFile.Thumbnail.Bitmap;
+                                    shellFile.Dispose();
                                     // Shell thumbnails are scaled to 96 × 96 without keeping the
                                     // aspect ratio.
                                     System.Drawing.Size sz = new System.Drawing.Size(96, 96);
-                                    tmp3 = new Bitmap(tmp3, sz);
+                                    using (System.Drawing.Image shellThumb = tmp3) tmp3 = new Bitmap(shellThumb, sz);
 
                                 }
                                 else
