@@ -76,6 +76,8 @@ namespace GaldeLio.Tests
                     TreeView tv = f.Controls.OfType<TreeView>().Single();
                     tree = tv.Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Text))).ToArray();
                     tv.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "Desk").Checked = true;
+                    // A click on the text of Desk's category leaves Desk ticked.
+                    LibraryJobsTests.ClickNode(tv, tv.Nodes.Cast<TreeNode>().Single(n => n.Text == "Furniture"), false);
                     f.BeginInvoke((Action)(() => f.Controls.OfType<Button>().Single(b => b.Text == "Export").PerformClick()));
                     return true;
                 }

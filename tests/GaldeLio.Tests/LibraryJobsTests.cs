@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -154,25 +155,36 @@ namespace GaldeLio.Tests
             Assert.Equal(Result.Failed, session.Run("CmdRevit_LoadGroupIntoProject"));
             Assert.Equal(new[] { "CalroNor is not registered on this computer. Please open CalroNor and register." }, session.Dialogs);
             BehindTheRibbon();
+            // Trapdoor's file is no family: its load throws, and the families after it still load.
+            File.WriteAllText(Path.Combine(dir, "CS", "Entrance_group.xml"), "<NewDataSet><c_id>1</c_id><c_id>2</c_id><c_id>3</c_id><c_id>4</c_id></NewDataSet>");
+            File.WriteAllText(Path.Combine(dir, "Central", "CS", "Data", "4", "Trapdoor.rfa"), "not a family");
             string[] tree = null;
+            string selected = null;
             answer = f =>
             {
                 if (f is SelectGroup) return Pick(f, "Entrance");
                 if (f is TypeParametersFormByGroup) return Choose(f, "1830 x 2134mm");
+                if (f.Text == "Errors!") return false;
                 if (!(f is Form3)) return Click(f, "Yes");
                 TreeView view = Controls(f).OfType<TreeView>().Single();
                 tree = view.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(c => n.Text + ": " + c.Text + " " + c.ForeColor.Name)).ToArray();
-                foreach (TreeNode n in view.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())) n.Checked = true;
-                view.SelectedNode = view.Nodes[0].Nodes[0];
+                view.ExpandAll();
+                foreach (TreeNode n in view.Nodes) ClickNode(view, n, true);
+                // A click on the text of the blue family picks its type and leaves the ticks and their count as they are.
+                ClickNode(view, view.Nodes[0].Nodes[0], false);
+                selected = Find(f, "lblSelectedFams").Text;
                 Click(f, "Load Into Project");
                 f.Close();
                 return true;
             };
             Assert.Equal(Result.Succeeded, CmdRevit_LoadGroupIntoProject.LoadForm(session.UIApplication));
-            Assert.Equal(new[] { "Doors: Bi-Fold Blue", "Doors: Single-Flush Green", "Furniture: Desk Green" }, tree);
+            Assert.Equal(new[] { "Doors: Bi-Fold Blue", "Doors: Single-Flush Green", "Doors: Trapdoor Green", "Furniture: Desk Green" }, tree);
+            Assert.Equal("4", selected);
             Assert.Equal(new[] { "1830 x 2134mm" }, Types("Bi-Fold"));
             Assert.Contains("0864 x 2032mm", Types("Single-Flush"));
             Assert.Contains("1800 x 900mm", Types("Desk"));
+            Assert.Empty(Types("Trapdoor"));
+            Assert.Contains(dialogs, d => d.StartsWith("This family cannot be refreshed") && d.Contains("Trapdoor.rfa"));
         }
 
         [Fact]
@@ -241,6 +253,17 @@ namespace GaldeLio.Tests
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
             viewer.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
             Pump(() => palette.panel2.Enabled);
+        }
+
+        /// <summary>Presses and releases the left button on the node's checkbox or on its text, as a user's click does.</summary>
+        internal static void ClickNode(TreeView view, TreeNode node, bool checkbox)
+        {
+            Point at = new Point(node.Bounds.X + (checkbox ? -8 : 3), node.Bounds.Y + node.Bounds.Height / 2);
+            TreeViewHitTestInfo hit = view.HitTest(at);
+            Assert.Same(node, hit.Node);
+            Assert.Equal(checkbox ? TreeViewHitTestLocations.StateImage : TreeViewHitTestLocations.Label, hit.Location);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
         }
 
         private string[] Types(string family)

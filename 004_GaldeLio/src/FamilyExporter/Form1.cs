@@ -453,10 +453,9 @@ namespace GaldeLio.FamilyExporter
                 {
                     string _T = f.Name;
                     Autodesk.Revit.DB.Category _C = f.FamilyCategory;
-                    // This loops over items, the list with duplicates, so t.ID can be the id of a
-                    // duplicate that removeDuplicates dropped. Such families then have no visible
-                    // parent node. The child is added once for each matching entry.
-                    foreach (TreeCategory t in items)
+                    // Loops over the category entries kept by removeDuplicates, so each family is
+                    // added once, under its category's node.
+                    foreach (TreeCategory t in removeDuplicates(items))
                     {
                         if (t.NodeText == _C.Name)
                         {
@@ -642,8 +641,12 @@ namespace GaldeLio.FamilyExporter
 
         private void selectAllParent(object sender, TreeNodeMouseClickEventArgs e)
         {
-            // Clicking a node pushes its check state to its direct children. NodeMouseClick fires
-            // on any click on the node, not only on the checkbox.
+            // Clicking a node's checkbox pushes its check state to its direct children.
+            // NodeMouseClick fires on any click on the node, so other clicks are left alone.
+            if (treeView1.HitTest(e.Location).Location != TreeViewHitTestLocations.StateImage)
+            {
+                return;
+            }
             SetChildrenChecked(e.Node, e.Node.Checked);
 
             if (e.Node.Parent != null)
@@ -901,9 +904,8 @@ namespace GaldeLio.FamilyExporter
                     string sFilePathxml = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\CS\revitEnvSettings.xml";
 
                     XmlDocument oXMLDoc = new XmlDocument();
-                    // A missing settings file shows an error and closes the form, but the code
-                    // still runs on with an empty document. The author fields then become a single
-                    // space.
+                    // A missing settings file shows an error and closes the form, and the family is
+                    // not added to the library.
                     try
                     {
                         oXMLDoc.Load(sFilePathxml);
@@ -912,6 +914,7 @@ namespace GaldeLio.FamilyExporter
                     {
                         MessageBox.Show("You must have calronor installed!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Close();
+                        return;
                     }
                     string _User = "";
                     string _lastUpdatedBy = "";

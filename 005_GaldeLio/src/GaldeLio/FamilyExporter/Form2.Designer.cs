@@ -330,7 +330,7 @@ namespace GaldeLio.FamilyExporter
             {
                 doc.Load(envSetttingsDir);
             }
-            catch (FileNotFoundException)
+            catch (IOException)
             {
                 MessageBox.Show("Cannot find environment settings please check this file exists in\n" + envSetttingsDir, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
@@ -395,7 +395,7 @@ namespace GaldeLio.FamilyExporter
                     String fName = af.Name;
                     fName = fName.Replace("'", "''");
                     Category fcat = af.FamilyCategory;
-                    foreach (TreeCategoryLoc tree in items)
+                    foreach (TreeCategoryLoc tree in removeDuplicates(items))
                     {
                         if (tree.NodeText == fcat.Name)
                         {
@@ -467,7 +467,7 @@ namespace GaldeLio.FamilyExporter
                     String fName = af.Name;
                     fName = fName.Replace("'", "''");
                     Category fcat = af.FamilyCategory;
-                    foreach (TreeCategoryLoc tree in items)
+                    foreach (TreeCategoryLoc tree in removeDuplicates(items))
                     {
                         if (tree.NodeText == fcat.Name)
                         {
@@ -804,6 +804,10 @@ namespace GaldeLio.FamilyExporter
 
         private void selectAllParent(Object sender, TreeNodeMouseClickEventArgs e)
         {
+            if (treeView1.HitTest(e.Location).Location != TreeViewHitTestLocations.StateImage)
+            {
+                return;
+            }
             SetChildrenChecked(e.Node, e.Node.Checked);
             // for checking the parent nodes if all children checked not just child 
             if (e.Node.Parent != null)

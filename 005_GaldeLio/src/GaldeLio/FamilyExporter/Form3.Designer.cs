@@ -83,7 +83,7 @@ namespace GaldeLio.FamilyExporter
             {
                 doc.Load(envSetttingsDir);
             }
-            catch (FileNotFoundException)
+            catch (System.IO.IOException)
             {
                 System.Windows.Forms.MessageBox.Show("Cannot find environment settings please check this file exists in\n" + envSetttingsDir, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
@@ -453,7 +453,7 @@ namespace GaldeLio.FamilyExporter
                     Autodesk.Revit.DB.Category cat = family.FamilyCategory;
 
 
-                    foreach (TreeCategoryLoc c in items)
+                    foreach (TreeCategoryLoc c in removeDuplicates(items))
                     {
                         if (c.NodeText == cat.Name)
                         {
@@ -477,6 +477,7 @@ namespace GaldeLio.FamilyExporter
             {
                 return p1.NodeText.CompareTo(p2.NodeText);
             });
+            items = nullItems; // buildtree reads items
 
             buildtree();
             totalNotInCs = projectTotal - csTotal;
@@ -525,37 +526,39 @@ namespace GaldeLio.FamilyExporter
 
                             try
                             {
-                                Autodesk.Revit.DB.Transaction taskTrans = new Transaction(reportFamilyDoc, "ExComm");
-                                taskTrans.Start();
-                                if (familySymbolsToLoadHsh.ContainsKey(filePath))
+                                using (Autodesk.Revit.DB.Transaction taskTrans = new Transaction(reportFamilyDoc, "ExComm"))
                                 {
-                                    string typeNames = familySymbolsToLoadHsh[filePath].ToString();
-                                    FamilySymbol newFamilySymbol;
-                                    if (reportFamilyDoc.LoadFamilySymbol(filePath, typeNames, out newFamilySymbol) == false)
+                                    taskTrans.Start();
+                                    if (familySymbolsToLoadHsh.ContainsKey(filePath))
                                     {
-                                        errString += ("This family cannot be refreshed " + filePath + " " + typeNames + "\n");
+                                        string typeNames = familySymbolsToLoadHsh[filePath].ToString();
+                                        FamilySymbol newFamilySymbol;
+                                        if (reportFamilyDoc.LoadFamilySymbol(filePath, typeNames, out newFamilySymbol) == false)
+                                        {
+                                            errString += ("This family cannot be refreshed " + filePath + " " + typeNames + "\n");
+                                        }
+                                        else
+                                        {
+                                            progressBar1.Value += 1;
+                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + p;
+                                            this.lblProgress.Update();
+                                        }
                                     }
                                     else
                                     {
-                                        progressBar1.Value += 1;
-                                        lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + p;
-                                        this.lblProgress.Update();
+                                        if (reportFamilyDoc.LoadFamily(filePath) == false)
+                                        {
+                                            errString += ("This family cannot be refreshed " + filePath + "\n");
+                                        }
+                                        else
+                                        {
+                                            progressBar1.Value += 1;
+                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + p;
+                                            this.lblProgress.Update();
+                                        }
                                     }
+                                    taskTrans.Commit();
                                 }
-                                else
-                                {
-                                    if (reportFamilyDoc.LoadFamily(filePath) == false)
-                                    {
-                                        errString += ("This family cannot be refreshed " + filePath + "\n");
-                                    }
-                                    else
-                                    {
-                                        progressBar1.Value += 1;
-                                        lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + p;
-                                        this.lblProgress.Update();
-                                    }
-                                }
-                                taskTrans.Commit();
                             }
                             catch (Exception e)
                             {
@@ -857,6 +860,10 @@ namespace GaldeLio.FamilyExporter
         /// <param name="e"></param>
         private void selectAllParent(object sender, System.Windows.Forms.TreeNodeMouseClickEventArgs e)
         {
+            if (treeView1.HitTest(e.Location).Location != TreeViewHitTestLocations.StateImage)
+            {
+                return;
+            }
             SetChildrenChecked(e.Node, e.Node.Checked);
 
             if (e.Node.Parent != null)
