@@ -53,34 +53,35 @@ namespace GaldeLio.FamilyExporter
                             // Get the user which owns the process
 
                             string query = "Select * From Win32_Process Where ProcessID = " + id;
-                            var searcher = new ManagementObjectSearcher(query);
-                            var results = searcher.Get();
-
-                            foreach (ManagementObject mo in results)
+                            using (var searcher = new ManagementObjectSearcher(query))
+                            using (var results = searcher.Get())
                             {
-                                string[] argList = new string[] { string.Empty, string.Empty };
-
-                                // GetOwner fills the array with the user name in element 0 and the
-                                // domain in element 1, and returns 0 on success.
-                                int returnVal = Convert.ToInt32(mo.InvokeMethod("GetOwner", argList));
-
-                                if (returnVal == 0)
-
+                                foreach (ManagementObject mo in results)
                                 {
-                                    // return DOMAIN\user
-                                    string owner = argList[1] + "\\" + argList[0];
-                                    if (owner == userName)
+                                    string[] argList = new string[] { string.Empty, string.Empty };
+
+                                    // GetOwner fills the array with the user name in element 0 and the
+                                    // domain in element 1, and returns 0 on success.
+                                    int returnVal = Convert.ToInt32(mo.InvokeMethod("GetOwner", argList));
+
+                                    if (returnVal == 0)
+
                                     {
-                                        countName++;
-                                        // The first matching process ends the command.
-                                        if (countName==1)
+                                        // return DOMAIN\user
+                                        string owner = argList[1] + "\\" + argList[0];
+                                        if (owner == userName)
                                         {
-                                            MessageBox.Show("Calronor is already open!", "CalroNor");
-                                            return Result.Failed;
+                                            countName++;
+                                            // The first matching process ends the command.
+                                            if (countName==1)
+                                            {
+                                                MessageBox.Show("Calronor is already open!", "CalroNor");
+                                                return Result.Failed;
+                                            }
                                         }
                                     }
-                                }
 
+                                }
                             }
 
                         }

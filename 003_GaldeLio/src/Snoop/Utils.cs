@@ -285,6 +285,7 @@ namespace GaldeLio.Snoop
                     valueBackgroundBrush = new SolidBrush(item.SubItems[1].BackColor);
                     e.Graphics.FillRectangle(valueBackgroundBrush, rectValue);
                     e.Graphics.DrawString(" " + item.SubItems[1].Text, item.Font, textBrush, rectValue, valueFormat);
+                    valueBackgroundBrush.Dispose();
                 }
                 else
                 {
@@ -293,6 +294,8 @@ namespace GaldeLio.Snoop
                     e.Graphics.FillRectangle(itemBackgroundBrush, rectValue);
                 }
                 e.Graphics.DrawRectangle(pen, rectValue.X, rectValue.Y, rectValue.Width, rectValue.Height);
+                itemBackgroundBrush.Dispose();
+                textBrush.Dispose();
                 itemCnt++;
                 currentItem++;
             }
@@ -305,6 +308,9 @@ namespace GaldeLio.Snoop
                 e.HasMorePages = false;
                 currentItem = 0;
             }
+            titleFormat.Dispose();
+            leftLabelFormat.Dispose();
+            valueFormat.Dispose();
             return currentItem;
         }
 

@@ -63,7 +63,7 @@ namespace GaldeLio.FamilyExporter
             {
                 doc.Load(envSetttingsDir);
             }
-            catch (FileNotFoundException fne)
+            catch (IOException fne)
             {
                 System.Windows.Forms.MessageBox.Show("Cannot find environment settings please check this file exists in" + "\n" + this.envSetttingsDir, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
@@ -143,7 +143,7 @@ namespace GaldeLio.FamilyExporter
                     string fName = family.Name;
                     fName = fName.Replace("'", "''");
                     Category cat = family.FamilyCategory;
-                    foreach (TreeCategoryLoc t in items)
+                    foreach (TreeCategoryLoc t in removeDuplicates(items))
                     {
                         if (t.NodeText == cat.Name)
                         {
@@ -239,7 +239,7 @@ namespace GaldeLio.FamilyExporter
                     string fName = family.Name;
                     fName = fName.Replace("'", "''");
                     Category cat = family.FamilyCategory;
-                    foreach (TreeCategoryLoc t in items)
+                    foreach (TreeCategoryLoc t in removeDuplicates(items))
                     {
                         if (t.NodeText == cat.Name)
                         {
@@ -347,23 +347,26 @@ namespace GaldeLio.FamilyExporter
                             {
                                 // Each family gets its own transaction, so one failed load does
                                 // not undo the families already loaded. A load that returns false
-                                // is still committed and is only reported.
-                                Transaction transaction = new Transaction(document2, "ExComm");
-                                transaction.Start();
-                                // LoadFamily returns false when nothing is loaded; that case is
-                                // collected into the error text, not thrown.
-                                if(document2.LoadFamily(newPath))
+                                // is still committed and is only reported; a load that throws is
+                                // rolled back when the transaction is disposed.
+                                using (Transaction transaction = new Transaction(document2, "ExComm"))
                                 {
-                                    progressBar1.Value += 1;
-                                    lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + countVar;
-                                    lblProgress.Update();
-                                }
-                                else
+                                    transaction.Start();
+                                    // LoadFamily returns false when nothing is loaded; that case is
+                                    // collected into the error text, not thrown.
+                                    if(document2.LoadFamily(newPath))
+                                    {
+                                        progressBar1.Value += 1;
+                                        lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + countVar;
+                                        lblProgress.Update();
+                                    }
+                                    else
                                     {
                                         familyChecker = familyChecker + "This family cannot be refreshed " + newPath + "\n";
                                     }
                                     transaction.Commit();
                                 }
+                            }
                                  
                             catch (Exception e)
                             {
@@ -461,7 +464,7 @@ namespace GaldeLio.FamilyExporter
             }
             catch (Exception ex)
             {
-                Debug.Print("Error processing '{0}'", ex.InnerException.Message);
+                Debug.Print("Error processing '{0}'", ex.Message);
             }
            
         }
@@ -590,11 +593,16 @@ namespace GaldeLio.FamilyExporter
         }
 
         /// <summary>
-        /// This runs on every node click. Children are synced first, then the clicked family node
-        /// is counted and its parent is ticked when all its siblings agree.
+        /// This runs on every node click and acts only on a click on the checkbox. Children are
+        /// synced first, then the clicked family node is counted and its parent is ticked when all
+        /// its siblings agree.
         /// </summary>
         private void selectAllParent(object sender, TreeNodeMouseClickEventArgs e)
         {
+            if (treeView1.HitTest(e.Location).Location != TreeViewHitTestLocations.StateImage)
+            {
+                return;
+            }
             // On a category click this ticks or clears its families and adjusts the count per
             // changed child. On a family node there are no children, so nothing changes.
             SetChildrenChecked(e.Node, e.Node.Checked);

@@ -56,7 +56,7 @@ namespace GaldeLio.FamilyExporter
             {
                 xdocHtml.Load(envSetttingsDir);
             }
-            catch (FileNotFoundException)
+            catch (IOException)
             {
                 MessageBox.Show("Cannot find environment settings please check this file exists in\n" + envSetttingsDir, "CalroNor", MessageBoxButtons.OK,MessageBoxIcon.Error);
                 this.Close();
@@ -104,7 +104,7 @@ namespace GaldeLio.FamilyExporter
                         location = getAbsoluteRelativePath(row[Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                         familyName = getAbsoluteRelativePath(row[Convert.ToInt32(_dc2["Name"])].ToString(), Variables.centralFileStorePath);
                         _id = _pid + 1;
-                        items.Add(new TreeCategoryLoc(_id, _pid, familyName, location));
+                        items.Add(new TreeCategoryLoc(_id, items.First(c => c.ParentID == 0 && c.NodeText == categoryName).ID, familyName, location));
                     }
                 }
                 catch (Exception ex)
@@ -185,7 +185,7 @@ namespace GaldeLio.FamilyExporter
                     s = s.Replace("'", "''");
                     Category cat = fam.FamilyCategory;
 
-                    foreach (TreeCategoryLoc t in items)
+                    foreach (TreeCategoryLoc t in removeDuplicates(items))
                     {
                         if (t.NodeText == cat.Name)
                         {
@@ -211,6 +211,7 @@ namespace GaldeLio.FamilyExporter
             {
                 return p1.NodeText.CompareTo(p2.NodeText);
             });
+            items = nullItems; // buildtree reads items
             buildtree();
             totalNotInCs = projectTotal - csTotal;
             lblFamiliesInCs.Text = csTotal.ToString();
@@ -306,37 +307,38 @@ namespace GaldeLio.FamilyExporter
                             loadedCount++;
                             try
                             {
-                                Transaction transaction = new Transaction(projectDocument, "ExComm");
-
-                                transaction.Start();
-                                if (familySymbolsToLoadHsh.ContainsKey(s))
+                                using (Transaction transaction = new Transaction(projectDocument, "ExComm"))
                                 {
-                                    string familyToLoad = familySymbolsToLoadHsh[s].ToString();
-                                    if (!projectDocument.LoadFamilySymbol(s, familyToLoad))
+                                    transaction.Start();
+                                    if (familySymbolsToLoadHsh.ContainsKey(s))
                                     {
-                                        exceptions = exceptions + "This family cannot be refreshed " + s + " " + familyToLoad + "\n";
+                                        string familyToLoad = familySymbolsToLoadHsh[s].ToString();
+                                        if (!projectDocument.LoadFamilySymbol(s, familyToLoad))
+                                        {
+                                            exceptions = exceptions + "This family cannot be refreshed " + s + " " + familyToLoad + "\n";
+                                        }
+                                        else
+                                        {
+                                            progressBar1.Value += 1;
+                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + nodeCount;
+                                            lblProgress.Update();
+                                        }
                                     }
                                     else
                                     {
-                                        progressBar1.Value += 1;
-                                        lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + nodeCount;
-                                        lblProgress.Update();
+                                        if (!projectDocument.LoadFamily(s))
+                                        {
+                                            exceptions = exceptions + "This family cannot be refreshed " + s + "\n";
+                                        }
+                                        else
+                                        {
+                                            progressBar1.Value += 1;
+                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + nodeCount;
+                                            lblProgress.Update();
+                                        }
                                     }
+                                    transaction.Commit();
                                 }
-                                else
-                                {
-                                    if (!projectDocument.LoadFamily(s))
-                                    {
-                                        exceptions = exceptions + "This family cannot be refreshed " + s + "\n";
-                                    }
-                                    else
-                                    {
-                                        progressBar1.Value += 1;
-                                        lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + nodeCount;
-                                        lblProgress.Update();
-                                    }
-                                }
-                                transaction.Commit();
                             }
                             catch (Exception ex)
                             {
@@ -610,6 +612,10 @@ namespace GaldeLio.FamilyExporter
         }
         private void selectAllParent(object sender, TreeNodeMouseClickEventArgs e)
         {
+            if (treeView1.HitTest(e.Location).Location != TreeViewHitTestLocations.StateImage)
+            {
+                return;
+            }
             SetChildrenChecked(e.Node, e.Node.Checked);
 
 

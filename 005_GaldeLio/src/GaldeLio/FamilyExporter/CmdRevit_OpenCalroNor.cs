@@ -44,28 +44,29 @@ namespace GaldeLio.FamilyExporter
                             // WMI is queried per process id to reach Win32_Process.GetOwner, which
                             // Process does not expose.
                             string wmiQuery = "Select * From Win32_Process Where ProcessID = " + id;
-                            ManagementObjectSearcher searcher = new ManagementObjectSearcher(wmiQuery);
-                            ManagementObjectCollection retObjectCollection = searcher.Get();
-
-                            foreach (ManagementObject retObject in retObjectCollection)
+                            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(wmiQuery))
+                            using (ManagementObjectCollection retObjectCollection = searcher.Get())
                             {
-                                String[] sOwner = new String[2] { String.Empty, String.Empty };
-                                // GetOwner fills sOwner with the user name at index 0 and the
-                                // domain at index 1; a return of 0 means success.
-                                int error = Convert.ToInt32(retObject.InvokeMethod("GetOwner", sOwner));
-                                if (error == 0) // See if process owner id is the owner of CalroNor
+                                foreach (ManagementObject retObject in retObjectCollection)
                                 {
-                                    string userName = sOwner[1] + "\\" + sOwner[0];
-                                    if (userName == OwnerStr) // check if the owner of CalroNor is the current user
+                                    String[] sOwner = new String[2] { String.Empty, String.Empty };
+                                    // GetOwner fills sOwner with the user name at index 0 and the
+                                    // domain at index 1; a return of 0 means success.
+                                    int error = Convert.ToInt32(retObject.InvokeMethod("GetOwner", sOwner));
+                                    if (error == 0) // See if process owner id is the owner of CalroNor
                                     {
-                                        openedCounter = openedCounter + 1;
-                                        if (openedCounter == 1) // only the first time when there is only one image of Conent Studio open
+                                        string userName = sOwner[1] + "\\" + sOwner[0];
+                                        if (userName == OwnerStr) // check if the owner of CalroNor is the current user
                                         {
-                                            System.Windows.Forms.MessageBox.Show("Calronor is already open!", AppName);
-                                            // This flag is cleared on every return path of the
-                                            // command, success or failure.
-                                            Variables.firstTimeAskingUserToOverwrite = false;
-                                            return Autodesk.Revit.UI.Result.Failed;
+                                            openedCounter = openedCounter + 1;
+                                            if (openedCounter == 1) // only the first time when there is only one image of Conent Studio open
+                                            {
+                                                System.Windows.Forms.MessageBox.Show("Calronor is already open!", AppName);
+                                                // This flag is cleared on every return path of the
+                                                // command, success or failure.
+                                                Variables.firstTimeAskingUserToOverwrite = false;
+                                                return Autodesk.Revit.UI.Result.Failed;
+                                            }
                                         }
                                     }
                                 }

@@ -149,6 +149,7 @@ namespace GaldeLio.FamilyExporter
                  index = rowIndex;
                 
                 Image img;
+                System.IO.Stream str = null;
                 string newId = dg2[rowIndex][Convert.ToInt32(_dc["c_Id"])].ToString();
 
                 string thumbnailLoc = "";
@@ -169,7 +170,7 @@ namespace GaldeLio.FamilyExporter
                 if (File.Exists(thumbnailLoc) == false)
                 {
                     Assembly assem = Assembly.GetExecutingAssembly();
-                    System.IO.Stream str = assem.GetManifestResourceStream("GaldeLio.Images.ThumbMissingSmall.png");
+                    str = assem.GetManifestResourceStream("GaldeLio.Images.ThumbMissingSmall.png");
                     Bitmap newImg = new Bitmap(str);
                     img = newImg;
                 }
@@ -205,6 +206,10 @@ namespace GaldeLio.FamilyExporter
                 g.Dispose();
 
                 img.Dispose();
+                if (str != null)
+                {
+                    str.Dispose();
+                }
 
             }
             catch (Exception ex) {
@@ -258,7 +263,7 @@ namespace GaldeLio.FamilyExporter
                 }
                 Rectangle rectangle = new Rectangle(x, y, iWidth, iHeight);
                 e.Graphics.FillRectangle(brush, rectangle);
-                g.DrawRectangle(new Pen(Color.Gray), rectangle);
+                g.DrawRectangle(Pens.Gray, rectangle);
                 // The thumbnail sits at a fixed 20,10 from the control corner, not relative to the
                 // card box.
                 g.DrawImage(tempImg, new Rectangle(20, 10, iWidth2 - 10, iHeight2 - 20), new Rectangle(0, 0, tempImg.Width, tempImg.Height), GraphicsUnit.Pixel);
@@ -269,8 +274,8 @@ namespace GaldeLio.FamilyExporter
                     {
                         // Three 1 px lines offset right and down form the shadow, drawn only in
                         // thumbnail mode.
-                        g.DrawLine(new Pen(Color.DarkGray), new Point(x + 3, y + iHeight + 1 + i), new Point(x + iWidth + 3, y + iHeight + 1 + i));
-                        g.DrawLine(new Pen(Color.DarkGray), new Point(x + iWidth + 1 + i, y + 3), new Point(x + iWidth + 1 + i, y + iHeight + 3));
+                        g.DrawLine(Pens.DarkGray, new Point(x + 3, y + iHeight + 1 + i), new Point(x + iWidth + 3, y + iHeight + 1 + i));
+                        g.DrawLine(Pens.DarkGray, new Point(x + iWidth + 1 + i, y + 3), new Point(x + iWidth + 1 + i, y + iHeight + 3));
 
                     }
                 }
@@ -379,8 +384,11 @@ namespace GaldeLio.FamilyExporter
                     // The active card gets a 2 px blue frame just outside the box.
                     if (m_IsActive)
                         {
-                            g.DrawRectangle(new Pen(Color.White, 1), x, y, iWidth, iHeight);
-                            g.DrawRectangle(new Pen(Color.Blue, 2), x - 2, y - 2, iWidth + 4, iHeight + 4);
+                            g.DrawRectangle(Pens.White, x, y, iWidth, iHeight);
+                            using (Pen frame = new Pen(Color.Blue, 2))
+                            {
+                                g.DrawRectangle(frame, x - 2, y - 2, iWidth + 4, iHeight + 4);
+                            }
                         }
                         if (tempImg != null)
                         {
@@ -394,6 +402,12 @@ namespace GaldeLio.FamilyExporter
                         {
                             p.Dispose();
                         }
+                        brush.Dispose();
+                        b1.Dispose();
+                        myFontThin.Dispose();
+                        myFontThick.Dispose();
+                        drawFormat.Dispose();
+                        drawFormat2.Dispose();
             }
             catch (Exception ex)
             {
