@@ -73,7 +73,7 @@ namespace CalroNor
             this.btnNo.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnNo.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnNo.ForeColor = System.Drawing.Color.White;
-            this.btnNo.Location = new System.Drawing.Point(31, 175);
+            this.btnNo.Location = new System.Drawing.Point(31, 205);
             this.btnNo.Name = "btnNo";
             this.btnNo.Size = new System.Drawing.Size(103, 32);
             this.btnNo.TabIndex = 3;

@@ -261,5 +261,22 @@ namespace CalroNor.Tests
             lib.Get<ComboBox>("comboBox1").SelectedItem = "Windows";
             Assert.Empty(Shown());
         }
+
+        [Fact]
+        public void ASharedLibraryEmptiedAndFilledAgainShowsItsNewRows()
+        {
+            string project = lib.AddSharedLibrary("Project A", "Open", false, new[] { Row(1, "Gate", "Revit 2013", "Approved") });
+            string refilled = File.ReadAllText(project).Replace("Gate", "Gate New");
+            Open();
+            Assert.Equal(new[] { "Gate" }, Select(project));
+            answer = f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+            grid.Rows[0].Selected = true;
+            typeof(Form1).GetMethod("deleteToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lib.Window, new object[] { null, EventArgs.Empty });
+            Assert.Empty(Shown());
+
+            File.WriteAllText(project, refilled);
+            Select("mainL");
+            Assert.Equal(new[] { "Gate New" }, Select(project));
+        }
     }
 }

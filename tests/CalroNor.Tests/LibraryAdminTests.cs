@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -216,6 +217,37 @@ namespace CalroNor.Tests
         }
 
         [Fact]
+        public void ResubmittingInAHyphenatedLibraryReusesItsFolderAndAFailedSaveIsReported()
+        {
+            Library();
+            string site = lib.AddSharedLibrary("Site-A", "Approved", false, new[] { DesktopLibrary.CentralRows[2] });
+            string edited = lib.Root + "\\Local\\From Rejected-Site-A-\\3\\Door Old.rfa";
+            Directory.CreateDirectory(lib.Root + "/Local/From Rejected-Site-A-/3");
+            File.WriteAllText(edited, "Door Old v2");
+            File.WriteAllText(site, File.ReadAllText(site).Replace("...\\3-276-Doors-5\\Door Old.rfa", edited));
+            lib.Open();
+            lib.Get<TreeView>("treeView1").SelectedNode = Node("SHARED LIBRARIES", "MODERATED", "Site-A", "My Rejected");
+            Select("Door Old");
+            Do("updateStatus_Click", lib.Get<ToolStripMenuItem>("reSubmit"));
+
+            XElement row = XElement.Load(site).Element("families");
+            Assert.Equal(new[] { "Awaiting Approval", "...\\3-276-Doors-5\\Door Old.rfa" }, new[] { "f_status", "f_Location" }.Select(n => row.Element(n).Value));
+            Assert.Equal("Door Old v2", File.ReadAllText(lib.Root + "/Site-A/CS/Data/3-276-Doors-5/Door Old.rfa"));
+            Assert.Equal(new[] { "3-276-Doors-5" }, Directory.GetDirectories(lib.Root + "/Site-A/CS/Data").Select(Path.GetFileName));
+
+            shown.Clear();
+            lib.Get<TreeView>("treeView1").SelectedNode = Node("SHARED LIBRARIES", "MODERATED", "mainL");
+            answer = f =>
+            {
+                Directory.Move(lib.Root + "/share", lib.Root + "/away");
+                return f is RejectForm && Type(f, "txtReason", "Wrong sizes") && Click(f, "Reject");
+            };
+            Select("Door Single");
+            Do("updateStatus_Click", lib.Get<ToolStripMenuItem>("reject"));
+            Assert.Equal(new[] { "Reject Listing", "Could not save the new status to the shared library! Please try again later!" }, shown);
+        }
+
+        [Fact]
         public void ForcedCheckInClearsTheLockOfTheSelectedFiles()
         {
             Open();
@@ -409,10 +441,17 @@ namespace CalroNor.Tests
             Assert.Equal(1, shown.Count);
             Directory.Delete(dir, true);
 
-            answer = f => Click(f, "Yes");
+            Control atNo = null;
+            answer = f =>
+            {
+                Rectangle no = Find<Button>(f, "btnNo").Bounds;
+                atNo = f.GetChildAtPoint(new Point(no.X + no.Width / 2, no.Y + no.Height / 2));
+                return Click(f, "Yes");
+            };
             frmDownloadAttributes attributes = new frmDownloadAttributes();
             Assert.Equal(DialogResult.OK, attributes.ShowDialog());
             Assert.True(attributes.downloadAttributes);
+            Assert.Equal("btnNo", atNo.Name);
         }
 
         [Fact]

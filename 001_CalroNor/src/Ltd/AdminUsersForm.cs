@@ -65,7 +65,7 @@ namespace CalroNor.Ltd
           string text = row[1].ToString() + " " + row[2].ToString();
           // The link starts after the name and one space. For "Ann Lee" (7 characters), the
           // address begins at index 8.
-          linkLabel.Links.Add(text.Length + 1, text.Length + 1 + str.Length, (object) str);
+          linkLabel.Links.Add(text.Length + 1, str.Length, (object) str);
           linkLabel.Text = text + " " + str;
           linkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
           // Each label goes on its own line.

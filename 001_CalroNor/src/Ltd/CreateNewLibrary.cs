@@ -599,6 +599,7 @@ namespace CalroNor.Ltd
                 catch (Exception)
                 {
                     MessageBox.Show("An error occured could not update secondary libraries!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 //add library to dictionaries
                 Variables.secondaryLibLocation.Add(txtBLibName.Text, txtbLocation.Text);

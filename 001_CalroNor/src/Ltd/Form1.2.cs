@@ -302,8 +302,8 @@ namespace CalroNor.Ltd
             {
                 XmlTextReader reader = new XmlTextReader(envSetttingsDir);
                 XmlDocument doc = new XmlDocument();
-                doc.Load(reader);
-                reader.Close();
+                try { doc.Load(reader); }
+                finally { reader.Close(); }
 
                 XmlNode f_LibLocation, f_c_current;
                 XmlElement root = doc.DocumentElement;
@@ -348,11 +348,13 @@ namespace CalroNor.Ltd
                             else
                             {
 
-                                // If this load throws after the table was already added, the outer
+                                // The empty table is dropped so the new one can take its name. If
+                                // this load throws after the table was already added, the outer
                                 // catch swallows it and the view is built on whatever the table
                                 // holds.
                                 tempGridViewDs.ReadXml(this.treeView1.SelectedNode.Name, XmlReadMode.InferTypedSchema);
                                 tempGridViewDs.Tables[0].TableName = this.treeView1.SelectedNode.Text;
+                                dsCentralSecondaryFamilies.Tables.Remove(this.treeView1.SelectedNode.Text);
                                 dsCentralSecondaryFamilies.Tables.Add(tempGridViewDs.Tables[0].Copy());
                                 dsCentralSecondaryFamilies.Tables[this.treeView1.SelectedNode.Text].ReadXml(Variables.secondaryLibLocation[this.treeView1.SelectedNode.Text].ToString());
                             }
@@ -391,6 +393,7 @@ namespace CalroNor.Ltd
                             {
                                 tempGridViewDs.ReadXml(this.treeView1.SelectedNode.Parent.Name, XmlReadMode.InferTypedSchema);
                                 tempGridViewDs.Tables[0].TableName = this.treeView1.SelectedNode.Parent.Text;
+                                dsCentralSecondaryFamilies.Tables.Remove(this.treeView1.SelectedNode.Parent.Text);
                                 dsCentralSecondaryFamilies.Tables.Add(tempGridViewDs.Tables[0].Copy());
                                 dsCentralSecondaryFamilies.Tables[this.treeView1.SelectedNode.Parent.Text].ReadXml(Variables.secondaryLibLocation[this.treeView1.SelectedNode.Parent.Text].ToString());
                             }

@@ -30,7 +30,7 @@ namespace CalroNor.Ltd
         /// Rebuilds the grid or thumbnail view for the selected tree node. It resets the search and
         /// version filters, picks the data set and row filter for the node, binds it, then
         /// refreshes the count and the context menu. Any exception after the top-level check is
-        /// swallowed, so a failed load leaves the previous binding in place.
+        /// shown, and a failed load leaves the previous binding in place.
         /// </summary>
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
@@ -480,8 +480,8 @@ namespace CalroNor.Ltd
                                 Variables.currentLibName = "isCentral";
                                 XmlTextReader reader2 = new XmlTextReader(envSetttingsDir);
                                 XmlDocument doc2 = new XmlDocument();
-                                doc2.Load(reader2);
-                                reader2.Close();
+                                try { doc2.Load(reader2); }
+                                finally { reader2.Close(); }
 
                                 XmlElement root = doc2.DocumentElement;
                                 // If either settings node is missing, SelectSingleNode returns
@@ -528,8 +528,8 @@ namespace CalroNor.Ltd
                                 Variables.currentLibName = "isLocal";
                                 XmlTextReader reader2 = new XmlTextReader(envSetttingsDir);
                                 XmlDocument doc2 = new XmlDocument();
-                                doc2.Load(reader2);
-                                reader2.Close();
+                                try { doc2.Load(reader2); }
+                                finally { reader2.Close(); }
 
                                 XmlElement root = doc2.DocumentElement;
                                 XmlNode node = root.SelectSingleNode("/Settings_Table/f_LibLocation");
@@ -574,8 +574,8 @@ namespace CalroNor.Ltd
                             {
                                 XmlTextReader reader2 = new XmlTextReader(envSetttingsDir);
                                 XmlDocument doc2 = new XmlDocument();
-                                doc2.Load(reader2);
-                                reader2.Close();
+                                try { doc2.Load(reader2); }
+                                finally { reader2.Close(); }
 
                                 XmlElement root = doc2.DocumentElement;
                                 XmlNode node = root.SelectSingleNode("/Settings_Table/f_LibLocation");
@@ -665,9 +665,10 @@ namespace CalroNor.Ltd
                                     {
                                         ds_CentralSecondaryFamilies.ReadXml(Variables.secondaryLibLocation[secondaryName2].ToString(), XmlReadMode.InferTypedSchema);
                                         // The schema is inferred from the file into a scratch set,
-                                        // the table is renamed to the library key and copied in,
-                                        // and then the rows are read into it.
+                                        // the table is renamed to the library key and copied in
+                                        // over the empty one, and then the rows are read into it.
                                         ds_CentralSecondaryFamilies.Tables[0].TableName = secondaryName2;
+                                        dsCentralSecondaryFamilies.Tables.Remove(secondaryName2);
                                         dsCentralSecondaryFamilies.Tables.Add(ds_CentralSecondaryFamilies.Tables[0].Copy());
                                         dsCentralSecondaryFamilies.Tables[secondaryName2].ReadXml(Variables.secondaryLibLocation[secondaryName2].ToString());
                                     }
@@ -790,8 +791,9 @@ namespace CalroNor.Ltd
                 ///CHANGE RIGHT-CLICK OPTIONS DEPENDING ON WHICH LIB IS SELECTED///
                 contextMenuStrip1Initialize();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show("Could not load the library! " + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

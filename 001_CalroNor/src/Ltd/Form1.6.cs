@@ -394,7 +394,7 @@ namespace CalroNor.Ltd
                 }
                 catch (Exception ex)
                 {
-                    return currentLocation;
+                    return centralLibLocation;
                 }
             }
         }
@@ -411,7 +411,7 @@ namespace CalroNor.Ltd
             }
             catch (Exception ex)
             {
-                return currentLocation;
+                return centralLibLocation;
             }
   
         }
@@ -655,8 +655,8 @@ select type_Of_Library;
                     }
                     catch
                     {
-                        MessageBox.Show("Could not create a restore point for downloads file!", "CalroNor");
-                        return true;
+                        MessageBox.Show("Could not restore the downloads file from its restore point!", "CalroNor");
+                        return false;
                     }
                 }
             }

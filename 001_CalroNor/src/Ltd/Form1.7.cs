@@ -217,14 +217,14 @@ namespace CalroNor.Ltd
         private void renameToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             // A TopMost owner brings the message box in front of other windows.
-            Form f = new Form() { TopMost = true };
-            MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            using (Form f = new Form() { TopMost = true })
+                MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void renameToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form f = new Form() { TopMost = true };
-            MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            using (Form f = new Form() { TopMost = true })
+                MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
 
@@ -314,8 +314,8 @@ namespace CalroNor.Ltd
         /// </summary>
         private void addExistingProjectLibraryToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            Form f = new Form() { TopMost = true };
-            MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            using (Form f = new Form() { TopMost = true })
+                MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
         }
 
@@ -329,9 +329,9 @@ namespace CalroNor.Ltd
                 // X:\Libs\Proj1\CS\revitCLib.xml becomes X:\Libs\Proj1. If there is no entry for
                 // the node's text, this throws and the catch shows the message.
                 var node = Variables.secondaryLibLocation[m_OldSelectNode.Text].ToString().Replace(@"\CS\revitCLib.xml", "");
-                // %0D%0A is a URL-encoded line break for the mailto body. The path is inserted
-                // unencoded.
-                String Body = @"I’d like to share a project library with you in CalroNor.%0D%0ATo add it, open CalroNor, right click in the tree view on the word PROJECT, and choose ‘Add Existing Project Library’. Copy and paste the file path " + node + @" into the dialogue box and click OK to add the existing library.";
+                // %0D%0A is a URL-encoded line break for the mailto body. The path is
+                // percent-encoded, so an & or # in it cannot end the body.
+                String Body = @"I’d like to share a project library with you in CalroNor.%0D%0ATo add it, open CalroNor, right click in the tree view on the word PROJECT, and choose ‘Add Existing Project Library’. Copy and paste the file path " + Uri.EscapeDataString(node) + @" into the dialogue box and click OK to add the existing library.";
 
                 // Opens the default mail client with a new message and no recipient.
                 Process.Start("mailto:?subject=(CalroNor)-You Have Been Invited To Share A Project&body=" + Body);

@@ -83,8 +83,8 @@ namespace CalroNor.Ltd {
                         XElement srcTree = XElement.Load(filePath);
                         ToolStripMenuItem a = (ToolStripMenuItem)sender;
                         // This suppresses image refreshes while rows are being edited. It is
-                        // cleared after the last row, after the loop, and in the general error
-                        // handler.
+                        // cleared before each early return, after the last row, after the loop,
+                        // and in the general error handler.
                         blockImageRefresh = true;
                         if (a.Name == "approve") {
                             w = "Approved";
@@ -92,6 +92,7 @@ namespace CalroNor.Ltd {
                             w = "Rejected";
                             if (dataGridView2.SelectedRows.Count > 1) {
                                 MessageBox.Show("Select a single listing to use this feature", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                blockImageRefresh = false;
                                 return;
                             }
                             // check user has permission to reject item
@@ -102,6 +103,7 @@ namespace CalroNor.Ltd {
                                 if (w == "Rejected" && status == "Rejected") {
                                     {
                                         MessageBox.Show("This file has already been rejected and assigned for editing! Request that the author re-submits", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                        blockImageRefresh = false;
                                         return;
                                     }
                                 }
@@ -122,10 +124,12 @@ namespace CalroNor.Ltd {
                                         // Cancelling the reject form ends the whole action before
                                         // anything is written.
                                         overallSuccess = false;
+                                        blockImageRefresh = false;
                                         return;
                                     }
                                 } else {
                                     MessageBox.Show("You cannot reject a listing where you are not the author or where the listing is already approved!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    blockImageRefresh = false;
                                     return;
                                 }
                             }
@@ -135,6 +139,7 @@ namespace CalroNor.Ltd {
                             w = "Awaiting Approval";
                             if (dataGridView2.SelectedRows.Count > 1) {
                                 MessageBox.Show("Select a single listing to use this feature", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                blockImageRefresh = false;
                                 return;
                             }
                         }
@@ -160,13 +165,13 @@ namespace CalroNor.Ltd {
                                     } else {
                                         // In a secondary library the folder is "\From
                                         // Rejected-<lib>-\<digits>". Removing the backslashes,
-                                        // hyphens, library name and label should leave only the
-                                        // digits, which then prefix the new folder in the central
-                                        // store.
+                                        // hyphens, library name (hyphens removed from it too) and
+                                        // label leaves only the digits, which then prefix the new
+                                        // folder in the central store.
                                         updatedlocation = System.Text.RegularExpressions.Regex.Match(getAbsoluteRelativePath(toUpdate.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), centralFileStoreFilePath), "\\\\From Rejected-" + Variables.currentLibName + "-\\\\\\d+").Value;
                                         updatedlocation = updatedlocation.Replace("\\", "");
                                         updatedlocation = updatedlocation.Replace("-", "");
-                                        updatedlocation = updatedlocation.Replace(Variables.currentLibName, "");
+                                        updatedlocation = updatedlocation.Replace(Variables.currentLibName.Replace("-", ""), "");
                                         updatedlocation = updatedlocation.Replace("From Rejected", "");
                                         newCentralLocation = Variables.centralFileStorePath + updatedlocation + "-" + toUpdate.Cells[Convert.ToInt32(_dataColumns["f_Id"])].Value.ToString() + "-" + toUpdate.Cells[Convert.ToInt32(_dataColumns["Category"])].Value.ToString() + "-" + userId + "\\" + Path.GetFileName(getAbsoluteRelativePath(toUpdate.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), Variables.centralFileStorePath));
                                     }
@@ -250,6 +255,7 @@ namespace CalroNor.Ltd {
                                         // the same digits.
                                         BitMapOfFile.Save(dir + "\\Thumbnail150.png");
                                         BitMapOfFile.Dispose();
+                                        darr.Dispose();
 
                                         // copy to local matching content store
                                         var thumbLocationLibPath = "";
@@ -431,8 +437,8 @@ namespace CalroNor.Ltd {
                                 if (overallSuccess) {
                                     try {
                                         // The database is updated row by row. A single failure
-                                        // suppresses the emails and the confirmation, but rows
-                                        // already written stay written.
+                                        // suppresses the emails and the confirmation and is
+                                        // reported, but rows already written stay written.
                                         updateData(c_Id2, true, false);
                                     } catch {
                                         dbMessage = "failed!";
@@ -548,6 +554,8 @@ namespace CalroNor.Ltd {
                                         }
                                     }
                                 }
+                            } else {
+                                MessageBox.Show("Could not save the new status to the shared library! Please try again later!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             }
                         }
                         // refresh the images

@@ -310,6 +310,10 @@ namespace CalroNor.Ltd
                     }
                 }
             }
+            catch (IOException ex)
+            {
+                MessageBox.Show("Could not copy the file to drag it! " + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             catch (Exception)
             {
             }

@@ -236,7 +236,7 @@ namespace CalroNor.Ltd
                     string after = "";
                     Item item = (Item)listBox1.SelectedItem;
                     string fffe = "";
-                    RenameGroup rg = new RenameGroup();
+                    using (RenameGroup rg = new RenameGroup())
                     if (rg.ShowDialog(this) == DialogResult.OK)
                     {
                         before = rg.newGroupName;
