@@ -207,7 +207,9 @@ namespace CalroNor.Tests
         [Fact]
         public void SearchBoxAndAdvancedSearchFilterTheGrid()
         {
-            File.WriteAllLines(lib.CentralData + "1-274-Doors-5/Door Single.txt", new[] { ",Width##LENGTH##MILLIMETERS", "0915 x 2134mm,915" });
+            string catalogue = lib.CentralData + "1-274-Doors-5/Door Single.txt";
+            File.WriteAllLines(catalogue, new[] { ",Width##LENGTH##MILLIMETERS,Depth##LENGTH##MILLIMETERS", "0915 x 2134mm,915,40" });
+            File.WriteAllText(lib.CentralData + "2-275-Windows-5/Window Fixed.txt", "");
             Open();
             TextBox box = lib.Get<TextBox>("textBox1");
             box.Text = "door";
@@ -220,6 +222,19 @@ namespace CalroNor.Tests
                 (field => ((TextBox)field("txtBParameterType")).Text = "Width", new[] { "Door Single" }),
                 (field => ((TextBox)field("txtBParameterType")).Text = "Height", new string[0]),
                 (field => { ((TextBox)field("txtBFileName")).Text = "Door"; ((CheckBox)field("chk2013")).Checked = false; }, new string[0]),
+                // An unreadable catalogue is reported, not shown as a complete search.
+                (field => { ((ComboBox)field("comboBox1")).SelectedValue = "Windows"; ((TextBox)field("txtBParameterType")).Text = "Width"; }, new[] { "Window Fixed" }),
+                (field => { ((TextBox)field("txtBParameterType")).Text = "Depth"; ((TextBox)field("txtBParameterValue")).Text = "915"; }, new string[0]),
+                // A second click while the first search runs is refused; the first search's result stands.
+                (field =>
+                {
+                    ((TextBox)field("txtBParameterType")).Text = "Height";
+                    ((Button)field("button1")).PerformClick();
+                    for (int i = 0; i < 2000 && ((ProgressBar)field("progressBar1")).Value == 0; i++) { Application.DoEvents(); Thread.Sleep(1); }
+                    try { ((Button)field("button1")).PerformClick(); }
+                    catch (InvalidOperationException e) { dialogs.Add(e.Message); }
+                    WaitFor(() => ((Button)field("button4")).Enabled);
+                }, new string[0]),
             };
             foreach (var search in searches)
             {
@@ -237,6 +252,12 @@ namespace CalroNor.Tests
                 Assert.Equal(search.shown, Shown());
             }
             Assert.Equal("0 Library items", lib.Get<Label>("numRowsLbl").Text);
+            Assert.Single(dialogs, d => d.StartsWith("The search has failed: "));
+            Assert.Single(dialogs, "A search is already in progress!");
+            // Closed dialogs stay undisposed; a message box's finalizer would lay out its owner after the fonts are gone.
+            foreach (Form f in seen) f.Dispose();
+            // The searches have let go of the catalogue: it can be rewritten.
+            File.WriteAllText(catalogue, "");
         }
 
         [Fact]

@@ -249,6 +249,10 @@ namespace CalroNor.Ltd
             {
                 MessageBox.Show("The search has been cancelled");
             }
+            else if (e.Error != null)
+            {
+                MessageBox.Show("The search has failed: " + e.Error.Message);
+            }
             if (BackgroundWorkFinished != null)
             {
                 BackgroundWorkFinished(this, EventArgs.Empty);
@@ -570,6 +574,13 @@ namespace CalroNor.Ltd
         #region Button and other Event routines
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+            // A running search reads dv and advancedRowFilter until it ends, so no new one starts
+            // before then.
+            if (backgroundWorker1.IsBusy)
+            {
+                MessageBox.Show("A search is already in progress!");
+                return;
+            }
             // Index 0 is the "....Select Category...." placeholder, so a real category must be
             // chosen.
             if (comboBox1.SelectedIndex > 0)
@@ -979,6 +990,7 @@ namespace CalroNor.Ltd
 
                 // read full text
                 string fulltext = sr.ReadToEnd();
+                sr.Close();
 
                 // split the lines into rows
                 string[] rows = fulltext.Split("\n".ToCharArray());
@@ -1013,10 +1025,10 @@ namespace CalroNor.Ltd
                                 if (rowTrim.Length > 1)
                                 {
                                     string[] rowSplitSpace = rowTrim.Split(delimiter.ToCharArray());
-                                    foreach (string st2 in rowSplitSpace)
+                                    foreach (string st2 in rowSplitSpace.Skip(Array.IndexOf(strArray, st)).Take(1))
                                     {
                                         // now we can create datarows..  just exclude the header.
-                                        if (st2 != rowSplitSpace[0])
+                                        if (Array.IndexOf(strArray, st) > 0)
                                         {
                                             DataRow datr1;
                                             datr1 = ds.Tables[dtName].NewRow();
@@ -1107,9 +1119,9 @@ namespace CalroNor.Ltd
                     {
                         Match match = (Match)parts;
                         string test = match.ToString();
-                        if (Regex.Match(match.ToString(), @"<title>" + tc + "</title>", RegexOptions.IgnoreCase | RegexOptions.Multiline).Success == true)
+                        if (Regex.Match(match.ToString(), @"<title>" + Regex.Escape(tc) + "</title>", RegexOptions.IgnoreCase | RegexOptions.Multiline).Success == true)
                         {
-                            string xmlValue = Regex.Match(match.ToString(), @"<title>" + tc + "</title>", RegexOptions.IgnoreCase | RegexOptions.Multiline).Value;
+                            string xmlValue = Regex.Match(match.ToString(), @"<title>" + Regex.Escape(tc) + "</title>", RegexOptions.IgnoreCase | RegexOptions.Multiline).Value;
                             string xmlDataWithoutTitle = match.ToString().Replace(xmlValue, "");
                             xmlValue = xmlValue.Replace("<title>", "");
                             xmlValue = xmlValue.Replace("</title>", "");
