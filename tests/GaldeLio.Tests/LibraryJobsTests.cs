@@ -189,10 +189,24 @@ namespace GaldeLio.Tests
             Search("Furniture", "", host: "Wall");
             Search("Furniture", "", host: "Wall");
             Assert.Equal(2, dialogs.Count(d => d.Contains("could not search 1 families")));
+
+            // A second click while the first search runs is refused; the first search's result stands.
+            dialogs.Clear();
+            Assert.Equal(new[] { "Bi-Fold", "Single-Flush" }, Search("Doors", "", parameter: "Width", value: "915", twice: true));
+            Assert.Equal(new[] { "Advanced Search", "A search is already in progress!" }, dialogs);
+            // The search has let go of the catalogue: it can be rewritten. An unreadable one is reported, not shown as a complete search.
+            string catalogue = Path.Combine(dir, "Central", "CS", "Data", "3", "Bi-Fold.txt");
+            File.WriteAllText(catalogue, "");
+            Search("Doors", "", parameter: "Width", value: "915");
+            Assert.Single(dialogs, d => d.StartsWith("The search has failed: "));
+            // A family without its xml after one that matched the host is not kept on that match.
+            File.Delete(catalogue);
+            File.Delete(Path.Combine(dir, "Central", "CS", "Data", "1", "Single-Flush.xml"));
+            Assert.Equal(new[] { "Bi-Fold" }, Search("Doors", "", host: "Wall"));
         }
 
         /// <summary>Runs one search from the palette's Advanced Search window and returns the names the palette then shows.</summary>
-        private string[] Search(string category, string keywords, string versions = "chk2012 chk2013 chk2014 chkUnknown", string host = "Any", string parameter = "", string value = "")
+        private string[] Search(string category, string keywords, string versions = "chk2012 chk2013 chk2014 chkUnknown", string host = "Any", string parameter = "", string value = "", bool twice = false)
         {
             Form palette = Palette();
             answer = f =>
@@ -205,6 +219,11 @@ namespace GaldeLio.Tests
                 Find(f, "txtBParameterType").Text = parameter;
                 Find(f, "txtBParameterValue").Text = value;
                 Click(f, "Search");
+                if (twice)
+                {
+                    Pump(() => ((ProgressBar)Find(f, "progressBar1")).Value >= 2);
+                    Click(f, "Search");
+                }
                 Pump(() => Find(f, "lblStatus").Text == "Search Complete!");
                 f.Close();
                 return true;

@@ -172,6 +172,10 @@ namespace CalroNor.Ltd
             {
                 MessageBox.Show("The search has been cancelled");
             }
+            else if (e.Error != null)
+            {
+                MessageBox.Show("The search has failed: " + e.Error.Message);
+            }
 
             // Null when no handler is attached; the constructor attaches
             // MainForm_BackgroundWorkFinished. RunWorkerCompleted runs on the thread that started
@@ -254,6 +258,9 @@ namespace CalroNor.Ltd
                 // Stays true when no host is requested, so host filtering never excludes a family
                 // in that case.
                 bool hostMatch = true;
+                // Reset for each family, so one without an xml file does not keep the previous
+                // family's result.
+                matchFound = false;
 
                 //..If the file is a family, then get the xml data.
                 if ((File.Exists(xmlFile)) && (this.chkIncludeTypeParameters.Checked))
@@ -541,6 +548,15 @@ namespace CalroNor.Ltd
         {
             try
             {
+                // A running search reads dv and advancedRowFilter until it ends, so no new one starts
+                // before then.
+                if (this.backgroundWorker1.IsBusy)
+                {
+                    MessageBox.Show("A search is already in progress!", "CalroNor",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+
                 //..VALIDATION.
                 if (comboBox1.SelectedIndex > 0)
                 {
@@ -1011,6 +1027,7 @@ namespace CalroNor.Ltd
 
 
                 string entireText = reader.ReadToEnd();
+                reader.Close();
                 string[] allLines = entireText.Split("\n".ToCharArray());
 
                 foreach (String strng in column_names)
