@@ -66,6 +66,12 @@ namespace CalroNor.Tests
                 Assert.Equal("915", Parameter(item, "Width"));
                 Assert.NotNull(F<PictureBox>(item, "pbRating").Image);
                 Assert.NotNull(F<PictureBox>(item, "pictureBox1").Image);
+                // The preview's worker leaves the shown picture to the UI thread.
+                var threads = new List<int>();
+                F<PictureBox>(item, "pictureBox1").Invalidated += (s, e) => threads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                item.GetType().GetMethod("showPreview", Any).Invoke(item, new object[] { null, null, rfa });
+                Assert.NotEmpty(threads);
+                Assert.All(threads, t => Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, t));
             }, "Door Single");
             Edit(item =>
             {
@@ -125,6 +131,17 @@ namespace CalroNor.Tests
                 Assert.Equal("", F<TextBox>(item, "txtComments").Text);
             }, "Door Single", "Window Fixed", "Desk");
             Assert.All(new[] { "Door Single", "Window Fixed", "Desk" }, n => Assert.Equal("Ann Lee", Author(n)));
+
+            string[] two = null;
+            Edit(item =>
+            {
+                two = lib.Get<DataGridView>("dataGridView2").SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells["tbName"].Value as string).ToArray();
+                Family(Rfa(two[0]), "Bob Roe");
+                Click(item, "button12_Click");
+                Assert.False(F<Button>(item, "button2").Enabled);
+            }, "Door Single", "Window Fixed");
+            Assert.StartsWith("Multiple library item cannot be updated", messages.Last());
+            Assert.Equal(new[] { "Bob Roe", "Ann Lee" }, two.Select(Author));
         }
 
         [Fact]
@@ -220,10 +237,11 @@ namespace CalroNor.Tests
         {
             Open();
             string rfa = Rfa("Door Single");
-            File.WriteAllText(Path.ChangeExtension(rfa, ".xml"), Atom);
+            File.WriteAllText(Path.ChangeExtension(rfa, ".xml"), Atom.Replace("<Height type=\"custom\">", "<Height>"));
             File.WriteAllLines(Path.ChangeExtension(rfa, ".txt"), new[] { ",Width##LENGTH##MILLIMETERS,Height##LENGTH##MILLIMETERS", "0915 x 2134mm,915,2134", "1830 x 2134mm,1830,2134" });
             Edit(item =>
             {
+                Assert.Equal("2134", Parameter(item, "Height"));
                 Click(item, "button12_Click_1");
                 DataGridView types = F<DataGridView>(Application.OpenForms.OfType<TypeParametersForm>().Single(), "dataGridView1");
                 Assert.Equal(new[] { "Type", "Width", "Height" }, types.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
@@ -248,6 +266,7 @@ namespace CalroNor.Tests
                 Wait(() => tiles.Controls.OfType<ImageViewer>().Count() == 2);
                 Click(item, "button12_Click");
                 Click(item, "btnDownloadAttachment_Click");
+                Assert.Single(messages);
                 Click(item, "btnDeleteAttachment_Click");
                 Wait(() => tiles.Controls.OfType<ImageViewer>().Count() == 1);
             }, "Door Single");

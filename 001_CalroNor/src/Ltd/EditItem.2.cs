@@ -495,10 +495,9 @@ namespace CalroNor.Ltd
                         else
                         {
                             string fp = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore);
-                            // string.Replace swaps every occurrence of the old file name in the
-                            // full path, folder parts included. For example, with a file named
-                            // "A.doc" at "X\A.doc\A.doc", both parts are replaced.
-                            string newfp = fp.Replace(fN, txtBName.Text + Path.GetExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)));
+                            // Only the old file name at the end of the path is swapped; the
+                            // folder parts stay as they are.
+                            string newfp = fp.Substring(0, fp.Length - fN.Length) + txtBName.Text + Path.GetExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
 
                             // The main file is moved first. If this throws, the sibling files and
                             // the grid cells are left as they were, and the IOException handler
@@ -513,9 +512,8 @@ namespace CalroNor.Ltd
                                 // holds the old path at this point. Location is only rewritten at
                                 // the end, so these moves must stay above that assignment.
                                 xmlWiki = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".xml";
-                                // Replace swaps every occurrence of the old extension in the new
-                                // path, not only the final one.
-                                xmlNewWiki = newfp.Replace(Path.GetExtension(fp),".xml");
+                                // Only the final extension of the new path is swapped.
+                                xmlNewWiki = Path.ChangeExtension(newfp, ".xml");
                             }
                             catch
                             {
@@ -527,7 +525,7 @@ namespace CalroNor.Ltd
                             try
                             {
                                 typeCatFilePath = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
-                                newTypeCatFilePath = newfp.Replace(Path.GetExtension(fp), ".txt");
+                                newTypeCatFilePath = Path.ChangeExtension(newfp, ".txt");
 
                             }
                             catch

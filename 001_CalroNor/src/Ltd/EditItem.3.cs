@@ -68,8 +68,8 @@ namespace CalroNor.Ltd
                                     + "\\" + dgvRow.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value.ToString() + "\\" + Path.GetFileName(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
 
                         }
-                        // Any failure while copying or counting is swallowed, so that row is
-                        // skipped silently and the count is not raised.
+                        // A failure while copying or counting is shown; that row is skipped and
+                        // the count is not raised.
                         try
                         {
                             if (!isSingle)
@@ -151,8 +151,10 @@ namespace CalroNor.Ltd
 
 
                         }
-                        catch
-                        { }
+                        catch (Exception err)
+                        {
+                            MessageBox.Show("Could not download file! " + err.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
 
                     }
                     else
@@ -213,6 +215,17 @@ namespace CalroNor.Ltd
                     // stored location and the metadata lookups are keyed by that path.
                     if (newFile == oldFilePath)
                     {
+                    // The chosen file is opened once before anything is deleted, so a locked or
+                    // unreadable file leaves the stored item as it was.
+                    try
+                    {
+                        File.OpenRead(openFileDialog.FileName).Close();
+                    }
+                    catch (Exception err)
+                    {
+                        MessageBox.Show("Could not create copy of new file! " + err.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        continue;
+                    }
                     string origXmlFile = Path.GetDirectoryName(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\"
                                          + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".xml";
 

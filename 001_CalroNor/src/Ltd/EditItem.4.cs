@@ -599,10 +599,12 @@ namespace CalroNor.Ltd
         /// <summary>
         /// Runs on a background worker and reads the current grid row. Cached thumbnails live under
         /// the local application data folder, in a per-library folder for secondary libraries.
+        /// The grid is read and the picture box set on the UI thread through dataGrid.Invoke: the
+        /// dialog may have no handle yet while its constructor waits for this worker.
         /// </summary>
         private void bwDrawPictureBox_DoWork(object sender, DoWorkEventArgs e)
         {
-            string cId = dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString();
+            string cId = (string)dataGrid.Invoke(new Func<string>(() => dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString()));
 
             string dir = "";
             if (Variables.currentLibName != "isCentral" && Variables.currentLibName != "isLocal")
@@ -614,8 +616,8 @@ namespace CalroNor.Ltd
                 dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\CS\Thumbnails\" + cId + @"\" + @"Thumbnail150.png";
             }
 
-            string currLoc = getAbsoluteRelativePath(dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore);
-            string currStatus = dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString();
+            string currLoc = (string)dataGrid.Invoke(new Func<string>(() => getAbsoluteRelativePath(dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)));
+            string currStatus = (string)dataGrid.Invoke(new Func<string>(() => dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString()));
 
             if (new FileInfo(dir).Exists && isCentralLibrary == true)
             {
@@ -623,29 +625,33 @@ namespace CalroNor.Ltd
                 // from the file itself, not from the cache.
                 if (currStatus == "Rejected" && currLoc.Contains(@"\From Rejected") && currLoc.Contains("Local"))
                 {
-                    ShellFile rLinkShell = Microsoft.WindowsAPICodePack.Shell.ShellFile.FromFilePath(getAbsoluteRelativePath(dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
+                    ShellFile rLinkShell = Microsoft.WindowsAPICodePack.Shell.ShellFile.FromFilePath(currLoc);
                     Bitmap pic = rLinkShell.Thumbnail.Bitmap;
 
-                    pictureBox1.Image = pic;
+                    dataGrid.Invoke(new Action(() => pictureBox1.Image = pic));
                 }
                 else
                 {
                     // The cache file is opened with read/write sharing so another process writing
-                    // the thumbnail does not block it.
-                    var fs1 = System.IO.File.Open(dir, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
-                    Bitmap bmp = new Bitmap(fs1);
-                    pictureBox1.Image = bmp;
-                    fs1.Close();
+                    // the thumbnail does not block it. A bitmap read from a stream needs that
+                    // stream while it is drawn, so a copy is shown and the file is closed on
+                    // every path.
+                    using (var fs1 = System.IO.File.Open(dir, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    using (Bitmap cached = new Bitmap(fs1))
+                    {
+                        Bitmap bmp = new Bitmap(cached);
+                        dataGrid.Invoke(new Action(() => pictureBox1.Image = bmp));
+                    }
                 }
             }
             else
             {
                 // With no cached thumbnail, or outside the central library, the shell thumbnail of
                 // the item's file is used.
-                ShellFile rLinkShell = Microsoft.WindowsAPICodePack.Shell.ShellFile.FromFilePath(getAbsoluteRelativePath(dataGrid.CurrentRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
+                ShellFile rLinkShell = Microsoft.WindowsAPICodePack.Shell.ShellFile.FromFilePath(currLoc);
                 Bitmap pic = rLinkShell.Thumbnail.Bitmap;
 
-                pictureBox1.Image = pic;
+                dataGrid.Invoke(new Action(() => pictureBox1.Image = pic));
             }
         }
 

@@ -74,22 +74,8 @@ namespace CalroNor.Ltd
                                 foreach (System.Windows.Forms.DataGridViewRow row in dataGrid.SelectedRows)
                                 {
                                     string selectedLibraryID = row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString();
-                                    // This branch runs only while every running field is still
-                                    // empty, which normally means no row has been read yet. If a
-                                    // seed row has all fields empty, the next row seeds again
-                                    // instead of being compared.
-                                    if (cat.Length < 1 && version.Length < 1 && keywords.Length < 1 && description.Length < 1
-                                        && doctype.Length < 1
-                                        && sector.Length < 1
-                                        && status.Length < 1
-                                        && author.Length < 1
-                                        && lastUpdatedBy.Length < 1
-                                        && modified.Length < 1
-                                        && comments.Length < 1
-                                        && custom1.Length < 1
-                                        && custom2.Length < 1
-                                        && custom3.Length < 1
-                                        )
+                                    // The first selected row seeds the running values.
+                                    if (row == dataGrid.SelectedRows[0])
                                     {
                                         try
                                         {
@@ -104,21 +90,25 @@ namespace CalroNor.Ltd
                                             {
                                                 MessageBox.Show("Shared library file in use. Please try again later!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                                 this.Close();
+                                                return;
                                             }
 
                                         }
                                         catch (COMException currentException)
                                         {
                                             MessageBox.Show("Shared library file in use. Please try again later!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                            return;
                                         }
                                         catch (IOException iex)
                                         {
                                             MessageBox.Show("Shared library file in use. Please try again later!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                            return;
                                         }
                                         catch (Exception appException)
                                         {
                                             MessageBox.Show("An error occured! " + appException.Message, "CalroNor");
                                             this.Close();
+                                            return;
                                         }
                                         // Selects the families record whose c_Id matches this row.
                                         // If several records share the id, the last one visited
@@ -158,7 +148,8 @@ namespace CalroNor.Ltd
 
                                         }
                                     }
-                                    else
+                                    // Every row, the seed included, is compared and checked for
+                                    // its holder.
                                     {
 
                                         string cat2 = "";
@@ -299,7 +290,8 @@ namespace CalroNor.Ltd
                                             // checked out. An empty or null Author means the item
                                             // is free. Any other name means another user holds it,
                                             // which blocks the whole multi-item edit and disables
-                                            // the save and action buttons.
+                                            // the save and action buttons; a later free item does
+                                            // not enable them again.
                                             if (_doc.SummaryProperties.Author != string.Empty && _doc.SummaryProperties.Author != null && _doc.SummaryProperties.Author != fName + " " + lName)
                                             {
                                                 updated = false;
@@ -310,7 +302,7 @@ namespace CalroNor.Ltd
                                                 this.button10.Enabled = false;
                                                 this.button11.Enabled = false;
                                             }
-                                            else
+                                            else if (updated)
                                             {
                                                 //check out
                                                 this.btnCheckout.Text = "Editing";
@@ -911,9 +903,9 @@ namespace CalroNor.Ltd
                                 // Only the part whose title equals the selected type, ignoring
                                 // case, is used. The title element is removed before the parameter
                                 // elements are scanned.
-                                if (Regex.Match(match.ToString(), "<title>" + type + "</title>", RegexOptions.IgnoreCase).Success)
+                                if (Regex.Match(match.ToString(), "<title>" + Regex.Escape(type) + "</title>", RegexOptions.IgnoreCase).Success)
                                 {
-                                    string _temp11 = Regex.Match(match.ToString(), "<title>" + type + "</title>", RegexOptions.IgnoreCase).Value;
+                                    string _temp11 = Regex.Match(match.ToString(), "<title>" + Regex.Escape(type) + "</title>", RegexOptions.IgnoreCase).Value;
 
                                     string _temp2 = match.ToString().Replace(_temp11, "");
                                     _temp11 = _temp11.Replace("<title>", "");
@@ -924,10 +916,11 @@ namespace CalroNor.Ltd
                                         string l = match1.ToString().Replace("<A:part type=\"user\">", "");
 
                                         // The element name is the text from "<" up to the first
-                                        // space. Runs of three characters or fewer are skipped.
+                                        // space or ">". Runs of three characters or fewer are
+                                        // skipped.
                                         if (l.Length > 3)
                                         {
-                                            l = l.Substring(0, l.IndexOf(' '));
+                                            l = l.Substring(0, l.IndexOfAny(new char[] { ' ', '>' }));
 
                                             if (l != "<A:part")
                                             {

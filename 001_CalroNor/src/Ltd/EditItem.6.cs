@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using CalroNor.Common;
 using System.IO;
+using System.Linq;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using System.Management;
@@ -39,13 +40,14 @@ namespace CalroNor.Ltd
                     string imageFileName = Path.GetFileNameWithoutExtension(imageFilename);
 
                     tooltip.SetToolTip(imageViewer, imageFileName);
+                    imageViewer.Disposed += delegate { tooltip.Dispose(); };
 
                     imageViewer.Width = 120;
                     imageViewer.Height = 170;
                     imageViewer.IsThumbnail = true;
                     imageViewer.MouseClick += imageViewer_MouseClick;
                     // Every thumbnail subscribes to the form's size-change event, so a size change
-                    // reaches all of them.
+                    // reaches all of them; a rebuild of the panel unsubscribes and disposes them.
                     this.OnImageSizeChanged += new ThumbnailImageEventHandler(imageViewer.ImageSizeChanged);
 
                     flowLayoutPanel1.Controls.Add(imageViewer);
@@ -60,9 +62,14 @@ namespace CalroNor.Ltd
 
                 }
             }
-            catch
+            catch (Exception err)
             {
-
+                // Shown on the form's thread while the dialog is open; a thumbnail still loading
+                // when the dialog closes fails quietly.
+                if (this.Visible && !this.InvokeRequired)
+                {
+                    MessageBox.Show("Could not show attachment! " + err.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
@@ -285,6 +292,11 @@ namespace CalroNor.Ltd
                 {                    
                     // The panel is cleared and refilled by AddFolder rather than just dropping the
                     // one thumbnail.
+                    foreach (ImageViewer viewer in flowLayoutPanel1.Controls.OfType<ImageViewer>().ToList())
+                    {
+                        this.OnImageSizeChanged -= new ThumbnailImageEventHandler(viewer.ImageSizeChanged);
+                        viewer.Dispose();
+                    }
                     flowLayoutPanel1.Controls.Clear();
                     AddFolder();
                 }
@@ -298,6 +310,7 @@ namespace CalroNor.Ltd
 
         private void btnDownloadAttachment_Click(object sender, EventArgs e)
         {
+            // The active file is downloaded once when the panel shows any thumbnail.
             foreach (Control flowControl in flowLayoutPanel1.Controls)
             {
                 if (flowControl is ImageViewer)
@@ -322,6 +335,7 @@ namespace CalroNor.Ltd
                             MessageBox.Show("An error occured!" + err.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
+                    break;
                 }
             }
         }
@@ -388,6 +402,11 @@ namespace CalroNor.Ltd
                     // failed.
                     try
                     {
+                        foreach (ImageViewer viewer in flowLayoutPanel1.Controls.OfType<ImageViewer>().ToList())
+                        {
+                            this.OnImageSizeChanged -= new ThumbnailImageEventHandler(viewer.ImageSizeChanged);
+                            viewer.Dispose();
+                        }
                         flowLayoutPanel1.Controls.Clear();
                         AddFolder();
                     }

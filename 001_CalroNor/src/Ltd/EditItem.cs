@@ -225,11 +225,7 @@ namespace CalroNor.Ltd
                 // The first row seeds every value. Later rows either keep a value or clear it.
                 foreach (DataGridViewRow row in dg2.SelectedRows)
                 {
-                    // This test is true only while all fourteen values are empty. If every field
-                    // of the first row is empty, or every shared value has been cleared, the next
-                    // row re-seeds them all, so a later row can bring values back that earlier
-                    // rows did not share.
-                    if(cat.Length < 1 && vers.Length <1 && keys.Length < 1 && des.Length < 1 && dType.Length < 1 && sect.Length < 1 && stat.Length < 1 && auth.Length < 1 && luby.Length < 1 && lmoddate.Length < 1 && comnts.Length < 1 && c1.Length < 1 && c2.Length < 1 && c3.Length < 1)
+                    if (row == dg2.SelectedRows[0])
                     {
                         cat = row.Cells[Convert.ToInt32(_dataColumns2["Category"])].Value.ToString();
                         vers = row.Cells[Convert.ToInt32(_dataColumns2["Version"])].Value.ToString();
@@ -533,13 +529,12 @@ namespace CalroNor.Ltd
                                         
                                         un = lb.ToString().Replace("<A:part type=\"user\">", "");
 
-                                        // Fragments of 3 characters or fewer are skipped.
-                                        // IndexOf(' ') returns -1 when a fragment has no space,
-                                        // and Substring then throws. The XmlException handler does
-                                        // not catch that.
+                                        // Fragments of 3 characters or fewer are skipped. The
+                                        // name ends at the first space or, for an element
+                                        // without attributes, at the ">".
                                         if (un.Length > 3)
                                         {
-                                            un = un.Substring(0, un.IndexOf(' '));
+                                            un = un.Substring(0, un.IndexOfAny(new char[] { ' ', '>' }));
                                             if (un != "<A:part")
                                             {
                                                 un = un.Replace("<", "");
