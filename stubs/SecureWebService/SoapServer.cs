@@ -98,6 +98,8 @@ namespace SecureWebServiceStub
             context.Response.StatusCode = fault == null ? 200 : 500;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = body.Length;
+            // Each call closes its connection, so no idle connection outlives the caller.
+            context.Response.KeepAlive = false;
             context.Response.OutputStream.Write(body.ToArray(), 0, (int)body.Length);
             context.Response.Close();
         }
