@@ -248,10 +248,10 @@ namespace CalroNor.Tests
             var searches = new (Action<Func<string, object>> set, string[] shown)[]
             {
                 (field => ((TextBox)field("txtBParameterType")).Text = "Width", new[] { "Door Single" }),
+                // An unreadable catalogue is reported, not shown as a complete search: the grid keeps what it showed.
+                (field => { ((ComboBox)field("comboBox1")).SelectedValue = "Windows"; ((TextBox)field("txtBParameterType")).Text = "Width"; }, new[] { "Door Single" }),
                 (field => ((TextBox)field("txtBParameterType")).Text = "Height", new string[0]),
                 (field => { ((TextBox)field("txtBFileName")).Text = "Door"; ((CheckBox)field("chk2013")).Checked = false; }, new string[0]),
-                // An unreadable catalogue is reported, not shown as a complete search.
-                (field => { ((ComboBox)field("comboBox1")).SelectedValue = "Windows"; ((TextBox)field("txtBParameterType")).Text = "Width"; }, new[] { "Window Fixed" }),
                 (field => { ((TextBox)field("txtBParameterType")).Text = "Depth"; ((TextBox)field("txtBParameterValue")).Text = "915"; }, new string[0]),
                 // A second click while the first search runs is refused; the first search's result stands.
                 (field =>

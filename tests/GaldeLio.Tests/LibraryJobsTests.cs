@@ -206,10 +206,11 @@ namespace GaldeLio.Tests
             dialogs.Clear();
             Assert.Equal(new[] { "Bi-Fold", "Single-Flush" }, Search("Doors", "", parameter: "Width", value: "915", twice: true));
             Assert.Equal(new[] { "Advanced Search", "A search is already in progress!" }, dialogs);
-            // The search has let go of the catalogue: it can be rewritten. An unreadable one is reported, not shown as a complete search.
+            // The search has let go of the catalogue: it can be rewritten. An unreadable one is reported, not shown as a complete search:
+            // the palette keeps its cards and the view they index.
             string catalogue = Path.Combine(dir, "Central", "CS", "Data", "3", "Bi-Fold.txt");
             File.WriteAllText(catalogue, "");
-            Search("Doors", "", parameter: "Width", value: "915");
+            Assert.Equal(new[] { "Trapdoor", "Bi-Fold", "Desk", "Single-Flush" }, Search("Doors", "", parameter: "Width", value: "915"));
             Assert.Single(dialogs, d => d.StartsWith("The search has failed: "));
             // A family without its xml after one that matched the host is not kept on that match.
             File.Delete(catalogue);
@@ -236,7 +237,7 @@ namespace GaldeLio.Tests
                     Pump(() => ((ProgressBar)Find(f, "progressBar1")).Value >= 2);
                     Click(f, "Search");
                 }
-                Pump(() => Find(f, "lblStatus").Text == "Search Complete!");
+                Pump(() => Find(f, "button4").Enabled);
                 f.Close();
                 return true;
             };

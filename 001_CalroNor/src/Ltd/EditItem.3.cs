@@ -215,14 +215,16 @@ namespace CalroNor.Ltd
                     // stored location and the metadata lookups are keyed by that path.
                     if (newFile == oldFilePath)
                     {
-                    // The chosen file is opened once before anything is deleted, so a locked or
-                    // unreadable file leaves the stored item as it was.
+                    // The chosen file is copied aside before anything is deleted, so a locked or
+                    // unreadable file, or the stored file itself, leaves the stored item as it was.
+                    string newCopy = Path.GetTempFileName();
                     try
                     {
-                        File.OpenRead(openFileDialog.FileName).Close();
+                        File.Copy(openFileDialog.FileName, newCopy, true);
                     }
                     catch (Exception err)
                     {
+                        File.Delete(newCopy);
                         MessageBox.Show("Could not create copy of new file! " + err.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         continue;
                     }
@@ -246,12 +248,13 @@ namespace CalroNor.Ltd
                     String fId = dgvRow.Cells[Convert.ToInt32(columnIndexMap["f_Id"])].Value.ToString();
                     String cat = dgvRow.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value.ToString();
 
-                    FileInfo file2Copy = new FileInfo(openFileDialog.FileName);
+                    FileInfo file2Copy = new FileInfo(newCopy);
                     file2Copy.IsReadOnly = false;
 
                     // Overwrites the file at the stored location; from here on the row points at
                     // the new content.
-                    File.Copy(openFileDialog.FileName, getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore), true);
+                    File.Copy(newCopy, getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore), true);
+                    File.Delete(newCopy);
 
                     // The grid's FileVersion is raised by one per upload, e.g. 3 becomes 4,
                     // whether or not the later metadata refresh succeeds.

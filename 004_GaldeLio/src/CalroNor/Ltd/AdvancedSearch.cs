@@ -244,7 +244,7 @@ namespace CalroNor.Ltd
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // A cancelled run still raises BackgroundWorkFinished, so the main window is refreshed
-            // either way.
+            // either way. A failed run leaves the main window as it was.
             if (e.Cancelled == true)
             {
                 MessageBox.Show("The search has been cancelled");
@@ -252,6 +252,10 @@ namespace CalroNor.Ltd
             else if (e.Error != null)
             {
                 MessageBox.Show("The search has failed: " + e.Error.Message);
+                progressBar1.Value = 0;
+                this.button4.Enabled = true;
+                this.lblStatus.Text = "Search Failed!";
+                return;
             }
             if (BackgroundWorkFinished != null)
             {

@@ -142,6 +142,7 @@ namespace CalroNor.Ltd
         /// </summary>
         public void AddFolder()
         {
+            this.f1.dv = this.dv;
             this.f1.m_Controller.AddFolder(this.dv);
             this.btnCancel.Enabled = true;
         }
@@ -167,7 +168,8 @@ namespace CalroNor.Ltd
             object sender, RunWorkerCompletedEventArgs e)
         {
             // A cancelled search still raises BackgroundWorkFinished, so the library view is
-            // refreshed with the filter from button1_Click alone.
+            // refreshed with the filter from button1_Click alone. A failed search leaves the
+            // library view as it was.
             if (e.Cancelled == true)
             {
                 MessageBox.Show("The search has been cancelled");
@@ -175,6 +177,10 @@ namespace CalroNor.Ltd
             else if (e.Error != null)
             {
                 MessageBox.Show("The search has failed: " + e.Error.Message);
+                this.progressBar1.Value = 0;
+                button4.Enabled = true;
+                lblStatus.Text = "Search Failed!";
+                return;
             }
 
             // Null when no handler is attached; the constructor attaches
@@ -736,10 +742,10 @@ namespace CalroNor.Ltd
                     v1.Append("f_Version = 'Revit 2012'");
                 }
 
-                // The view passed to the constructor is replaced by the table's default view,
+                // The view passed to the constructor is replaced by a new view of the table,
                 // sorted by c_Id descending. Its filter is cleared so filters from an earlier
-                // search do not stack. f1.dv is pointed at it below.
-                dv = dsCentralFamilies.Tables[0].DefaultView;
+                // search do not stack. AddFolder points f1.dv at it when the results are shown.
+                dv = new DataView(dsCentralFamilies.Tables[0]);
                 dv.Sort = "c_Id DESC";
                 dv.RowFilter = "";
 
@@ -911,7 +917,6 @@ namespace CalroNor.Ltd
                 advancedRowFilter = "";
                 matchFound = false;
                 Variables.typeParamCount = 0;
-                this.f1.dv = dv;
 
                 // If there are search values, then go into the background thread and
                 // read the text from the files area in the library.

@@ -79,7 +79,7 @@ namespace GaldeLio.FamilyExporter
         {
             dsCentralFamilies = ReadLibrary(groupFile);
             DataView view = dsCentralFamilies.Tables[0].DefaultView;
-            // A view of its own: AdvancedSearch refilters the default view while these cards still show.
+            // A view of its own, which the cards index until AdvancedSearch shows its results in another.
             dv = new DataView(view.Table, view.RowFilter, view.Sort, DataViewRowState.CurrentRows);
             lblLibrary.Text = groupFile == null ? Variables.currentLibName : "Group: " + Path.GetFileName(groupFile).Replace("_group.xml", "");
             flowLayoutPanel1.Controls.Clear();
