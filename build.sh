@@ -20,9 +20,10 @@ fi
 dotnet build CalroNor.sln -c Debug -nologo -v:q
 [ "${1:-}" = "test" ] || exit 0
 runner="$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)"
-assemblies=()
+# Each test assembly runs in a process of its own, in no test domain of its own: mono can hang unloading one.
+status=0
 for proj in tests/*/*.csproj; do
   name="$(basename "$proj" .csproj)"
-  assemblies+=("$(dirname "$proj")/bin/Debug/net48/$name.dll")
+  xvfb-run -a mono "$runner" "$(dirname "$proj")/bin/Debug/net48/$name.dll" -parallel none -noshadow -appdomains denied || status=1
 done
-xvfb-run -a mono "$runner" "${assemblies[@]}" -parallel none -noshadow
+exit $status

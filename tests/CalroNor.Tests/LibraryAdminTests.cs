@@ -154,9 +154,9 @@ namespace CalroNor.Tests
         {
             string cs = lib.Root + "/libs/" + name + "/CS/";
             if (!File.Exists(lib.CsFolder + "revitSLib.xml"))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitSLib.xml"), lib.CsFolder + "revitSLib.xml");
+                File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LibraryAdminTests).Assembly.Location), "revitSLib.xml"), lib.CsFolder + "revitSLib.xml");
             Directory.CreateDirectory(cs + "Data");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitCLib.xml"), cs + "revitCLib.xml");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LibraryAdminTests).Assembly.Location), "revitCLib.xml"), cs + "revitCLib.xml");
             XElement list = XElement.Load(lib.CsFolder + "revitSLib.xml");
             list.Add(new XElement("libraries", new XElement("l_Id", list.Elements().Count()), new XElement("l_Name", name), new XElement("l_Location", cs + "revitCLib.xml"),
                 new XElement("l_ReadOnly", type == "ReadOnly" ? "True" : "False"), new XElement("l_Type", type == "Open" ? "Open" : "Approved")));
@@ -317,7 +317,7 @@ namespace CalroNor.Tests
         {
             Open(service: true);
             Directory.CreateDirectory(lib.Root + "/libs/Ref/CS");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "revitCLib.xml"), lib.Root + "/libs/Ref/CS/revitCLib.xml");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LibraryAdminTests).Assembly.Location), "revitCLib.xml"), lib.Root + "/libs/Ref/CS/revitCLib.xml");
             Func<string, string, Func<Form, bool>> fill = (name, location) => f => (name == null || Type(f, "txtBLibName", name)) && Type(f, "txtbLocation", location) && Click(f, "Create") && f.DialogResult != DialogResult.None;
             answer = fill("Doors", lib.Root + "/libs");
             Do("createNewModeratedLibraryToolStripMenuItem_Click");

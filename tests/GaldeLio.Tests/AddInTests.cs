@@ -16,7 +16,7 @@ namespace GaldeLio.Tests
     /// <summary>Loads the add-in as examples/RevitHost does, on its Office.xml, with %LOCALAPPDATA% in a temporary folder.</summary>
     public class AddInTests : IDisposable
     {
-        private static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        private static readonly string bin = Path.GetDirectoryName(typeof(AddInTests).Assembly.Location);
         private readonly string dir = Path.Combine(Path.GetTempPath(), "galdelio-" + Guid.NewGuid().ToString("N"));
         private readonly string libraryLocations = Path.Combine(bin, "LibraryLocations.xml");
         private readonly string savedLocations = File.ReadAllText(Path.Combine(bin, "LibraryLocations.xml"));

@@ -17,7 +17,7 @@ namespace GaldeLio.Tests
     public class FamilyLibraryTests : IDisposable
     {
         private const string Refused = "CalroNor is not registered on this computer. Please open CalroNor and register.";
-        private static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        private static readonly string bin = Path.GetDirectoryName(typeof(FamilyLibraryTests).Assembly.Location);
         private readonly string dir = Path.Combine(Path.GetTempPath(), "galdelio-" + Guid.NewGuid().ToString("N"));
         private readonly string savedDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly string lib, desk;

@@ -26,7 +26,7 @@ namespace GaldeLio.Tests
     /// </summary>
     public class LibraryJobsTests : IDisposable
     {
-        private static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        private static readonly string bin = Path.GetDirectoryName(typeof(LibraryJobsTests).Assembly.Location);
         private readonly string dir = Path.Combine(Path.GetTempPath(), "galdelio-" + Guid.NewGuid().ToString("N"));
         private readonly string savedDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly Session session = new Session(new StringWriter());
