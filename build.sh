@@ -8,8 +8,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 if [ "${1:-}" = "run" ]; then
-  for p in 001_CalroNor/CalroNor.csproj stubs/SecureWebService/SecureWebService.csproj; do dotnet build "$p" -c Debug -nologo -v:q; done
-  bin=001_CalroNor/bin/Debug/net48
+  for p in CalroNor/CalroNor.csproj stubs/SecureWebService/SecureWebService.csproj; do dotnet build "$p" -c Debug -nologo -v:q; done
+  bin=CalroNor/bin/Debug/net48
   mono stubs/SecureWebService/bin/Debug/net48/SecureWebService.exe 8731 "${SERVICE_DATA:-$HOME/.calronor-service}" &
   service=$!
   trap 'kill $service' EXIT
