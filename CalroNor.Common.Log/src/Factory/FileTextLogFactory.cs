@@ -23,8 +23,7 @@ namespace CalroNor.Common.Log.Factory
                         Directory.CreateDirectory(directory);
                     // File.Create returns an open stream; closing it at once leaves an empty file
                     // without holding a handle.
-                    var logStream = File.Create(_logFilePath);
-                    logStream.Close();
+                    File.Create(_logFilePath).Close();
                 }
                 catch (UnauthorizedAccessException e)
                 {
@@ -35,16 +34,14 @@ namespace CalroNor.Common.Log.Factory
                     // The fallback creation is not guarded, so a failure here throws out of the
                     // constructor.
                     Directory.CreateDirectory(Path.GetDirectoryName(_logFilePath));
-                    var logStream = File.Create(_logFilePath);
-                    logStream.Close();
+                    File.Create(_logFilePath).Close();
                 }
                 catch (ArgumentException e)
                 {
                     CalroNor.Common.Log.Log.Entry(this).Message(StatusType.Error, string.Format("FileTextLogFactory , {0}{1}", e.Message, e.StackTrace));
                     _logFilePath = GetTempPath();
                     Directory.CreateDirectory(Path.GetDirectoryName(_logFilePath));
-                    var logStream = File.Create(_logFilePath);
-                    logStream.Close();
+                    File.Create(_logFilePath).Close();
                 }
             }
         }
@@ -80,9 +77,7 @@ namespace CalroNor.Common.Log.Factory
                 StreamWriter w = File.AppendText(_logFilePath);
                 try
                 {
-                    string line = String.Format("{0},{1},{2},{3}", DateTime.Now.ToString("d/M/yyyy HH:mm:ss"), _objectType, statusType, message);
-
-                    w.WriteLine(line);
+                    w.WriteLine("{0},{1},{2},{3}", DateTime.Now.ToString("d/M/yyyy HH:mm:ss"), _objectType, statusType, message);
                 }
                 finally
                 {
