@@ -42,18 +42,18 @@ namespace CalroNor.Ltd {
                             // Location is stored relative to the store root and is made absolute
                             // against the central store here.
                             String fileLocation = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), centralFileStoreFilePath);
-                            DSOFile.OleDocumentProperties d5 = new DSOFile.OleDocumentPropertiesClass();
+                            DSOFile.OleDocumentProperties oleProperties = new DSOFile.OleDocumentPropertiesClass();
                             try {
                                 // This opens each file's OLE summary properties through DSOFile
                                 // and blanks the Author property. Close(true) saves the change.
-                                d5.Open(fileLocation, false, DSOFile.dsoFileOpenOptions.dsoOptionOpenReadOnlyIfNoWriteAccess);
-                                d5.SummaryProperties.Author = "";
-                                d5.Close(true);
+                                oleProperties.Open(fileLocation, false, DSOFile.dsoFileOpenOptions.dsoOptionOpenReadOnlyIfNoWriteAccess);
+                                oleProperties.SummaryProperties.Author = "";
+                                oleProperties.Close(true);
                             } catch {// on error like file no longer found just pass through
                             } finally {
                                 // This runs after every attempt, including the one that already
                                 // saved.
-                                d5.Close(false);
+                                oleProperties.Close(false);
                             }
                         }
                     }
@@ -69,9 +69,9 @@ namespace CalroNor.Ltd {
             } else {
                 bool multipleRows = false;
                 bool overallSuccess = true;// allows us to cancel the rejections
-                String w = "";
-                String m = "";
-                int downloads = 0;
+                String newStatus = "";
+                String rejectReason = "";
+                int approvedCount = 0;
                 ArrayList emailTriggers = new ArrayList();// keep track of items to send email 
                 String c_Id = "";
                 try {
@@ -81,15 +81,15 @@ namespace CalroNor.Ltd {
                     // Otherwise the user is told to try later.
                     if (!IsFileLockedForWriting(filePath)) {
                         XElement srcTree = XElement.Load(filePath);
-                        ToolStripMenuItem a = (ToolStripMenuItem)sender;
+                        ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
                         // This suppresses image refreshes while rows are being edited. It is
                         // cleared before each early return, after the last row, after the loop,
                         // and in the general error handler.
                         blockImageRefresh = true;
-                        if (a.Name == "approve") {
-                            w = "Approved";
-                        } else if (a.Name == "reject") {
-                            w = "Rejected";
+                        if (menuItem.Name == "approve") {
+                            newStatus = "Approved";
+                        } else if (menuItem.Name == "reject") {
+                            newStatus = "Rejected";
                             if (dataGridView2.SelectedRows.Count > 1) {
                                 MessageBox.Show("Select a single listing to use this feature", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 blockImageRefresh = false;
@@ -100,7 +100,7 @@ namespace CalroNor.Ltd {
                                 string oldAuthor = toUpdate2.Cells[Convert.ToInt32(_dataColumns["Author"])].Value.ToString();
                                 string status = toUpdate2.Cells[Convert.ToInt32(_dataColumns["Status"])].Value.ToString();
                                 // already rejected check
-                                if (w == "Rejected" && status == "Rejected") {
+                                if (newStatus == "Rejected" && status == "Rejected") {
                                     {
                                         MessageBox.Show("This file has already been rejected and assigned for editing! Request that the author re-submits", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                         blockImageRefresh = false;
@@ -112,12 +112,12 @@ namespace CalroNor.Ltd {
                                 // anything not already rejected. Other users may reject only their
                                 // own listings that are still awaiting approval.
                                 if (userRole != "Administrator" && (oldAuthor == this.firstName + " " + this.lastName && status == "Awaiting Approval") || userRole == "Administrator") {// reject reason
-                                    w = "Rejected";
+                                    newStatus = "Rejected";
                                     RejectForm rejectForm = new RejectForm(oldAuthor, this.firstName + " " + lastName, userRole);
                                     if (rejectForm.ShowDialog() == DialogResult.OK) {
-                                        m = rejectForm.returnVal;
+                                        rejectReason = rejectForm.returnVal;
                                         // The listing is reassigned to the author chosen in the
-                                        // form. The reason, kept in m, is appended to Comments
+                                        // form. The reason, kept in rejectReason, is appended to Comments
                                         // further down.
                                         toUpdate2.Cells[Convert.ToInt32(_dataColumns["Author"])].Value = rejectForm.assignedAuthor;
                                     } else {
@@ -136,7 +136,7 @@ namespace CalroNor.Ltd {
                         } else {
                             // Any menu item other than approve or reject is treated as a
                             // resubmission for approval. It works on one row only.
-                            w = "Awaiting Approval";
+                            newStatus = "Awaiting Approval";
                             if (dataGridView2.SelectedRows.Count > 1) {
                                 MessageBox.Show("Select a single listing to use this feature", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 blockImageRefresh = false;
@@ -148,7 +148,7 @@ namespace CalroNor.Ltd {
                             String currentFileLocation = toUpdate.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString();
                             String fileLocation = getAbsoluteRelativePath(toUpdate.Cells[Convert.ToInt32(_dataColumns["Location"])].Value.ToString(), centralFileStoreFilePath);
                             // when rejecting revert back to local store's file, when approving copy over to central (the gist, move to local for rejection edit, ditch old local file)
-                            if (w == "Awaiting Approval" && fileLocation.Contains("\\From Rejected")) {// revert to central patch and remove local file, copy to central and update db entry
+                            if (newStatus == "Awaiting Approval" && fileLocation.Contains("\\From Rejected")) {// revert to central patch and remove local file, copy to central and update db entry
                                 if (fileLocation.Contains("Local")) {
                                     String updatedlocation = "", newCentralLocation = "";
                                     if (Variables.currentLibName == "isCentral") {
@@ -248,30 +248,30 @@ namespace CalroNor.Ltd {
                                     try {
                                         String docSource = newCentralLocation;
                                         String dir = System.IO.Path.GetDirectoryName(docSource);
-                                        var darr = ShellFile.FromFilePath(docSource);
-                                        Bitmap BitMapOfFile = darr.Thumbnail.Bitmap;
+                                        var shellFile = ShellFile.FromFilePath(docSource);
+                                        Bitmap BitMapOfFile = shellFile.Thumbnail.Bitmap;
                                         // The thumbnail is written into the new central folder
                                         // first. It is then copied to the per-user cache, keyed by
                                         // the same digits.
                                         BitMapOfFile.Save(dir + "\\Thumbnail150.png");
                                         BitMapOfFile.Dispose();
-                                        darr.Dispose();
+                                        shellFile.Dispose();
 
                                         // copy to local matching content store
                                         var thumbLocationLibPath = "";
-                                        var tempFolder = "";
+                                        var thumbnailFolder = "";
                                         // Secondary libraries keep their thumbnails under
                                         // CS\TS\<library>. Central and local stores share
                                         // CS\Thumbnails.
                                         if (Variables.currentLibName != "isCentral" && Variables.currentLibName != "isLocal") {// in this instance the thumbnail needs to be pushed to the library's own thumbnail store
                                             thumbLocationLibPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\TS\\" + Variables.currentLibName + "\\" + updatedlocation + "\\Thumbnail150.png";
-                                            tempFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\TS\\" + Variables.currentLibName + "\\" + updatedlocation + "\\";
+                                            thumbnailFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\TS\\" + Variables.currentLibName + "\\" + updatedlocation + "\\";
                                         } else {
                                             thumbLocationLibPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\Thumbnails\\" + updatedlocation + "\\Thumbnail150.png";
-                                            tempFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\Thumbnails\\" + updatedlocation + "\\";
+                                            thumbnailFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\Thumbnails\\" + updatedlocation + "\\";
                                         }
-                                        if (!System.IO.Directory.Exists(tempFolder)) {
-                                            System.IO.Directory.CreateDirectory(tempFolder);
+                                        if (!System.IO.Directory.Exists(thumbnailFolder)) {
+                                            System.IO.Directory.CreateDirectory(thumbnailFolder);
                                         }
                                         // copy thumbnail to thumbnail folder
                                         System.IO.File.Copy(dir + "\\Thumbnail150.png", thumbLocationLibPath, true);
@@ -322,27 +322,27 @@ namespace CalroNor.Ltd {
                                 rowView.BeginEdit();// keeps the row in its filtered view until it is written (Mono commits each cell at once)
                                 String c_Id2 = toUpdate.Cells[Convert.ToInt32(_dataColumns["c_Id"])].Value.ToString();
                                 // approved or rejected
-                                String s = "";
+                                String libType = "";
                                 // A secondary library's type decides its approval rules. Central
                                 // and local stores are treated as "Approved", so resubmission
                                 // there keeps the "Awaiting Approval" status.
                                 if (Variables.currentLibName != "isCentral" && Variables.currentLibName != "isLocal") {
-                                    s = Variables.secondaryLibType[Variables.currentLibName].ToString();
+                                    libType = Variables.secondaryLibType[Variables.currentLibName].ToString();
                                 } else {
-                                    s = "Approved";// for central and local stores there is no limitiation on the approval process
+                                    libType = "Approved";// for central and local stores there is no limitiation on the approval process
                                 }
                                 // if the parent store is open, revert status back to automatically set to approved
-                                if (w == "Awaiting Approval" && s == "Open") {
+                                if (newStatus == "Awaiting Approval" && libType == "Open") {
                                     toUpdate.Cells[Convert.ToInt32(_dataColumns["Status"])].Value = "Approved";
                                 } else {
-                                    toUpdate.Cells[Convert.ToInt32(_dataColumns["Status"])].Value = w;
+                                    toUpdate.Cells[Convert.ToInt32(_dataColumns["Status"])].Value = newStatus;
                                 }
                                 toUpdate.Cells[Convert.ToInt32(_dataColumns["LastUpdatedBy"])].Value = this.firstName + " " + this.lastName;
                                 resultSuccess = "Success!";
-                                if (w == "Approved") {
+                                if (newStatus == "Approved") {
                                     // This counts approved rows for the news feed. Approving 3
                                     // rows posts "3 listings approved for use in the library ...".
-                                    downloads = downloads + 1;
+                                    approvedCount = approvedCount + 1;
                                     // For a single row the author is emailed at once. For several
                                     // rows the authors are collected and each gets one summary
                                     // email after the database update.
@@ -354,7 +354,7 @@ namespace CalroNor.Ltd {
                                         String[] bits = user.Split(' ');
                                         String firstNm = bits[0].ToString();
                                         String lastNm = bits[1].ToString();
-                                        String fileLocation = toUpdate.Cells[Convert.ToInt32(_dataColumns["Name"])].Value.ToString();
+                                        String fileName = toUpdate.Cells[Convert.ToInt32(_dataColumns["Name"])].Value.ToString();
                                         resultSuccess = "Success!";
                                         if (user != this.firstName + " " + this.lastName) {
                                             // The first attempt goes through the system proxy with
@@ -370,11 +370,11 @@ namespace CalroNor.Ltd {
                                                 webservice.Proxy = proxyObject0;
                                                 // No email is sent when the author is the current
                                                 // user.
-                                                resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingApproved", firstNm, lastNm, firstName, lastName, fileLocation, emailAddress, "", userRole, this.company);
+                                                resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingApproved", firstNm, lastNm, firstName, lastName, fileName, emailAddress, "", userRole, this.company);
                                             } catch (Exception ex) {// unable to connect via default route, try with settings from client
                                                 try {
                                                     CalroNor.Ltd.net.melnoto.www1.SecureWebService webservice = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
-                                                    resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingApproved", firstNm, lastNm, firstName, lastName, fileLocation, emailAddress, "", userRole, this.company);
+                                                    resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingApproved", firstNm, lastNm, firstName, lastName, fileName, emailAddress, "", userRole, this.company);
                                                 } catch {
                                                     MessageBox.Show("Could not send email to author! Internet connection required!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                                 }
@@ -389,7 +389,7 @@ namespace CalroNor.Ltd {
                                         emailTriggers.Add(toUpdate.Cells[Convert.ToInt32(_dataColumns["Author"])].Value.ToString());
                                     }
                                 }
-                                if (w == "Rejected") {
+                                if (newStatus == "Rejected") {
                                     String user = toUpdate.Cells[Convert.ToInt32(_dataColumns["Author"])].Value.ToString();
                                     String[] bits = user.Split(' ');
                                     String firstNm = bits[0].ToString();
@@ -397,11 +397,11 @@ namespace CalroNor.Ltd {
                                     // Existing comments longer than one character keep their text,
                                     // and the reason is added on a new line.
                                     if (toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value.ToString().Length > 1) {
-                                        toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value = toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value.ToString() + "\r\n" + "Rejected Reason: " + m;
+                                        toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value = toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value.ToString() + "\r\n" + "Rejected Reason: " + rejectReason;
                                     } else {
-                                        toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value = "Rejected Reason: " + m;
+                                        toUpdate.Cells[Convert.ToInt32(_dataColumns["Comments"])].Value = "Rejected Reason: " + rejectReason;
                                     }
-                                    String fileLocation = toUpdate.Cells[Convert.ToInt32(_dataColumns["Name"])].Value.ToString();
+                                    String fileName = toUpdate.Cells[Convert.ToInt32(_dataColumns["Name"])].Value.ToString();
                                     resultSuccess = "Success!";
                                     if (user != this.firstName + " " + this.lastName) {
                                         if (!multipleRows) {
@@ -413,11 +413,11 @@ namespace CalroNor.Ltd {
                                                 proxyObject0.Credentials = CredentialCache.DefaultCredentials;
                                                 CalroNor.Ltd.net.melnoto.www1.SecureWebService webservice = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
                                                 webservice.Proxy = proxyObject0;
-                                                resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingRejected", firstNm, lastNm, firstName, lastName, fileLocation, emailAddress, m, userRole, this.company);
+                                                resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingRejected", firstNm, lastNm, firstName, lastName, fileName, emailAddress, rejectReason, userRole, this.company);
                                             } catch (Exception ex) {// unable to connect via default route, try with settings from client
                                                 try {
                                                     CalroNor.Ltd.net.melnoto.www1.SecureWebService webservice = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
-                                                    resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingRejected", firstNm, lastNm, firstName, lastName, fileLocation, emailAddress, m, userRole, this.company);
+                                                    resultSuccess = webservice.sendEmailFromApp(csUser, csPassword, "listingRejected", firstNm, lastNm, firstName, lastName, fileName, emailAddress, rejectReason, userRole, this.company);
                                                 } catch {
                                                     MessageBox.Show("Could not send email to author! Internet connection required!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                                 }
@@ -449,8 +449,8 @@ namespace CalroNor.Ltd {
                             blockImageRefresh = false;
                             if (dbMessage != "failed!") {
                                 /** send mail to moderators if rejected or approved **/
-                                if (multipleRows == true && w.Length > 0) {
-                                    if (w == "Approved" || w == "Rejected") {
+                                if (multipleRows == true && newStatus.Length > 0) {
+                                    if (newStatus == "Approved" || newStatus == "Rejected") {
                                         // Duplicates are removed so that each author gets exactly
                                         // one summary, whatever number of their listings changed.
                                         ArrayList uniques = RemoveDups(emailTriggers);
@@ -460,7 +460,7 @@ namespace CalroNor.Ltd {
                                             String firstNm = bits[0].ToString();
                                             String lastNm = bits[1].ToString();
                                             resultSuccess = "Success!";
-                                            String action = "listing" + w;
+                                            String action = "listing" + newStatus;
                                             if (user != this.firstName + " " + this.lastName) {
                                                 System.Net.ServicePointManager.Expect100Continue = false;
                                                 try {
@@ -491,7 +491,7 @@ namespace CalroNor.Ltd {
                                 DialogResult confirmation = MessageBox.Show("Status successfully updated!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 if (confirmation == DialogResult.OK) {
                                     // send a news feed item out
-                                    if (downloads > 0) {
+                                    if (approvedCount > 0) {
                                         resultSuccess = "";
                                         String lbl = "";
                                         // The central library appears as "Central" in the feed
@@ -501,7 +501,7 @@ namespace CalroNor.Ltd {
                                         } else {
                                             lbl = Variables.currentLibName;
                                         }
-                                        String message = downloads + " listings approved for use in the library (" + lbl + ") by " + this.firstName + " " + this.lastName;
+                                        String message = approvedCount + " listings approved for use in the library (" + lbl + ") by " + this.firstName + " " + this.lastName;
                                         System.Net.ServicePointManager.Expect100Continue = false;
                                         try {
                                             IWebProxy proxy0 = System.Net.WebRequest.DefaultWebProxy;
