@@ -208,31 +208,31 @@ namespace CalroNor.Ltd
                         ChangeEnabled();
                         string fsPath = "";
                         string fPath = "";
-                        DataSet dscf;
-                        bool rq;
-                        bool ircl;
+                        DataSet centralFamilies;
+                        bool isReadOnly;
+                        bool isCentralLibrary;
 
                         if (Variables.currentLibName != "isCentral" && Variables.currentLibName != "isLocal")
                         {
-                            ircl = true;
+                            isCentralLibrary = true;
 
                             //Make sure that the secondary fs path here is the Data Directory for teh library.. since downloading will write to the main app folder
                             fsPath = System.IO.Path.GetDirectoryName(Variables.secondaryLibLocation[Variables.currentLibName].ToString()) + "\\Data\\";
                             fPath = Variables.secondaryLibLocation[Variables.currentLibName].ToString();
-                            dscf = dsCentralSecondaryFamilies;
-                            rq = Convert.ToBoolean(Variables.secondaryLibReadOnly[Variables.currentLibName]);
+                            centralFamilies = dsCentralSecondaryFamilies;
+                            isReadOnly = Convert.ToBoolean(Variables.secondaryLibReadOnly[Variables.currentLibName]);
                         }
                         else
                         {
-                            ircl = isCentralLib;
+                            isCentralLibrary = isCentralLib;
                             fsPath = centralFileStoreFilePath;
                             fPath = centralFilePath;
-                            dscf = dsCentralFamilies;
-                            rq = false;
+                            centralFamilies = dsCentralFamilies;
+                            isReadOnly = false;
                         }
                         
-                        string dl = System.IO.Path.GetDirectoryName(fPath) + "\\revitDownloads.xml";
-                        EditItem editItem = new EditItem(dataGridView2, _dataColumns, dsAllCats, ircl, filePath, userId, firstName, lastName, fsPath, userRole, dscf, dsFamilies, dtCategories, fPath, localFilePath, columnNames, company, emailAddress, isStandalone, webServiceUrl, rq, dl, xmlPath, bsFamilies);
+                        string downloadsFile = System.IO.Path.GetDirectoryName(fPath) + "\\revitDownloads.xml";
+                        EditItem editItem = new EditItem(dataGridView2, _dataColumns, dsAllCats, isCentralLibrary, filePath, userId, firstName, lastName, fsPath, userRole, centralFamilies, dsFamilies, dtCategories, fPath, localFilePath, columnNames, company, emailAddress, isStandalone, webServiceUrl, isReadOnly, downloadsFile, xmlPath, bsFamilies);
                         editItem.ShowDialog();
 
                         ChangeEnabled();
@@ -258,7 +258,7 @@ namespace CalroNor.Ltd
         {
             try
             {
-                string t = Path.GetTempPath();
+                string tempPath = Path.GetTempPath();
 
                 foreach (DataGridViewRow row in new[] { dataGridView2.CurrentRow })
                 {
@@ -273,15 +273,15 @@ namespace CalroNor.Ltd
                             // Copy the files to a new temp folder.
                             PictureBox clickedPb = (PictureBox)sender;
                             string imgLoc = clickedPb.Tag.ToString();
-                            string ms = t + "\\" + Path.GetFileName(clickedPb.Tag.ToString());
+                            string tempCopy = tempPath + "\\" + Path.GetFileName(clickedPb.Tag.ToString());
 
-                            File.Copy(clickedPb.Tag.ToString(), ms, true);
+                            File.Copy(clickedPb.Tag.ToString(), tempCopy, true);
 
                             int downloads = System.Convert.ToInt32(row.Cells[System.Convert.ToInt32(_dataColumns["Downloads"])].FormattedValue) + 1;
                             row.Cells[System.Convert.ToInt32(_dataColumns["Downloads"])].Value = downloads;
 
                             DataObject dragData = new DataObject();
-                            dragData.SetData(DataFormats.FileDrop, new[] { ms });
+                            dragData.SetData(DataFormats.FileDrop, new[] { tempCopy });
                             DoDragDrop(dragData, DragDropEffects.Copy | DragDropEffects.Link);
 
                             if (Variables.currentLibName == "isCentral" || Variables.currentLibName != "isLocal")
@@ -431,10 +431,10 @@ namespace CalroNor.Ltd
         {
             try
             {
-                Object v = dataGridView2[System.Convert.ToInt32(_dataColumns["Status"]), e.RowIndex].Value;
+                Object status = dataGridView2[System.Convert.ToInt32(_dataColumns["Status"]), e.RowIndex].Value;
                 if ((e.RowIndex > (-1)) && (e.ColumnIndex >= (-1)))
                 {
-                    if ((v != null) && (v.Equals("Awaiting Approval")))
+                    if ((status != null) && (status.Equals("Awaiting Approval")))
                     {
                         e.CellStyle.ForeColor = SystemColors.ControlDark;
                     }
@@ -476,10 +476,10 @@ namespace CalroNor.Ltd
                 {
                     if (e.Value != null)
                     {
-                        string a = e.Value.ToString();
-                        a = a.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
+                        string resourceName = e.Value.ToString();
+                        resourceName = resourceName.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
                         var assembly = Assembly.GetExecutingAssembly();
-                        var stream = assembly.GetManifestResourceStream(a);
+                        var stream = assembly.GetManifestResourceStream(resourceName);
                         string[] names = assembly.GetManifestResourceNames();
 
                         try
@@ -618,10 +618,9 @@ namespace CalroNor.Ltd
                 {
                     var result = from families in xdoc.DescendantsAndSelf("families")
                                  select families;
-                    foreach (XElement fName in result)
+                    foreach (XElement family in result)
                     {
-                        XElement lastChildElement = fName;
-                        lastChildElement.Add(new XElement("f_downloads", "0"));
+                        family.Add(new XElement("f_downloads", "0"));
                     }
                     xdoc.Save(filePath);
                 }
@@ -641,10 +640,9 @@ namespace CalroNor.Ltd
                 {
                     var result = from families in xdoc.DescendantsAndSelf("families")
                                  select families;
-                    foreach (XElement fName in result)
+                    foreach (XElement family in result)
                     {
-                        XElement lastChildElement = fName;
-                        lastChildElement.Add(new XElement("f_rating", "CalroNor.Ltd.Images.0stars.png"));
+                        family.Add(new XElement("f_rating", "CalroNor.Ltd.Images.0stars.png"));
                     }
                     xdoc.Save(filePath);
                 }
@@ -664,10 +662,9 @@ namespace CalroNor.Ltd
                 {
                     var result = from families in xdoc.DescendantsAndSelf("families")
                                  select families;
-                    foreach (XElement fName in result)
+                    foreach (XElement family in result)
                     {
-                        XElement lastChildElement = fName;
-                        lastChildElement.Add(new XElement("f_custom1", ""));
+                        family.Add(new XElement("f_custom1", ""));
                     }
                     xdoc.Save(filePath);
                 }
@@ -687,10 +684,9 @@ namespace CalroNor.Ltd
                 {
                     var result = from families in xdoc.DescendantsAndSelf("families")
                                  select families;
-                    foreach (XElement fName in result)
+                    foreach (XElement family in result)
                     {
-                        XElement lastChildElement = fName;
-                        lastChildElement.Add(new XElement("f_custom2", ""));
+                        family.Add(new XElement("f_custom2", ""));
                     }
                     xdoc.Save(filePath);
                 }
@@ -710,10 +706,9 @@ namespace CalroNor.Ltd
                 {
                     var result = from families in xdoc.DescendantsAndSelf("families")
                                  select families;
-                    foreach (XElement fName in result)
+                    foreach (XElement family in result)
                     {
-                        XElement lastChildElement = fName;
-                        lastChildElement.Add(new XElement("f_custom3", ""));
+                        family.Add(new XElement("f_custom3", ""));
                     }
                     xdoc.Save(filePath);
                 }
