@@ -156,7 +156,7 @@ namespace CalroNor.Ltd
         /// Unlike setLocalLibLocation, this stores the chosen file path exactly as given, and it
         /// switches the in-memory state to the local library.
         /// </summary>
-        public void setLocalPath(string dlg)
+        public void setLocalPath(string libraryFile)
         {
             XmlTextReader reader = new XmlTextReader(envSetttingsDir);
             XmlDocument doc = new XmlDocument();
@@ -168,15 +168,15 @@ namespace CalroNor.Ltd
 
             f_LibLocation = root.SelectSingleNode("/Settings_Table/f_LibLocation");
 
-            f_LibLocation.InnerText = dlg;
+            f_LibLocation.InnerText = libraryFile;
 
             f_l_LibLocation = root.SelectSingleNode("/Settings_Table/f_l_LibLocation");
 
-            f_l_LibLocation.InnerText = dlg;
+            f_l_LibLocation.InnerText = libraryFile;
 
             doc.Save(envSetttingsDir);
-            localFilePath = dlg;
-            filePath = dlg;
+            localFilePath = libraryFile;
+            filePath = libraryFile;
             isCentralLib = false;
             Variables.isCentral = false;
         }
@@ -205,12 +205,12 @@ namespace CalroNor.Ltd
                 doc.Load(reader);
                 reader.Close();
 
-                XmlNode f_LibLocation;
+                XmlNode configLocation;
                 XmlElement root = doc.DocumentElement;
 
-                f_LibLocation = root.SelectSingleNode("/Settings_Table/f_c_ConfigLocation");
+                configLocation = root.SelectSingleNode("/Settings_Table/f_c_ConfigLocation");
 
-                f_LibLocation.InnerText = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\CentralRevitEnvSettings.xml";
+                configLocation.InnerText = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\CentralRevitEnvSettings.xml";
 
                 doc.Save(envSetttingsDir);
 
@@ -305,7 +305,7 @@ namespace CalroNor.Ltd
                 try { doc.Load(reader); }
                 finally { reader.Close(); }
 
-                XmlNode f_LibLocation, f_c_current;
+                XmlNode f_LibLocation, f_CurrentView;
                 XmlElement root = doc.DocumentElement;
 
                 f_LibLocation = root.SelectSingleNode("/Settings_Table/f_LibLocation");
@@ -314,9 +314,9 @@ namespace CalroNor.Ltd
                 // while the active library changes.
                 f_LibLocation.InnerText = switchToPath;
 
-                f_c_current = root.SelectSingleNode("/Settings_Table/f_CurrentView");
+                f_CurrentView = root.SelectSingleNode("/Settings_Table/f_CurrentView");
 
-                f_c_current.InnerText = currentView;
+                f_CurrentView.InnerText = currentView;
 
                 doc.Save(envSetttingsDir);
 
