@@ -34,7 +34,7 @@ namespace CalroNor.Ltd
         /// </summary>
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            string lPath = "";
+            string parentNodeName = "";
             TreeView tv1 = (TreeView)sender;
             
             ///CLEAR SEARCH LINE AND CHECKBOXES///
@@ -90,7 +90,7 @@ namespace CalroNor.Ltd
             try
             {
                 //if parent exists
-                lPath = tv1.SelectedNode.Parent.Name;
+                parentNodeName = tv1.SelectedNode.Parent.Name;
             }
             catch
             {
@@ -315,7 +315,7 @@ namespace CalroNor.Ltd
                 colFilterSB.Insert(0, "(").Append(") and f_Id Not in (273) ");
 
                 ///SWITCH LIBRARY LOCATION BASED ON TREEVIEWNODE PARENTS VALUE///
-                if ((lPath == "MODERATED" || lPath == "REFERENCE" || lPath == "PROJECT") && (tv1.SelectedNode.Name != "mainL" && tv1.SelectedNode.Name != "rejectedL"))
+                if ((parentNodeName == "MODERATED" || parentNodeName == "REFERENCE" || parentNodeName == "PROJECT") && (tv1.SelectedNode.Name != "mainL" && tv1.SelectedNode.Name != "rejectedL"))
                 {
                     foreach (DictionaryEntry d in Variables.secondaryLibIsLoaded) 
                     {
@@ -614,12 +614,12 @@ namespace CalroNor.Ltd
 
                     // Group nodes are checked after the main-library branch, so a group selection
                     // overrides the view built above.
-                    if (lPath == "GROUPS")
+                    if (parentNodeName == "GROUPS")
                     {
                         string mainName = treeView1.SelectedNode.Name;
-                        string groupFile = "";
-                        string secondaryName = "";
-                        string secondaryName2 = "";
+                        string groupFolder = "";
+                        string groupFilePath = "";
+                        string libraryName = "";
                         
                         // A name shaped like "group--LibName--" refers to a secondary library. The
                         // text between the dashes gives both the library key and the Groups
@@ -634,17 +634,17 @@ namespace CalroNor.Ltd
                             string mainName2 = "";
                             foreach (Match m in mc)
                             {
-                                secondaryName2 = m.ToString();
-                                mainName2 = mainName.Replace(secondaryName2, "");
+                                libraryName = m.ToString();
+                                mainName2 = mainName.Replace(libraryName, "");
                                 mainName2 = mainName2.Replace("_group.xml", "");
-                                secondaryName2 = m.ToString().Replace("--", "");
+                                libraryName = m.ToString().Replace("--", "");
 
-                                Variables.centralFileStorePath = Path.GetDirectoryName(Variables.secondaryLibLocation[secondaryName2].ToString()) + "\\Data\\";
+                                Variables.centralFileStorePath = Path.GetDirectoryName(Variables.secondaryLibLocation[libraryName].ToString()) + "\\Data\\";
                                 centralFileStoreFilePath = Variables.centralFileStorePath;
-                                groupFile = Path.GetDirectoryName(localFilePath) + "\\Groups\\" + secondaryName2 + "\\";
+                                groupFolder = Path.GetDirectoryName(localFilePath) + "\\Groups\\" + libraryName + "\\";
                                 // The full mainName, dashes included, is kept in the file name.
                                 // Only the folder uses the stripped library name.
-                                secondaryName = groupFile + mainName + "_group.xml";
+                                groupFilePath = groupFolder + mainName + "_group.xml";
                                 break;
                             }
 
@@ -657,38 +657,38 @@ namespace CalroNor.Ltd
                                 // same load through the catch.
                                 try
                                 {
-                                    if (dsCentralSecondaryFamilies.Tables[secondaryName2].Rows.Count > 0)
+                                    if (dsCentralSecondaryFamilies.Tables[libraryName].Rows.Count > 0)
                                     {
                                         //do nothing
                                     }
                                     else
                                     {
-                                        ds_CentralSecondaryFamilies.ReadXml(Variables.secondaryLibLocation[secondaryName2].ToString(), XmlReadMode.InferTypedSchema);
+                                        ds_CentralSecondaryFamilies.ReadXml(Variables.secondaryLibLocation[libraryName].ToString(), XmlReadMode.InferTypedSchema);
                                         // The schema is inferred from the file into a scratch set,
                                         // the table is renamed to the library key and copied in
                                         // over the empty one, and then the rows are read into it.
-                                        ds_CentralSecondaryFamilies.Tables[0].TableName = secondaryName2;
-                                        dsCentralSecondaryFamilies.Tables.Remove(secondaryName2);
+                                        ds_CentralSecondaryFamilies.Tables[0].TableName = libraryName;
+                                        dsCentralSecondaryFamilies.Tables.Remove(libraryName);
                                         dsCentralSecondaryFamilies.Tables.Add(ds_CentralSecondaryFamilies.Tables[0].Copy());
-                                        dsCentralSecondaryFamilies.Tables[secondaryName2].ReadXml(Variables.secondaryLibLocation[secondaryName2].ToString());
+                                        dsCentralSecondaryFamilies.Tables[libraryName].ReadXml(Variables.secondaryLibLocation[libraryName].ToString());
                                     }
                                 }
                                 catch
                                 {
-                                    ds_CentralSecondaryFamilies.ReadXml(Variables.secondaryLibLocation[secondaryName2].ToString(), XmlReadMode.InferTypedSchema);
-                                    ds_CentralSecondaryFamilies.Tables[0].TableName = secondaryName2;
+                                    ds_CentralSecondaryFamilies.ReadXml(Variables.secondaryLibLocation[libraryName].ToString(), XmlReadMode.InferTypedSchema);
+                                    ds_CentralSecondaryFamilies.Tables[0].TableName = libraryName;
                                     dsCentralSecondaryFamilies.Tables.Add(ds_CentralSecondaryFamilies.Tables[0].Copy());
-                                    dsCentralSecondaryFamilies.Tables[secondaryName2].ReadXml(Variables.secondaryLibLocation[secondaryName2].ToString());
+                                    dsCentralSecondaryFamilies.Tables[libraryName].ReadXml(Variables.secondaryLibLocation[libraryName].ToString());
                                 }
 
-                                view = new DataView(dsCentralSecondaryFamilies.Tables[secondaryName2]);
+                                view = new DataView(dsCentralSecondaryFamilies.Tables[libraryName]);
                             }
                             catch { }
                         }
                         else
                         {
-                            groupFile = Path.GetDirectoryName(localFilePath);
-                            secondaryName = groupFile + "\\" + mainName + "_group.xml";
+                            groupFolder = Path.GetDirectoryName(localFilePath);
+                            groupFilePath = groupFolder + "\\" + mainName + "_group.xml";
                             
                             centralFileStoreFilePath = Variables.centralFileStorePath;
                             view = new DataView(dsCentralFamilies.Tables[0]);
@@ -698,7 +698,7 @@ namespace CalroNor.Ltd
                         XElement root = null;
                         // Load is outside any inner try. A missing group file throws to the outer
                         // handler and leaves the grid unchanged.
-                        root = XElement.Load(secondaryName);
+                        root = XElement.Load(groupFilePath);
                         IEnumerable<XElement> xmlGroups = from groups in root.DescendantsAndSelf("c_id") select groups;
                         foreach (XElement e2 in xmlGroups)
                         {
