@@ -101,13 +101,13 @@ namespace CalroNor.Ltd
                 {
                     string workingDir = System.IO.Path.GetDirectoryName(fileName);
                     // The item id is the run of digits after "CS\Data\" or a "From Rejected" folder.
-                    // For "...\CS\Data\123-Door\Door.rfa" it is "123". With no match, p stays empty and
+                    // For "...\CS\Data\123-Door\Door.rfa" it is "123". With no match, itemId stays empty and
                     // the cache path falls back to the folder root.
-                    string p = Regex.Match(fileName, @"(?<=(CS\\Data|From Rejected[^\\]*)\\)\d+").Value;
-                    p = p.Replace(@"\", "");
-                    p = p.Replace("-", "");
-                    p = p.Replace("CS", "");
-                    p = p.Replace("Data", "");
+                    string itemId = Regex.Match(fileName, @"(?<=(CS\\Data|From Rejected[^\\]*)\\)\d+").Value;
+                    itemId = itemId.Replace(@"\", "");
+                    itemId = itemId.Replace("-", "");
+                    itemId = itemId.Replace("CS", "");
+                    itemId = itemId.Replace("Data", "");
 
                     string toCopyPath = "";
                     string directoryCheckPath = "";
@@ -119,16 +119,16 @@ namespace CalroNor.Ltd
                         if (fileName.Contains("From Rejected"))
                         {
                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\From Rejected-" + Variables.currentLibName + @"-\" + p + @"\Thumbnail150.png";
+                                @"\CS\From Rejected-" + Variables.currentLibName + @"-\" + itemId + @"\Thumbnail150.png";
                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\From Rejected-" + Variables.currentLibName + @"-\" + p + @"\";
+                                @"\CS\From Rejected-" + Variables.currentLibName + @"-\" + itemId + @"\";
                         }
                         else
                         {
                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\TS\" + Variables.currentLibName + @"\" + p + @"\Thumbnail150.png";
+                                @"\CS\TS\" + Variables.currentLibName + @"\" + itemId + @"\Thumbnail150.png";
                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\TS\" + Variables.currentLibName + @"\" + p + @"\";
+                                @"\CS\TS\" + Variables.currentLibName + @"\" + itemId + @"\";
                         }
                     }
                     else
@@ -136,16 +136,16 @@ namespace CalroNor.Ltd
                         if (fileName.Contains("From Rejected"))
                         {
                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\From Rejected\" + p + @"\Thumbnail150.png";
+                                @"\CS\From Rejected\" + itemId + @"\Thumbnail150.png";
                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\From Rejected\" + p + @"\";
+                                @"\CS\From Rejected\" + itemId + @"\";
                         }
                         else
                         {
                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\Thumbnails\" + p + @"\Thumbnail150.png";
+                                @"\CS\Thumbnails\" + itemId + @"\Thumbnail150.png";
                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                @"\CS\Thumbnails\" + p + @"\";
+                                @"\CS\Thumbnails\" + itemId + @"\";
                         }
 
                     }
@@ -367,19 +367,19 @@ namespace CalroNor.Ltd
                   orderby int.Parse(families.Element("c_Id").Value) ascending
                   select families;
 
-                    foreach (var sqlRow in query)
+                    foreach (var family in query)
                     {
                         // A failure on one item is ignored, so the remaining items are still
                         // processed.
                         try
                         {
-                            string theLocation = getAbsoluteRelativePathNoCheck((string)sqlRow.Element("f_Location"), workingDir);
+                            string theLocation = getAbsoluteRelativePathNoCheck((string)family.Element("f_Location"), workingDir);
                             if (theLocation.Length > 1)
                             {
                                 if (File.Exists(theLocation))
                                 {
                                     string workingDir2 = Path.GetDirectoryName(theLocation);
-                                    string p = "";
+                                    string itemId = "";
                                     if (workingDir2.Contains("From Rejected"))
                                     {
                                         // Secondary libraries keep rejected items under "From
@@ -388,31 +388,31 @@ namespace CalroNor.Ltd
                                         // have meaning in a regex.
                                         if (workingDir2.Contains("From Rejected-" + libName + "-"))
                                         {
-                                            p = Regex.Match(theLocation, @"From Rejected-" + Regex.Escape(libName) + @"-\\\d+").Value;
-                                            p = p.Replace(@"\", "");
-                                            p = p.Replace("From Rejected", "");
-                                            p = p.Replace(libName, "");
-                                            p = p.Replace("-", "");
-                                            p = p.Replace("CS", "");
+                                            itemId = Regex.Match(theLocation, @"From Rejected-" + Regex.Escape(libName) + @"-\\\d+").Value;
+                                            itemId = itemId.Replace(@"\", "");
+                                            itemId = itemId.Replace("From Rejected", "");
+                                            itemId = itemId.Replace(libName, "");
+                                            itemId = itemId.Replace("-", "");
+                                            itemId = itemId.Replace("CS", "");
                                         }
                                         else
                                         {
                                             // Central rejected items live under "From
                                             // Rejected\<id>". The id is the digits after that
                                             // separator.
-                                            p = Regex.Match(theLocation, @"From Rejected\\\d+").Value;
-                                            p = p.Replace(@"\", "");
-                                            p = p.Replace("From Rejected", "");
-                                            p = p.Replace("CS", "");
+                                            itemId = Regex.Match(theLocation, @"From Rejected\\\d+").Value;
+                                            itemId = itemId.Replace(@"\", "");
+                                            itemId = itemId.Replace("From Rejected", "");
+                                            itemId = itemId.Replace("CS", "");
                                         }
                                     }
                                     else
                                     {
-                                        p = Regex.Match(theLocation, @"CS\\\Data\\\d+-").Value;
-                                        p = p.Replace(@"\", "");
-                                        p = p.Replace("-", "");
-                                        p = p.Replace("CS", "");
-                                        p = p.Replace("Data", "");
+                                        itemId = Regex.Match(theLocation, @"CS\\\Data\\\d+-").Value;
+                                        itemId = itemId.Replace(@"\", "");
+                                        itemId = itemId.Replace("-", "");
+                                        itemId = itemId.Replace("CS", "");
+                                        itemId = itemId.Replace("Data", "");
                                     }
 
 
@@ -424,16 +424,16 @@ namespace CalroNor.Ltd
                                         if (theLocation.Contains("From Rejected"))
                                         {
                                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                            @"\CS\From Rejected-" + libName + @"-\" + p + @"\Thumbnail150.png";
+                                            @"\CS\From Rejected-" + libName + @"-\" + itemId + @"\Thumbnail150.png";
                                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                                @"\CS\From Rejected-" + libName + @"-\" + p + @"\";
+                                                @"\CS\From Rejected-" + libName + @"-\" + itemId + @"\";
                                         }
                                         else
                                         {
                                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                            @"\CS\TS\" + libName + @"\" + p + @"\Thumbnail150.png";
+                                            @"\CS\TS\" + libName + @"\" + itemId + @"\Thumbnail150.png";
                                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                                @"\CS\TS\" + libName + @"\" + p + @"\";
+                                                @"\CS\TS\" + libName + @"\" + itemId + @"\";
                                         }
                                     }
                                     else
@@ -441,16 +441,16 @@ namespace CalroNor.Ltd
                                         if (theLocation.Contains("From Rejected"))
                                         {
                                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                               @"\CS\From Rejected\" + p + @"\Thumbnail150.png";
+                                               @"\CS\From Rejected\" + itemId + @"\Thumbnail150.png";
                                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                               @"\CS\From Rejected\" + p + @"\";
+                                               @"\CS\From Rejected\" + itemId + @"\";
                                         }
                                         else
                                         {
                                             toCopyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                        @"\CS\Thumbnails\" + p + @"\Thumbnail150.png";
+                                        @"\CS\Thumbnails\" + itemId + @"\Thumbnail150.png";
                                             directoryCheckPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) +
-                                                @"\CS\Thumbnails\" + p + @"\";
+                                                @"\CS\Thumbnails\" + itemId + @"\";
                                         }
                                     }
                                     // Items in linked folders are skipped, the same as in the
@@ -466,8 +466,8 @@ namespace CalroNor.Ltd
                                             // one from 10:30.
                                             if (File.Exists(toCopyPath))
                                             {
-                                                DateTime thumbExistsDir = File.GetLastWriteTime(toCopyPath);
-                                                if (savedThumbDateTime > thumbExistsDir)
+                                                DateTime cachedThumbDateTime = File.GetLastWriteTime(toCopyPath);
+                                                if (savedThumbDateTime > cachedThumbDateTime)
                                                 {
                                                     File.Copy(workingDir2 + @"\Thumbnail150.png", toCopyPath, true);
                                                 }
@@ -836,8 +836,7 @@ namespace CalroNor.Ltd
                 imageViewer.Dock = DockStyle.None; // docked tiles break the scrolling of Mono's FlowLayoutPanel
                 imageViewer.LoadImage(imageFilename, 120, 170, rowIndex, dataGridView2);
                 ToolTip ImageToolTip = new ToolTip();
-                String newTool = Path.GetFileNameWithoutExtension(imageFilename);
-                ImageToolTip.SetToolTip(imageViewer, newTool);
+                ImageToolTip.SetToolTip(imageViewer, Path.GetFileNameWithoutExtension(imageFilename));
 
                 imageViewer.Width = 120;
                 imageViewer.Height = 170;
@@ -858,12 +857,11 @@ namespace CalroNor.Ltd
                     //Activate the first one
                     imageViewer.IsActive = true;
                     m_ActiveImageViewer = imageViewer;
-                    int rowindex = rowIndex;
                     if (dataGridView2.RowCount > 0)
                     {
                         dataGridView2.CurrentCell = null;
-                        dataGridView2.CurrentCell = dataGridView2.Rows[rowindex].Cells[1];
-                        dataGridView2.Rows[rowindex].Selected = true;
+                        dataGridView2.CurrentCell = dataGridView2.Rows[rowIndex].Cells[1];
+                        dataGridView2.Rows[rowIndex].Selected = true;
                     }
                 }
 
