@@ -418,8 +418,7 @@ namespace CalroNor.Ltd
         {
             try
             {
-                System.Windows.Forms.ToolStripMenuItem T = (System.Windows.Forms.ToolStripMenuItem)columnHeading;
-                tb.Visible = T.Checked;
+                tb.Visible = columnHeading.Checked;
 
                 // XmlResolver is set to null so the reader does not fetch any external DTD or
                 // entity that the settings file refers to.
@@ -440,7 +439,7 @@ namespace CalroNor.Ltd
                 // no error is shown.
                 xNode = root.SelectSingleNode("/Columns_Table/" + columnFieldName);
                 // Boolean.ToString writes "True" or "False" with a capital first letter.
-                xNode.InnerText = T.Checked.ToString();
+                xNode.InnerText = columnHeading.Checked.ToString();
 
                 doc.Save(columnSetttingsDir);
             }
@@ -458,8 +457,7 @@ namespace CalroNor.Ltd
         {
             try
             {
-                System.Windows.Forms.ToolStripMenuItem T = (System.Windows.Forms.ToolStripMenuItem)columnHeading;
-                tb.Visible = T.Checked;
+                tb.Visible = columnHeading.Checked;
 
                 System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(columnSetttingsDir);
                 reader.XmlResolver = null;
@@ -471,7 +469,7 @@ namespace CalroNor.Ltd
                 System.Xml.XmlNode xNode;
                 System.Xml.XmlElement root = doc.DocumentElement;
                 xNode = root.SelectSingleNode("/Columns_Table/" + columnFieldName);
-                xNode.InnerText = T.Checked.ToString();
+                xNode.InnerText = columnHeading.Checked.ToString();
 
                 doc.Save(columnSetttingsDir);
             }
