@@ -293,7 +293,7 @@ namespace CalroNor.Ltd
                 ArrayList errorFiles = new ArrayList();
                 StringBuilder backUpFiles = new StringBuilder();
                 blockImageRefresh = true;
-                ArrayList frr = new ArrayList();
+                ArrayList filesToAdd = new ArrayList();
                 foreach (string result in _results)
                 {
                     if (Regex.IsMatch(result, ".rfa"))
@@ -310,19 +310,19 @@ namespace CalroNor.Ltd
                     }
                     else
                     {
-                        frr.Add(result);
+                        filesToAdd.Add(result);
                     }
                 }
-                String[] tempResults = new String[frr.Count];
-                frr.CopyTo(tempResults);
+                String[] tempResults = new String[filesToAdd.Count];
+                filesToAdd.CopyTo(tempResults);
                 String temp = _results.Select(fP => Path.GetFileNameWithoutExtension(fP)).Join(",");
 
                 if (backUpFiles.ToString().Length > 1)
                 {
-                    backupFilesFound dd = new backupFilesFound(backUpFiles.ToString());
-                    if (dd.ShowDialog(this) == DialogResult.OK)
+                    backupFilesFound backupsDialog = new backupFilesFound(backUpFiles.ToString());
+                    if (backupsDialog.ShowDialog(this) == DialogResult.OK)
                     {
-                        if ((dd.returnVal == 1))
+                        if ((backupsDialog.returnVal == 1))
                         {
 
                             errorFiles =SetDataContext(tempResults, false, 0);
@@ -521,10 +521,9 @@ namespace CalroNor.Ltd
             DateTime currentDateTime = new DateTime();
             currentDateTime = DateTime.Now;
             string dateString = currentDateTime.ToShortDateString();
-            String tempvar = dateString.ToString();
-            tempvar = tempvar.Replace("/", "-");
-            tempvar = tempvar.Replace("00:00:00", "");
-            String downloadsBackUp = Path.GetDirectoryName(downloadsFileLocation) + "\\" + tempvar + "-restoreDownloads.xml";
+            dateString = dateString.Replace("/", "-");
+            dateString = dateString.Replace("00:00:00", "");
+            String downloadsBackUp = Path.GetDirectoryName(downloadsFileLocation) + "\\" + dateString + "-restoreDownloads.xml";
             Boolean isLocked = true;
             XElement root = null;
             if (!(File.Exists(downloadsFileLocation)))
@@ -557,16 +556,15 @@ namespace CalroNor.Ltd
                 if (isSecondaryLib == false)
                 {
                     Variables.downloadsHash = new Hashtable();
-                    IEnumerable<XElement> rooter =
-from type_Of_Library in root.DescendantsAndSelf("families")
-select type_Of_Library;
+                    IEnumerable<XElement> families =
+from family in root.DescendantsAndSelf("families")
+select family;
 
-                    foreach (var datum in rooter)
+                    foreach (var family in families)
                     {
-                        XElement invoice = datum;
                         try
                         {
-                            Variables.downloadsHash.Add(invoice.Element("c_Id").Value.ToString(), invoice.Element("f_downloads").Value.ToString());
+                            Variables.downloadsHash.Add(family.Element("c_Id").Value.ToString(), family.Element("f_downloads").Value.ToString());
                         }
                         catch
                         {
@@ -579,16 +577,15 @@ select type_Of_Library;
                     {
                         Variables.secondaryDownloadsHashDownloadValue = new Hashtable();
                     }
-                    IEnumerable<XElement> rooter =
-    from type_Of_Library in root.DescendantsAndSelf("families")
-    select type_Of_Library;
+                    IEnumerable<XElement> families =
+    from family in root.DescendantsAndSelf("families")
+    select family;
 
-                    foreach (var datum in rooter)
+                    foreach (var family in families)
                     {
-                        XElement invoice = datum;
                         try
                         {
-                            Variables.secondaryDownloadsHashDownloadValue.Add(invoice.Element("c_Id").Value.ToString() + "-" + currentLibName, invoice.Element("f_downloads").Value.ToString());
+                            Variables.secondaryDownloadsHashDownloadValue.Add(family.Element("c_Id").Value.ToString() + "-" + currentLibName, family.Element("f_downloads").Value.ToString());
                         }
                         catch
                         {
@@ -827,8 +824,8 @@ select type_Of_Library;
                             XElement reloadDoc = XElement.Load(secondaryLibsFilePath);
                             IEnumerable<XElement> remList =
 from type_Of_Library in reloadDoc.DescendantsAndSelf("libraries")
-where (string)type_Of_Library.Element("l_Type").Value == "Open"
-&& (string)type_Of_Library.Element("l_Location").Value == Variables.secondaryLibLocation[Variables.submitLibName].ToString().Trim()
+where type_Of_Library.Element("l_Type").Value == "Open"
+&& type_Of_Library.Element("l_Location").Value == Variables.secondaryLibLocation[Variables.submitLibName].ToString().Trim()
 select type_Of_Library;
                             try
                             {
