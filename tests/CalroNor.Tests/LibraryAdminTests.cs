@@ -343,7 +343,7 @@ namespace CalroNor.Tests
             new SecureWebService().createNewLibrary("u", "p", "Acme", "Doors", lib.Root + "/libs/Doors/CS/revitCLib.xml", "0", "Approved");
             lib.Open();
 
-            typeof(Form1).GetField("m_OldSelectNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lib.Window, Node("SHARED LIBRARIES", "PROJECT", "Site"));
+            typeof(Form1).GetField("m_ClickedNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lib.Window, Node("SHARED LIBRARIES", "PROJECT", "Site"));
             Do("removeLibraryToolStripMenuItem3_Click");
             answer = f => f is SelectLibrary && (Find<ComboBox>(f, "comboBox1").SelectedIndex = 1) == 1 && Click(f, "Select");
             Do("removeLibraryToolStripMenuItem2_Click");

@@ -23,7 +23,7 @@ namespace CalroNor.Ltd
         private Hashtable _dataColumns, columnNames;
         private Image errorimage;
         private ImageViewer m_ActiveImageViewer;
-        private TreeNode m_OldSelectNode, m_PreviousSelectNode;
+        private TreeNode m_ClickedNode, m_PreviousSelectNode;
         private DelegateAddImage m_AddImageDelegate;
         private DelegateAddShowMore m_AddShowMoreDelegate;
         public event ThumbnailImageEventHandler OnImageSizeChanged;

@@ -15,7 +15,7 @@ namespace CalroNor.Ltd
         #region Helper Functions for Central Library stuff
 
         /// <summary>
-        /// Right-click only. Remembers the clicked node in m_OldSelectNode so the menu handlers
+        /// Right-click only. Remembers the clicked node in m_ClickedNode so the menu handlers
         /// below can tell which library was clicked, then puts the tree's selection back to what it
         /// was.
         /// </summary>
@@ -35,7 +35,7 @@ namespace CalroNor.Ltd
                         // Item handlers such as the child "remove" and "share" items read this
                         // after the selection has been restored, so it must be set before any menu
                         // is shown.
-                        m_OldSelectNode = node;
+                        m_ClickedNode = node;
                         // Saved so the user's real selection comes back after the menu opens;
                         // otherwise a right-click would also move the selection.
                         m_PreviousSelectNode = this.treeView1.SelectedNode; // store old node
@@ -139,10 +139,10 @@ namespace CalroNor.Ltd
                 // true in the "add existing" handlers and false in the "create new" ones. The last
                 // argument is the library status: "ReadOnly" for reference, "Approved" for
                 // moderated, "Open" for project.
-                CreateNewLibrary crfrm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, true, dsCentralSecondaryFamilies, userRole, "ReadOnly");
+                CreateNewLibrary createLibraryForm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, true, dsCentralSecondaryFamilies, userRole, "ReadOnly");
                 // ShowDialog blocks, so the thumbnail refresh starts only after the dialog closes,
                 // even if it was cancelled.
-                crfrm.ShowDialog();
+                createLibraryForm.ShowDialog();
 
                 // A new worker each time, so RunWorkerAsync never meets a worker that is still
                 // busy. The field is overwritten, and the earlier worker keeps running on its own.
@@ -166,8 +166,8 @@ namespace CalroNor.Ltd
             }
             try
             {
-                CreateNewLibrary crfrm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, false, dsCentralSecondaryFamilies, userRole, "Approved");
-                crfrm.ShowDialog();
+                CreateNewLibrary createLibraryForm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, false, dsCentralSecondaryFamilies, userRole, "Approved");
+                createLibraryForm.ShowDialog();
 
                 this.bwRefreshThumbnails = new BackgroundWorker();
                 this.bwRefreshThumbnails.DoWork += new DoWorkEventHandler(bwRefreshThumbnails_DoWork);
@@ -188,8 +188,8 @@ namespace CalroNor.Ltd
             }
             try
             {
-                CreateNewLibrary crfrm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, true, dsCentralSecondaryFamilies, userRole, "Approved");
-                crfrm.ShowDialog();
+                CreateNewLibrary createLibraryForm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, true, dsCentralSecondaryFamilies, userRole, "Approved");
+                createLibraryForm.ShowDialog();
 
                 this.bwRefreshThumbnails = new BackgroundWorker();
                 this.bwRefreshThumbnails.DoWork += new DoWorkEventHandler(bwRefreshThumbnails_DoWork);
@@ -238,7 +238,7 @@ namespace CalroNor.Ltd
             }
             // Uses the node saved on right-click, because by now the tree's selection has been
             // restored to the earlier node.
-            deleteLibrary(m_OldSelectNode.Text, "Approved");
+            deleteLibrary(m_ClickedNode.Text, "Approved");
         }
 
         private void removeLibraryToolStripMenuItem_Click(object sender, EventArgs e)
@@ -255,7 +255,7 @@ namespace CalroNor.Ltd
         private void removeLibraryToolStripMenuItem5_Click(object sender, EventArgs e)
         {
             // No role check here, unlike the moderated child's remove item.
-            deleteLibrary(m_OldSelectNode.Text, "ReadOnly");
+            deleteLibrary(m_ClickedNode.Text, "ReadOnly");
         }
 
         private void createNewProjectLibraryToolStripMenuItem_Click(object sender, EventArgs e)
@@ -267,8 +267,8 @@ namespace CalroNor.Ltd
             }
             try
             {
-                CreateNewLibrary crfrm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, false, dsCentralSecondaryFamilies, userRole, "Open");
-                crfrm.ShowDialog();
+                CreateNewLibrary createLibraryForm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, false, dsCentralSecondaryFamilies, userRole, "Open");
+                createLibraryForm.ShowDialog();
 
                 this.bwRefreshThumbnails = new BackgroundWorker();
                 this.bwRefreshThumbnails.DoWork += new DoWorkEventHandler(bwRefreshThumbnails_DoWork);
@@ -290,8 +290,8 @@ namespace CalroNor.Ltd
         {
             try
             {
-                CreateNewLibrary crfrm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, true, dsCentralSecondaryFamilies, userRole, "Open");
-                crfrm.ShowDialog();
+                CreateNewLibrary createLibraryForm = new CreateNewLibrary(csUser, csPassword, webServiceUrl, company, xmlPath, secondaryLibsFilePath, treeView1, true, dsCentralSecondaryFamilies, userRole, "Open");
+                createLibraryForm.ShowDialog();
 
                 this.bwRefreshThumbnails = new BackgroundWorker();
                 this.bwRefreshThumbnails.DoWork += new DoWorkEventHandler(bwRefreshThumbnails_DoWork);
@@ -306,13 +306,13 @@ namespace CalroNor.Ltd
         private void removeLibraryToolStripMenuItem3_Click(object sender, EventArgs e)
         {
             // No role check before removing a project library.
-            deleteLibrary(m_OldSelectNode.Text, "Open");
+            deleteLibrary(m_ClickedNode.Text, "Open");
         }
 
         /// <summary>
-        /// Despite its name, this item only shows the rename instructions.
+        /// The project library's Rename item shows the same rename instructions as the others.
         /// </summary>
-        private void addExistingProjectLibraryToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void renameToolStripMenuItem2_Click(object sender, EventArgs e)
         {
             using (Form f = new Form() { TopMost = true })
                 MessageBox.Show(f, "To rename a library you must remove it first. Rename the folder on your network, then add it again as a new library", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -328,10 +328,10 @@ namespace CalroNor.Ltd
                 // Turns the stored file path into the library folder, e.g.
                 // X:\Libs\Proj1\CS\revitCLib.xml becomes X:\Libs\Proj1. If there is no entry for
                 // the node's text, this throws and the catch shows the message.
-                var node = Variables.secondaryLibLocation[m_OldSelectNode.Text].ToString().Replace(@"\CS\revitCLib.xml", "");
+                var libraryFolder = Variables.secondaryLibLocation[m_ClickedNode.Text].ToString().Replace(@"\CS\revitCLib.xml", "");
                 // %0D%0A is a URL-encoded line break for the mailto body. The path is
                 // percent-encoded, so an & or # in it cannot end the body.
-                String Body = @"I’d like to share a project library with you in CalroNor.%0D%0ATo add it, open CalroNor, right click in the tree view on the word PROJECT, and choose ‘Add Existing Project Library’. Copy and paste the file path " + Uri.EscapeDataString(node) + @" into the dialogue box and click OK to add the existing library.";
+                String Body = @"I’d like to share a project library with you in CalroNor.%0D%0ATo add it, open CalroNor, right click in the tree view on the word PROJECT, and choose ‘Add Existing Project Library’. Copy and paste the file path " + Uri.EscapeDataString(libraryFolder) + @" into the dialogue box and click OK to add the existing library.";
 
                 // Opens the default mail client with a new message and no recipient.
                 Process.Start("mailto:?subject=(CalroNor)-You Have Been Invited To Share A Project&body=" + Body);
