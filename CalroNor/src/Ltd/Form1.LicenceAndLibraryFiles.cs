@@ -115,30 +115,30 @@ namespace CalroNor.Ltd
                 foreach (DataRow dr in ds.Tables["User"].Rows)
                 {
                     newsCount = newsCount + 1;
-                    Label linkLabel1 = new Label();
-                    linkLabel1.ForeColor = Color.White;
+                    Label newsLabel = new Label();
+                    newsLabel.ForeColor = Color.White;
                     if (newsCount == 1)
                     {
-                        linkLabel1.Margin = new Padding(12, 12, 2, 2);
+                        newsLabel.Margin = new Padding(12, 12, 2, 2);
                     }
                     else
                     {
-                        linkLabel1.Margin = new Padding(12, 0, 2, 2);
+                        newsLabel.Margin = new Padding(12, 0, 2, 2);
                     }
 
 
                     string message = dr[1] + " - " + dr[0] + "\n---------------------------";
                     using (Graphics g = this.CreateGraphics())
                     {
-                        SizeF size = g.MeasureString(message, linkLabel1.Font, 470);
-                        linkLabel1.Height = (int)Math.Ceiling(size.Height);
-                        linkLabel1.Text = message;
+                        SizeF size = g.MeasureString(message, newsLabel.Font, 470);
+                        newsLabel.Height = (int)Math.Ceiling(size.Height);
+                        newsLabel.Text = message;
                     }
 
-                    linkLabel1.Width = 470;
+                    newsLabel.Width = 470;
 
                     
-                    flowLayoutPanel3.Controls.Add(linkLabel1);
+                    flowLayoutPanel3.Controls.Add(newsLabel);
                 }
                 flowLayoutPanel3.Controls.Remove(lblNewsItems);
             }
