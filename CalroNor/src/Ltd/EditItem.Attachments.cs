@@ -175,7 +175,7 @@ namespace CalroNor.Ltd
             try
             {
 
-                foreach (DataGridViewRow row in dg.SelectedRows)
+                foreach (DataGridViewRow row in dataGrid.SelectedRows)
                 {
 
 
@@ -183,7 +183,7 @@ namespace CalroNor.Ltd
                     // centralFileStore, with its extension swapped for .txt. For example,
                     // "S\Items\Chair.dat" becomes "S\Items\Chair.txt". With several rows selected,
                     // the last row's path wins.
-                    fileToDirectory = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), centralFileStore)) + ".txt";
+                    fileToDirectory = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
                 }
                 
                 Microsoft.Win32.OpenFileDialog fileDialog = new Microsoft.Win32.OpenFileDialog();
@@ -257,9 +257,9 @@ namespace CalroNor.Ltd
         {
             
 
-            foreach (DataGridViewRow row in dg.SelectedRows)
+            foreach (DataGridViewRow row in dataGrid.SelectedRows)
             {
-                string filename = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), centralFileStore)) + ".txt";
+                string filename = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
 
                 // Each selected row opens its own non-modal TypeParametersForm on that row's .txt
                 // path.
@@ -350,13 +350,13 @@ namespace CalroNor.Ltd
 
         private void btnUploadAttachment_Click(object sender, EventArgs e)
         {
-            foreach (DataGridViewRow row in dg.SelectedRows)
+            foreach (DataGridViewRow row in dataGrid.SelectedRows)
             {
                 // Upload acts only when exactly one row is selected; with more rows the loop does
                 // nothing.
-                if (dg.SelectedRows.Count == 1)
+                if (dataGrid.SelectedRows.Count == 1)
                 {
-                    string relPath = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), Variables.centralFileStorePath);
+                    string relPath = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), Variables.centralFileStorePath);
                     // Attachments live in a subfolder "A" beside the listing file. For example,
                     // "S\Items\Chair.dat" stores its attachments in "S\Items\A".
                     string trueFolder = Path.GetDirectoryName(relPath) + "\\A";

@@ -316,7 +316,7 @@ namespace CalroNor.Ltd
                                                         txtBDownloads.Enabled = true;
                                                         pbRating.Enabled = true;
                                                         txtBName.Enabled = true;
-                                                        categoryComboBox.Enabled = true;
+                                                        cbCat.Enabled = true;
                                                         txtBVersion.Enabled = true;
                                                         txtBKeywords.Enabled = true;
                                                         txtBDocType.Enabled = true;
@@ -356,7 +356,7 @@ namespace CalroNor.Ltd
                                                         pbRating.Enabled = true;
                                                         txtComments.Enabled = true;
                                                         txtBName.Enabled = false;
-                                                        categoryComboBox.Enabled = false;
+                                                        cbCat.Enabled = false;
                                                         txtBVersion.Enabled = false;
                                                         txtBKeywords.Enabled = false;
                                                         txtBDocType.Enabled = false;
@@ -411,7 +411,7 @@ namespace CalroNor.Ltd
                                 // differ, are shown instead.
                                 txtBName.Text = "";
                                 txtBName.ReadOnly = true;
-                                categoryComboBox.SelectedValue = cat;
+                                cbCat.SelectedValue = cat;
                                 txtBVersion.Text = version;
                                 txtBVersion.ReadOnly = true;
                                 txtBKeywords.Text = keywords;
@@ -514,7 +514,7 @@ namespace CalroNor.Ltd
                                                 txtBDownloads.Enabled = true;
                                                 pbRating.Enabled = true;
                                                 txtBName.Enabled = true;
-                                                categoryComboBox.Enabled = true;
+                                                cbCat.Enabled = true;
                                                 txtBVersion.Enabled = true;
                                                 txtBKeywords.Enabled = true;
                                                 txtBDocType.Enabled = true;
@@ -579,7 +579,7 @@ namespace CalroNor.Ltd
                                                 txtBDownloads.Enabled = false;
                                                 pbRating.Enabled = true;
                                                 txtBName.Enabled = false;
-                                                categoryComboBox.Enabled = false;
+                                                cbCat.Enabled = false;
                                                 txtBVersion.Enabled = false;
                                                 txtBKeywords.Enabled = false;
                                                 txtBDocType.Enabled = false;

@@ -277,7 +277,7 @@ namespace CalroNor.Ltd
                         if(newCategory.Length > 0)
                         {
                         dgvRow.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value = newCategory;
-                        categoryComboBox.SelectedValue = newCategory;
+                        cbCat.SelectedValue = newCategory;
                         }
                         dgvRow.Cells[Convert.ToInt32(columnIndexMap["DocType"])].Value = updateDataContext(path, "f_DocType");
                         txtBDocType.Text = dgvRow.Cells[Convert.ToInt32(columnIndexMap["DocType"])].Value.ToString();

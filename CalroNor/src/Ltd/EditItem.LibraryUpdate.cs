@@ -419,7 +419,7 @@ namespace CalroNor.Ltd
                 txtBDownloads.Enabled = false;
                 pbRating.Enabled = false;
                 txtBName.Enabled = false;
-                categoryComboBox.Enabled= false;
+                cbCat.Enabled= false;
                 txtBVersion.Enabled = false;
                 txtBKeywords.Enabled = false;
                 txtBDocType.Enabled = false;

@@ -120,7 +120,7 @@ namespace CalroNor.Ltd
                 txtBDownloads.Enabled = false;
                 pbRating.Enabled = false;
                 txtBName.Enabled = false;
-                categoryComboBox.Enabled = false;
+                cbCat.Enabled = false;
                 txtBVersion.Enabled = false;
                 txtBKeywords.Enabled = false;
                 txtBDocType.Enabled = false;
@@ -373,7 +373,7 @@ namespace CalroNor.Ltd
                     modify = true;
                     // SelectedValue is null when nothing is selected, and then ToString throws and
                     // the whole save stops.
-                    row.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value = categoryComboBox.SelectedValue.ToString();
+                    row.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value = cbCat.SelectedValue.ToString();
                 }
 
                 // Add-tags mode merges the new keywords into the existing ones. Otherwise the
@@ -834,7 +834,7 @@ namespace CalroNor.Ltd
                 txtBDownloads.Enabled = false;
                 pbRating.Enabled = false;
                 txtBName.Enabled = false;
-                categoryComboBox.Enabled = false;
+                cbCat.Enabled = false;
                 txtBVersion.Enabled = false;
                 txtBKeywords.Enabled = false;
                 txtBDocType.Enabled = false;

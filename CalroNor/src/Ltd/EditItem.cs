@@ -17,15 +17,12 @@ namespace CalroNor.Ltd
     public partial class EditItem : System.Windows.Forms.Form
     {
         private const string StreamName = "BasicFileInfo";
-        System.Windows.Forms.DataGridView dg;
-        System.Windows.Forms.DataGridView dataGrid => dg;
+        System.Windows.Forms.DataGridView dataGrid;
         public string csUser = "YOUR_CS_USER";
         public string csPassword = "YOUR_CS_PASSWORD";
         private int counter;
-        System.Collections.Hashtable _dc;
-        System.Collections.Hashtable columnIndexMap => _dc;
-        bool isCL = false;
-        bool isCentralLibrary => isCL;
+        System.Collections.Hashtable columnIndexMap;
+        bool isCentralLibrary = false;
         string filePath;
         string uId;
         string fName;
@@ -41,8 +38,7 @@ namespace CalroNor.Ltd
         string centralFilePath;
         System.Collections.Hashtable cN;
         ArrayList arrRows = new ArrayList();
-        bool iRO;
-        bool isReadOnly => iRO;
+        bool isReadOnly;
         string downLoadsf;
         string xmlPath;
         System.Windows.Forms.BindingSource bsFams;
@@ -83,7 +79,6 @@ namespace CalroNor.Ltd
         private System.Windows.Forms.CheckBox ckBSize;
         private System.Windows.Forms.CheckBox ckBRating;
         private System.Windows.Forms.ComboBox cbCat;
-        private System.Windows.Forms.ComboBox categoryComboBox => cbCat;
         private System.Windows.Forms.Button btnTypeCatalog;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.CheckBox chkComments;
@@ -139,12 +134,12 @@ namespace CalroNor.Ltd
         /// </summary>
         public EditItem(System.Windows.Forms.DataGridView dg2,System.Collections.Hashtable _dataColumns2, System.Data.DataSet catsDs, bool isCentralLib, string filePath, string userId, string firstName, string lastName,string centralFileStorepath, string uR, System.Data.DataSet dsCentral, System.Data.DataSet dsLocal,System.Data.DataTable catsDT, string centralFP, string localFP, System.Collections.Hashtable columnNames, string company, string emailAddress, bool isStandalone, string webServiceUrl, bool isReadOnly, string downloadsFile, string xmlP, System.Windows.Forms.BindingSource bsFamilies)
         {
-            dg = dg2;
+            dataGrid = dg2;
 
             this.bsFams = bsFamilies;
             this.xmlPath = xmlP;
             this.downLoadsf = downloadsFile;
-            this.iRO = isReadOnly;
+            this.isReadOnly = isReadOnly;
             this.isStandA = isStandalone;
             webSUrl = webServiceUrl;
             // InitializeComponent must run before any control is touched. It comes after the few
@@ -166,8 +161,8 @@ namespace CalroNor.Ltd
             {
                 tabControl1.Selecting += new TabControlCancelEventHandler(DisableTab_Selecting);
             }
-            // iRO is assigned a second time with the same value, so this line changes nothing.
-            this.iRO = isReadOnly;
+            // isReadOnly is assigned a second time with the same value, so this line changes nothing.
+            this.isReadOnly = isReadOnly;
             this.localFilePath = localFP;
             this.centralFilePath = centralFP;
             this.dtCats = catsDT;
@@ -178,9 +173,9 @@ namespace CalroNor.Ltd
             this.fName = firstName;
             this.lName = lastName;
             counter = 0;
-            _dc = _dataColumns2;
+            columnIndexMap = _dataColumns2;
             this.catsD = catsDs;
-            this.isCL = isCentralLib;
+            this.isCentralLibrary = isCentralLib;
             this.filePath = filePath;
             this.uId = userId;
             this.cN = columnNames;
@@ -394,7 +389,7 @@ namespace CalroNor.Ltd
                 // Outside the central library the status can never be changed. In the central
                 // library only a non-Administrator loses the status control. An Administrator
                 // keeps whatever the designer set.
-                if (isCL == false)
+                if (isCentralLibrary == false)
                 {
                     cbStatus.Enabled = false;
                     btnCheckout.Visible = false;
@@ -435,9 +430,9 @@ namespace CalroNor.Ltd
 
                 // Single-selection path. This branch also runs when nothing is selected, and then
                 // the loop body never executes. The inner Count == 1 test is always true here.
-                foreach (DataGridViewRow row in dg.SelectedRows)
+                foreach (DataGridViewRow row in dataGrid.SelectedRows)
                 {
-                    if (dg.SelectedRows.Count == 1)
+                    if (dataGrid.SelectedRows.Count == 1)
                     {
                         
                         try
@@ -633,17 +628,17 @@ namespace CalroNor.Ltd
                         {
                             try
                             {
-                                string rId = row.Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString();
+                                string rId = row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString();
                                 // The first view of an item stores the grid value. Later views
                                 // read the cached value, so counts updated this session outrank
                                 // the grid.
-                                if (Variables.secondaryDownloadsHashDownloadValue.ContainsKey(row.Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString() + "-" + Variables.currentLibName))
+                                if (Variables.secondaryDownloadsHashDownloadValue.ContainsKey(row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() + "-" + Variables.currentLibName))
                                 {
-                                    txtBDownloads.Text = Variables.secondaryDownloadsHashDownloadValue[row.Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString() + "-" + Variables.currentLibName].ToString();
+                                    txtBDownloads.Text = Variables.secondaryDownloadsHashDownloadValue[row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() + "-" + Variables.currentLibName].ToString();
                                 }
                                 else
                                 {
-                                    Variables.secondaryDownloadsHashDownloadValue.Add(row.Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString() + "-" + Variables.currentLibName, row.Cells[Convert.ToInt32(_dataColumns2["Downloads"])].Value.ToString());
+                                    Variables.secondaryDownloadsHashDownloadValue.Add(row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() + "-" + Variables.currentLibName, row.Cells[Convert.ToInt32(_dataColumns2["Downloads"])].Value.ToString());
 
                                     txtBDownloads.Text = row.Cells[Convert.ToInt32(_dataColumns2["Downloads"])].Value.ToString();
                                 }
@@ -659,11 +654,11 @@ namespace CalroNor.Ltd
                             {
                                 // A missing key is handled by letting the lookup fail into the
                                 // catch, which then seeds the cache from the grid.
-                                txtBDownloads.Text = Variables.downloadsHash[row.Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString()].ToString();
+                                txtBDownloads.Text = Variables.downloadsHash[row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString()].ToString();
                             }
                             catch
                             {
-                                Variables.downloadsHash.Add(row.Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString(), row.Cells[Convert.ToInt32(_dataColumns2["Downloads"])].Value.ToString());
+                                Variables.downloadsHash.Add(row.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString(), row.Cells[Convert.ToInt32(_dataColumns2["Downloads"])].Value.ToString());
                                 txtBDownloads.Text = row.Cells[Convert.ToInt32(_dataColumns2["Downloads"])].Value.ToString();
                             }
                         }
@@ -690,7 +685,7 @@ namespace CalroNor.Ltd
                     Bitmap img = new Bitmap(myStream);
                     pbRating.Image = img;
 
-                    if (isCL == false)//if this not the central library
+                    if (isCentralLibrary == false)//if this not the central library
                     {
    
                         cbStatus.Enabled = false;
@@ -746,7 +741,7 @@ namespace CalroNor.Ltd
                         }
                         else//if central or standalone
                         {
-                            if (iRO)
+                            if (isReadOnly)
                             {
                                 btnTypeCatalog.Visible = false;
                             }
@@ -760,7 +755,7 @@ namespace CalroNor.Ltd
 
                         // With a catalog present, viewing is always allowed. Replacing it needs a
                         // writable dialog.
-                        if (iRO)
+                        if (isReadOnly)
                         {
                             btnAddTypeCat.Visible = false;
                         }
@@ -796,7 +791,7 @@ namespace CalroNor.Ltd
             // The central library makes almost every editing control unavailable, whatever the
             // role, after all the role logic above. This runs last, so it overrides the earlier
             // enables such as the author's rating picture.
-            if (isCL == true)
+            if (isCentralLibrary == true)
             {
                 txtBDownloads.Enabled = false;
                 pbRating.Enabled = false;
