@@ -171,7 +171,7 @@ namespace CalroNor.Ltd
             string selectedName = txtBName.Text;
             // If no row is selected this stays empty, File.Copy below throws, and the user sees
             // the copy or update error.
-            string fileToDirectory = "";
+            string typeCatalogPath = "";
             try
             {
 
@@ -183,7 +183,7 @@ namespace CalroNor.Ltd
                     // centralFileStore, with its extension swapped for .txt. For example,
                     // "S\Items\Chair.dat" becomes "S\Items\Chair.txt". With several rows selected,
                     // the last row's path wins.
-                    fileToDirectory = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
+                    typeCatalogPath = Path.GetDirectoryName(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
                 }
                 
                 Microsoft.Win32.OpenFileDialog fileDialog = new Microsoft.Win32.OpenFileDialog();
@@ -216,7 +216,7 @@ namespace CalroNor.Ltd
                             {
                                 // Overwrite is on, so an existing catalogue for the listing is
                                 // replaced.
-                                File.Copy(fileDialog.FileName, fileToDirectory, true);
+                                File.Copy(fileDialog.FileName, typeCatalogPath, true);
                                 MessageBox.Show(new Form { TopMost = true }, "New catalogue uploaded", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                             catch
@@ -230,7 +230,7 @@ namespace CalroNor.Ltd
 
                             try
                             {
-                                File.Copy(fileDialog.FileName, fileToDirectory, true);
+                                File.Copy(fileDialog.FileName, typeCatalogPath, true);
                                 MessageBox.Show(new Form { TopMost = true }, "New catalogue uploaded", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                             catch
@@ -356,14 +356,14 @@ namespace CalroNor.Ltd
                 // nothing.
                 if (dataGrid.SelectedRows.Count == 1)
                 {
-                    string relPath = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), Variables.centralFileStorePath);
+                    string itemPath = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), Variables.centralFileStorePath);
                     // Attachments live in a subfolder "A" beside the listing file. For example,
                     // "S\Items\Chair.dat" stores its attachments in "S\Items\A".
-                    string trueFolder = Path.GetDirectoryName(relPath) + "\\A";
+                    string attachmentFolder = Path.GetDirectoryName(itemPath) + "\\A";
 
-                    if (!Directory.Exists(trueFolder))
+                    if (!Directory.Exists(attachmentFolder))
                     {
-                        Directory.CreateDirectory(trueFolder);
+                        Directory.CreateDirectory(attachmentFolder);
 
                     }
 
@@ -383,9 +383,9 @@ namespace CalroNor.Ltd
                         {                    
                             // An existing file of the same name is refused here, not overwritten,
                             // unlike the catalogue upload.
-                            if (!File.Exists(trueFolder + "\\" + Path.GetFileName(dlg.FileName)))
+                            if (!File.Exists(attachmentFolder + "\\" + Path.GetFileName(dlg.FileName)))
                             {
-                                File.Copy(dlg.FileName, trueFolder + "\\" + Path.GetFileName(dlg.FileName));
+                                File.Copy(dlg.FileName, attachmentFolder + "\\" + Path.GetFileName(dlg.FileName));
 
                             }
                             else

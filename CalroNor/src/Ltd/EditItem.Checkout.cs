@@ -33,7 +33,7 @@ namespace CalroNor.Ltd
                 // is shown.
                 if (dataGrid != null)
                 {
-                    int w = 0;
+                    int checkoutCount = 0;
                     // Checkout and role rules only apply to the central library. In any other
                     // library the click does nothing.
                     if (isCentralLibrary)
@@ -272,9 +272,9 @@ namespace CalroNor.Ltd
                                         else
                                         { custom3 = ""; }
 
-                                        // w counts the checkout attempts made so far in this
+                                        // checkoutCount counts the checkout attempts made so far in this
                                         // click.
-                                        w++;
+                                        checkoutCount++;
                                         //check out
                                         DSOFile.OleDocumentProperties _doc = new OleDocumentPropertiesClass();
                                         try
@@ -454,12 +454,12 @@ namespace CalroNor.Ltd
                             else
                             {
                                 //check out page
-                                w++;
+                                checkoutCount++;
 
                                 // In the single-row case, status and author come from the grid row
                                 // rather than from the library XML.
-                                string status12 = r.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString();
-                                string author12 = r.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value.ToString();
+                                string rowStatus = r.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString();
+                                string rowAuthor = r.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value.ToString();
                                 //check out
                                 string file = getAbsoluteRelativePath(r.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore);
                                 DSOFile.OleDocumentProperties _doc = new OleDocumentPropertiesClass();
@@ -487,7 +487,7 @@ namespace CalroNor.Ltd
                                         {
                                             // The wait dialog is shown only on the first checkout
                                             // of the click.
-                                            if (w == 1)
+                                            if (checkoutCount == 1)
                                             {
                                                 Checkout l = new Checkout("Checking out, please wait!", 500);
                                                 if (l.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -509,7 +509,7 @@ namespace CalroNor.Ltd
                                         if (isCentralLibrary)
                                         {
                                             //update role
-                                            if (this.userRole == "Administrator" || (status12 == "Rejected" && author12 == fName + " " + lName && status12.Length > 0 && author12.Length > 0))
+                                            if (this.userRole == "Administrator" || (rowStatus == "Rejected" && rowAuthor == fName + " " + lName && rowStatus.Length > 0 && rowAuthor.Length > 0))
                                             {
                                                 txtBDownloads.Enabled = true;
                                                 pbRating.Enabled = true;
@@ -528,15 +528,15 @@ namespace CalroNor.Ltd
                                                 // The companion .txt file sits next to the item and
                                                 // has the same base name. For example,
                                                 // C:\Store\A\part.dwg gives C:\Store\A\part.txt.
-                                                string thumbfile = Path.GetDirectoryName(getAbsoluteRelativePath(r.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(r.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
+                                                string typeCatalogFile = Path.GetDirectoryName(getAbsoluteRelativePath(r.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\" + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(r.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
 
                                                 // The type catalog button appears only when the user
                                                 // may edit (Rejected status or Administrator), the
                                                 // library is writable, and the companion .txt file
                                                 // exists.
-                                                if ((status12 == "Rejected" || this.userRole == "Administrator") && !isReadOnly)
+                                                if ((rowStatus == "Rejected" || this.userRole == "Administrator") && !isReadOnly)
                                                 {
-                                                    if (File.Exists(thumbfile))
+                                                    if (File.Exists(typeCatalogFile))
                                                     {
                                                         btnTypeCatalog.Visible = true;
                                                     }
@@ -590,7 +590,7 @@ namespace CalroNor.Ltd
                                                 btnUploadAttachment.Enabled = false;
                                                 button8.Enabled = false;
                                                 btnAddTypeCat.Enabled = false;
-                                                if (author12 == fName + " " + lName)
+                                                if (rowAuthor == fName + " " + lName)
                                                 {
                                                     this.button2.Enabled = false;
                                                     button1.Enabled = false;
@@ -674,11 +674,11 @@ namespace CalroNor.Ltd
                 }
 
             }
-            catch (Exception sex)
+            catch (Exception ex)
             {
                 // Any unexpected error closes the form, so the user is never left with a
                 // half-applied checkout state.
-                MessageBox.Show("An error occured! " + sex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("An error occured! " + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.Close();
             }
         }
@@ -905,46 +905,46 @@ namespace CalroNor.Ltd
                                 // elements are scanned.
                                 if (Regex.Match(match.ToString(), "<title>" + Regex.Escape(type) + "</title>", RegexOptions.IgnoreCase).Success)
                                 {
-                                    string _temp11 = Regex.Match(match.ToString(), "<title>" + Regex.Escape(type) + "</title>", RegexOptions.IgnoreCase).Value;
+                                    string title = Regex.Match(match.ToString(), "<title>" + Regex.Escape(type) + "</title>", RegexOptions.IgnoreCase).Value;
 
-                                    string _temp2 = match.ToString().Replace(_temp11, "");
-                                    _temp11 = _temp11.Replace("<title>", "");
-                                    _temp11 = _temp11.Replace("</title>", "");
-                                    MatchCollection matches1 = regex4.Matches(_temp2);
+                                    string partWithoutTitle = match.ToString().Replace(title, "");
+                                    title = title.Replace("<title>", "");
+                                    title = title.Replace("</title>", "");
+                                    MatchCollection matches1 = regex4.Matches(partWithoutTitle);
                                     foreach (Match match1 in matches1)
                                     {
-                                        string l = match1.ToString().Replace("<A:part type=\"user\">", "");
+                                        string paramName = match1.ToString().Replace("<A:part type=\"user\">", "");
 
                                         // The element name is the text from "<" up to the first
                                         // space or ">". Runs of three characters or fewer are
                                         // skipped.
-                                        if (l.Length > 3)
+                                        if (paramName.Length > 3)
                                         {
-                                            l = l.Substring(0, l.IndexOfAny(new char[] { ' ', '>' }));
+                                            paramName = paramName.Substring(0, paramName.IndexOfAny(new char[] { ' ', '>' }));
 
-                                            if (l != "<A:part")
+                                            if (paramName != "<A:part")
                                             {
-                                                l = l.Replace("<", "");
-                                                string _temp = match1.ToString().Replace("<A:part type=\"user\">", "");
-                                                _temp = _temp.Substring(3);
-                                                _temp = Regex.Match(_temp, ">(.+?)</", RegexOptions.IgnoreCase).Value;
-                                                _temp = _temp.Replace(">", "");
-                                                _temp = _temp.Replace("</", "");
+                                                paramName = paramName.Replace("<", "");
+                                                string paramValue = match1.ToString().Replace("<A:part type=\"user\">", "");
+                                                paramValue = paramValue.Substring(3);
+                                                paramValue = Regex.Match(paramValue, ">(.+?)</", RegexOptions.IgnoreCase).Value;
+                                                paramValue = paramValue.Replace(">", "");
+                                                paramValue = paramValue.Replace("</", "");
 
                                                 // The standard XML entities are decoded, with &amp;
                                                 // handled after &lt; and &gt;. That way "&amp;lt;"
                                                 // becomes the literal text "&lt;" instead of being
                                                 // decoded twice into "<".
-                                                _temp = _temp.Replace("&lt;", "<");
-                                                _temp = _temp.Replace("&gt;", ">");
-                                                _temp = _temp.Replace("&amp;", "&");
-                                                _temp = _temp.Replace("&quot;", "\"");
-                                                _temp = _temp.Replace("&apos;", "'");
+                                                paramValue = paramValue.Replace("&lt;", "<");
+                                                paramValue = paramValue.Replace("&gt;", ">");
+                                                paramValue = paramValue.Replace("&amp;", "&");
+                                                paramValue = paramValue.Replace("&quot;", "\"");
+                                                paramValue = paramValue.Replace("&apos;", "'");
                                                 // If a parameter name appears more than once, only
                                                 // its first value is kept.
-                                                if (!_h.ContainsKey(l))
+                                                if (!_h.ContainsKey(paramName))
                                                 {
-                                                    _h.Add(l, _temp);
+                                                    _h.Add(paramName, paramValue);
                                                 }
                                             }
                                         }

@@ -87,14 +87,14 @@ namespace CalroNor.Ltd
 
                             File.Copy(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore), newPath, true);
                             // copy the accompanying text file to the export folder if it exists
-                            string imgPath = Path.GetDirectoryName(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\"
+                            string typeCatalogPath = Path.GetDirectoryName(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + "\\"
                                         + Path.GetFileNameWithoutExtension(getAbsoluteRelativePath(dgvRow.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore)) + ".txt";
 
                             // The companion .txt file travels with the item and is renamed to
                             // match the target file name.
-                            if (File.Exists(imgPath))
+                            if (File.Exists(typeCatalogPath))
                             {
-                                File.Copy(imgPath, Path.GetDirectoryName(newPath) + "\\" + Path.GetFileNameWithoutExtension(newPath) + ".txt", true);
+                                File.Copy(typeCatalogPath, Path.GetDirectoryName(newPath) + "\\" + Path.GetFileNameWithoutExtension(newPath) + ".txt", true);
                             }
 
                             int curDown = 0;
@@ -291,7 +291,7 @@ namespace CalroNor.Ltd
                         dgvRow.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value = updateDataContext(path, "f_author");
 
                         //save 
-                        string path2 = Path.GetDirectoryName(path);
+                        string itemFolder = Path.GetDirectoryName(path);
                         // Pulls the numeric folder segment that precedes a dash in the stored
                         // path, e.g. "...\1234-Door.rfa" gives "\1234-", then strips the backslash
                         // and dash to leave "1234"; it names the per-item thumbnail cache folder.
@@ -307,7 +307,7 @@ namespace CalroNor.Ltd
                         {
 
                             Bitmap shellThumb = shellFile.Thumbnail.Bitmap;
-                            shellThumb.Save(path2 + "\\Thumbnail150.png");
+                            shellThumb.Save(itemFolder + "\\Thumbnail150.png");
                             shellThumb.Dispose();
                         }
 
@@ -331,7 +331,7 @@ namespace CalroNor.Ltd
                         {
                             Directory.CreateDirectory(copyToPath);
                         }
-                        File.Copy(path2 + "\\Thumbnail150.png", thumbPath, true);
+                        File.Copy(itemFolder + "\\Thumbnail150.png", thumbPath, true);
 
                         }
                         catch
@@ -734,17 +734,17 @@ namespace CalroNor.Ltd
 
                         Assembly assm = Assembly.GetExecutingAssembly();
 
-                        string changeVal = dgvRow.Cells[Convert.ToInt32(columnIndexMap["Rating"])].Value.ToString();
+                        string ratingResource = dgvRow.Cells[Convert.ToInt32(columnIndexMap["Rating"])].Value.ToString();
 
                         // Rewrites the stored resource name into this assembly's namespace so the
                         // rating image can be loaded from its embedded resources.
-                        changeVal = changeVal.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
-                        dgvRow.Cells[Convert.ToInt32(columnIndexMap["Rating"])].Value = changeVal;
+                        ratingResource = ratingResource.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
+                        dgvRow.Cells[Convert.ToInt32(columnIndexMap["Rating"])].Value = ratingResource;
 
 
                         // The stream is null when no embedded resource has that name, and the
                         // Bitmap constructor then throws.
-                        Stream stream = assm.GetManifestResourceStream(changeVal);
+                        Stream stream = assm.GetManifestResourceStream(ratingResource);
                         Bitmap bmp = new Bitmap(stream);
 
                         pbRating.Image = bmp;

@@ -64,27 +64,27 @@ namespace CalroNor.Ltd
                     // written is the one named by the caller. If no row has that id, First throws
                     // and the outer catch reports it.
                     var currRow1 = dataGrid.Rows.Cast<DataGridViewRow>().Where(r => (r.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() == idOfRowToUpdate)).First();
-                    bool fileExists = true;
+                    bool retry = true;
 
                     XElement doc = null;
                     try
                     {
-                        fileExists = true;
+                        retry = true;
 
                         // Each retry blocks on a modal message box and then waits 250 ms. The loop
                         // only ends once the file can be opened or an exception is thrown.
-                        while (fileExists)
+                        while (retry)
                         {
                             if (!IsFileLockedForReading(readPath))
                             {
                                 doc = XElement.Load(readPath);
-                                fileExists = false;
+                                retry = false;
                             }
                             else
                             {
                                 MessageBox.Show("Shared file in use!, Click Ok To Retry", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 Thread.Sleep(250);
-                                fileExists = true;
+                                retry = true;
                             }
                         }
 
@@ -92,12 +92,12 @@ namespace CalroNor.Ltd
                     }
                     catch (SystemException sdebug)
                     {
-                        fileExists = false;
+                        retry = false;
                         MessageBox.Show("An error occured!" + sdebug.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     catch (Exception generror)
                     {
-                        fileExists = false;
+                        retry = false;
                         MessageBox.Show("An error occured!" + generror.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
@@ -154,9 +154,9 @@ namespace CalroNor.Ltd
                     // Save XML and all data
                     try
                     {
-                        fileExists = true;
+                        retry = true;
 
-                        while (fileExists)
+                        while (retry)
                         {
                             if (!IsFileLockedForWriting(readPath))
                             {
@@ -164,25 +164,25 @@ namespace CalroNor.Ltd
                                 // The check-in only happens after the catalogue has been saved. If
                                 // the save throws, the item stays checked out.
                                 checkin(currRow1);
-                                fileExists = false;
+                                retry = false;
                             }
                             else
                             {
                                 MessageBox.Show("Shared file in use!, Click Ok To Retry", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 Thread.Sleep(250);
-                                fileExists = true;
+                                retry = true;
                             }
                         }
 
                     }
                     catch (SystemException sdebug)
                     {
-                        fileExists = false;
+                        retry = false;
                         MessageBox.Show("An error occured!" + sdebug.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     catch (Exception generror)
                     {
-                        fileExists = false;
+                        retry = false;
                         MessageBox.Show("An error occured!" + generror.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
@@ -217,7 +217,7 @@ namespace CalroNor.Ltd
                         loadPath = downloadsFile;
                     }
 
-                    bool fileExists = true;
+                    bool retry = true;
 
                     XElement doc = null;
 
@@ -232,21 +232,21 @@ namespace CalroNor.Ltd
 
                         if (IsFileLockedForReading(loadPath))
                         {
-                            fileExists = true;
+                            retry = true;
                         }
 
-                        while (fileExists)
+                        while (retry)
                         {
                             if (!IsFileLockedForReading(loadPath))
                             {
                                 doc = XElement.Load(loadPath);
-                                fileExists = false;
+                                retry = false;
                             }
                             else
                             {
                                 MessageBox.Show("Shared file in use!, Click Ok To Retry", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 Thread.Sleep(250);
-                                fileExists = true;
+                                retry = true;
                             }
                         }
 
@@ -282,17 +282,17 @@ namespace CalroNor.Ltd
                                 foreach (var item in docFamilies)
                                 {
                                     XElement d = item;
-                                    int temp;
+                                    int downloads;
                                     try
                                     {
-                                        temp = Convert.ToInt32(Variables.secondaryDownloadsHashDownloadValue[cId + "-" + Variables.currentLibName].ToString());
+                                        downloads = Convert.ToInt32(Variables.secondaryDownloadsHashDownloadValue[cId + "-" + Variables.currentLibName].ToString());
                                     }
                                     catch
                                     {
-                                        temp = Convert.ToInt32(r.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value.ToString());
+                                        downloads = Convert.ToInt32(r.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value.ToString());
                                     }
 
-                                    d.Element("f_downloads").Value = temp.ToString();
+                                    d.Element("f_downloads").Value = downloads.ToString();
                                 }
                             }
                         }
@@ -311,38 +311,38 @@ namespace CalroNor.Ltd
                                     XElement d = item;
                                     // Convert.ToInt32 throws on a non-numeric cell. That is caught
                                     // by the inner catch, and nothing is saved.
-                                    int temp = Convert.ToInt32(r.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value.ToString());
-                                    d.Element("f_downloads").Value = temp.ToString();
+                                    int downloads = Convert.ToInt32(r.Cells[Convert.ToInt32(columnIndexMap["Downloads"])].Value.ToString());
+                                    d.Element("f_downloads").Value = downloads.ToString();
                                 }
                             }
                         }
 
-                        fileExists = true;
+                        retry = true;
 
                         if (IsFileLockedForWriting(loadPath))
                         {
-                            fileExists = true;
+                            retry = true;
                         }
 
-                        while (fileExists)
+                        while (retry)
                         {
                             if (!IsFileLockedForWriting(loadPath))
                             {
                                 doc.Save(loadPath);
-                                fileExists = false;
+                                retry = false;
                             }
                             else
                             {
                                 MessageBox.Show("Shared file in use!, Click Ok To Retry", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 Thread.Sleep(250);
-                                fileExists = true;
+                                retry = true;
                             }
                         }
 
                     }
                     catch (SystemException sdebug)
                     {
-                        fileExists = false;
+                        retry = false;
                         MessageBox.Show("An error occured!" + sdebug.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }

@@ -28,22 +28,22 @@ namespace CalroNor.Ltd
             try
             {
                 ArrayList arrList = new ArrayList();
-                string s = "";
+                string attachmentFolder = "";
 
                 foreach (DataGridViewRow row in dataGrid.SelectedRows)
                 {
                     // Only the first selected row is used. Attachments are read from the "A"
                     // subfolder next to its file.
                     string fp = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), Variables.centralFileStorePath);
-                    s = System.IO.Path.GetDirectoryName(fp) + "\\A";
+                    attachmentFolder = System.IO.Path.GetDirectoryName(fp) + "\\A";
                     break;
                 }
 
-                // With no selection, s stays empty and Directory.Exists returns false, so no
+                // With no selection, attachmentFolder stays empty and Directory.Exists returns false, so no
                 // attachments are added.
-                if (Directory.Exists(s))
+                if (Directory.Exists(attachmentFolder))
                 {
-                    string[] arrFiles = GetFiles(s, "*.png|*.jpg|*.jpeg|*.doc|*.docx|*.xls|*.pdf", SearchOption.TopDirectoryOnly);
+                    string[] arrFiles = GetFiles(attachmentFolder, "*.png|*.jpg|*.jpeg|*.doc|*.docx|*.xls|*.pdf", SearchOption.TopDirectoryOnly);
                     m_Controller.AddFolderAttachment(arrFiles);
                 }
             }
@@ -258,16 +258,16 @@ namespace CalroNor.Ltd
             
             try
             {
-                string filename;
+                string author;
                 string tempPath = Path.GetTempPath();
                 foreach (DataGridViewRow row in dataGrid.SelectedRows)
                 {
                    
-                    filename = row.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value.ToString();
+                    author = row.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value.ToString();
                     // && binds tighter than ||, so the download is allowed when the listing is not
                     // awaiting approval and the user is not an Administrator, or when the user is
                     // an Administrator, or when the user is the author.
-                    if (row.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString() != "Awaiting Approval" && userRole != "Administrator" || userRole == "Administrator" || filename == fName + " " + lName)
+                    if (row.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString() != "Awaiting Approval" && userRole != "Administrator" || userRole == "Administrator" || author == fName + " " + lName)
                     {
                         if (e.Button == MouseButtons.Left)
                         {
@@ -381,10 +381,10 @@ namespace CalroNor.Ltd
                 if (chkAddTags.Enabled == true && chkAddTags.Checked == true)
                 {
                     modify = true;
-                        string[] arrKe; 
+                        string[] newTags; 
                         string txtKeywordColValue = txtBKeywords.Text.ToString();
-                        arrKe = txtKeywordColValue.Split(',');
-                        foreach (string str in arrKe)
+                        newTags = txtKeywordColValue.Split(',');
+                        foreach (string str in newTags)
                         {
                             string dgCellValue = row.Cells[Convert.ToInt32(columnIndexMap["Keywords"])].Value.ToString();
                             // Contains is a substring test, so a tag that is part of an existing
@@ -469,7 +469,7 @@ namespace CalroNor.Ltd
                     if (txtBName.Text.Length > 1)
                     {
 
-                string fN = Path.GetFileName( getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
+                string oldFileName = Path.GetFileName( getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
                 string thisCat = row.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value.ToString();
                 string thisVersion = row.Cells[Convert.ToInt32(columnIndexMap["Version"])].Value.ToString();
                 
@@ -497,7 +497,7 @@ namespace CalroNor.Ltd
                             string fp = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore);
                             // Only the old file name at the end of the path is swapped; the
                             // folder parts stay as they are.
-                            string newfp = fp.Substring(0, fp.Length - fN.Length) + txtBName.Text + Path.GetExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
+                            string newfp = fp.Substring(0, fp.Length - oldFileName.Length) + txtBName.Text + Path.GetExtension(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString(), centralFileStore));
 
                             // The main file is moved first. If this throws, the sibling files and
                             // the grid cells are left as they were, and the IOException handler

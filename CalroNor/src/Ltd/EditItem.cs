@@ -470,15 +470,15 @@ namespace CalroNor.Ltd
                                 // Parsing works on the raw serialized text with regular
                                 // expressions, not the DOM. It depends on the exact literal form
                                 // <A:part type="user">, and (.+?) does not cross line breaks.
-                                Regex lhs = new Regex(@"<A:part type=""user"">(.+?)</A:part>", RegexOptions.IgnoreCase);
-                                Regex trt = new Regex(@"<title>(.+?)</title>", RegexOptions.IgnoreCase);
-                                Regex vv = new Regex(@"<(.+?)</", RegexOptions.IgnoreCase);
+                                Regex userPartRegex = new Regex(@"<A:part type=""user"">(.+?)</A:part>", RegexOptions.IgnoreCase);
+                                Regex titleRegex = new Regex(@"<title>(.+?)</title>", RegexOptions.IgnoreCase);
+                                Regex elementRegex = new Regex(@"<(.+?)</", RegexOptions.IgnoreCase);
                                 int cnt = 0;
                                 // Every title in every user part is added to the type combo. The
                                 // first title found is selected.
-                                foreach (Match m in lhs.Matches(xmlString))
+                                foreach (Match m in userPartRegex.Matches(xmlString))
                                 {
-                                    MatchCollection tt = trt.Matches(m.ToString());
+                                    MatchCollection tt = titleRegex.Matches(m.ToString());
                                     foreach (Match t in tt)
                                     {
                                         cnt++;
@@ -494,45 +494,45 @@ namespace CalroNor.Ltd
                                     }
                                 }
                                
-                                string un = "";
+                                string paramName = "";
                                 string val = "";
                                 int cCount = 0;
                                 string colOne = "Parameter"; string colTwo = "Value";
                                 dt2.Columns.Add(colOne);
                                 dt2.Columns.Add(colTwo);
-                                MatchCollection slables = lhs.Matches(xmlString);
+                                MatchCollection userParts = userPartRegex.Matches(xmlString);
                                 // Only the first user part is turned into parameter rows. cCount
                                 // stops the loop after it.
-                                foreach (Match gh in slables)
+                                foreach (Match gh in userParts)
                                 {
                                     cCount++;
                                     if (cCount > 1)
                                     {
                                         break;
                                     }
-                                    string ti = Regex.Match(gh.ToString(), @"<title>(.+?)</title>", RegexOptions.IgnoreCase).Value;
-                                    string ti2 = gh.ToString().Replace(ti, "");
-                                    ti = ti.Replace("<title>", "");
-                                    ti = ti.Replace("</title>", "");
+                                    string title = Regex.Match(gh.ToString(), @"<title>(.+?)</title>", RegexOptions.IgnoreCase).Value;
+                                    string partWithoutTitle = gh.ToString().Replace(title, "");
+                                    title = title.Replace("<title>", "");
+                                    title = title.Replace("</title>", "");
 
                                     // Each "<name ...>value</" fragment gives one parameter. The
-                                    // title has already been cut from ti2, so it is not listed as
+                                    // title has already been cut from partWithoutTitle, so it is not listed as
                                     // a parameter.
-                                    MatchCollection lab = vv.Matches(ti2);
+                                    MatchCollection lab = elementRegex.Matches(partWithoutTitle);
                                     foreach (Match lb in lab)
                                     {
                                         
-                                        un = lb.ToString().Replace("<A:part type=\"user\">", "");
+                                        paramName = lb.ToString().Replace("<A:part type=\"user\">", "");
 
                                         // Fragments of 3 characters or fewer are skipped. The
                                         // name ends at the first space or, for an element
                                         // without attributes, at the ">".
-                                        if (un.Length > 3)
+                                        if (paramName.Length > 3)
                                         {
-                                            un = un.Substring(0, un.IndexOfAny(new char[] { ' ', '>' }));
-                                            if (un != "<A:part")
+                                            paramName = paramName.Substring(0, paramName.IndexOfAny(new char[] { ' ', '>' }));
+                                            if (paramName != "<A:part")
                                             {
-                                                un = un.Replace("<", "");
+                                                paramName = paramName.Replace("<", "");
 
                                                 val = lb.ToString().Replace("<A:part type=\"user\">", "");
                                                 // Substring(3) drops the first characters so the
@@ -552,9 +552,9 @@ namespace CalroNor.Ltd
                                                 val = val.Replace("&apos;", "'");
                                                 // When a parameter name repeats, the first value
                                                 // wins.
-                                                if (!ht.ContainsKey(un))
+                                                if (!ht.ContainsKey(paramName))
                                                 {
-                                                    ht.Add(un, val);
+                                                    ht.Add(paramName, val);
                                                 }
                                             }
                                         }
@@ -572,12 +572,12 @@ namespace CalroNor.Ltd
 
                                     dt2.Rows.Add(dr);
                                 }
-                                System.Data.DataView dataView12 = new System.Data.DataView();
-                                dataView12 = new System.Data.DataView(dt2);
+                                System.Data.DataView dataView = new System.Data.DataView();
+                                dataView = new System.Data.DataView(dt2);
                                 // The Hashtable has no order, so the view sorts the rows by
                                 // parameter name.
-                                dataView12.Sort = "Parameter ASC";
-                                dataGridView1.DataSource = dataView12;
+                                dataView.Sort = "Parameter ASC";
+                                dataGridView1.DataSource = dataView;
 
                                 
 
@@ -673,13 +673,13 @@ namespace CalroNor.Ltd
 
                     _assembly = Assembly.GetExecutingAssembly();
 
-                    string newStr = row.Cells[Convert.ToInt32(_dataColumns2["Rating"])].Value.ToString();
+                    string ratingResource = row.Cells[Convert.ToInt32(_dataColumns2["Rating"])].Value.ToString();
                     // Rating resource names with the older namespace prefix are rewritten to this
                     // assembly's namespace. The rewritten name is saved back into the grid cell,
                     // so the next open finds it directly.
-                    newStr = newStr.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
-                    row.Cells[Convert.ToInt32(_dataColumns2["Rating"])].Value = newStr;
-                    Stream myStream = _assembly.GetManifestResourceStream(newStr);
+                    ratingResource = ratingResource.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
+                    row.Cells[Convert.ToInt32(_dataColumns2["Rating"])].Value = ratingResource;
+                    Stream myStream = _assembly.GetManifestResourceStream(ratingResource);
                     // new Bitmap throws if the resource name is not embedded and the stream is
                     // null. That exits the constructor.
                     Bitmap img = new Bitmap(myStream);
@@ -716,23 +716,23 @@ namespace CalroNor.Ltd
 
                     txtBDownloads.ReadOnly = true;
 
-                    // pfChunk is the content file's full path. It feeds both the catalog lookup
+                    // contentFilePath is the content file's full path. It feeds both the catalog lookup
                     // and the preview.
-                    string pfChunk = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dataColumns2["Location"])].Value.ToString(), centralFileStorepath);
+                    string contentFilePath = getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dataColumns2["Location"])].Value.ToString(), centralFileStorepath);
 
-                    string fN2 = "";
+                    string typeCatalogPath = "";
 
                     if (File.Exists(getAbsoluteRelativePath(row.Cells[Convert.ToInt32(_dataColumns2["Location"])].Value.ToString(), centralFileStorepath)))
                     {
                         // The type catalog is the .txt beside the content file. It is looked for
                         // only when the content file itself exists.
-                        fN2 = Path.GetDirectoryName(pfChunk) + "\\" + Path.GetFileNameWithoutExtension(pfChunk) + @".txt";
+                        typeCatalogPath = Path.GetDirectoryName(contentFilePath) + "\\" + Path.GetFileNameWithoutExtension(contentFilePath) + @".txt";
                    }
 
-                    if (File.Exists(fN2))
+                    if (File.Exists(typeCatalogPath))
                     {
-                        // stSt is read but never used afterward.
-                        string stSt = row.Cells[Convert.ToInt32(_dataColumns2["Status"])].Value.ToString();
+                        // status is read but never used afterward.
+                        string status = row.Cells[Convert.ToInt32(_dataColumns2["Status"])].Value.ToString();
                         if (Variables.currentLibName == "isLocal")
                         {
                             // The edit-catalog button appears only for the local library. Both
@@ -784,7 +784,7 @@ namespace CalroNor.Ltd
                     chkcustom1.Checked = false;
                     chkCustom2.Checked = false;
                     chkCustom3.Checked = false;
-                    showPreview(null, null, pfChunk);
+                    showPreview(null, null, contentFilePath);
                 }
             }
 
