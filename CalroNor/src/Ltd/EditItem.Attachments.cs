@@ -110,7 +110,7 @@ namespace CalroNor.Ltd
                                 if (flowControl is ImageViewer)
                                 {
                                     ImageViewer viewer = flowControl as ImageViewer;
-                                    if (viewer != (ImageViewer)sender)
+                                    if (viewer != sender)
                                     {
                                         viewer.IsActive = false;
 
