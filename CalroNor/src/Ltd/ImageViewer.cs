@@ -136,8 +136,7 @@ namespace CalroNor.Ltd
             {
                 var assembly = System.Reflection.Assembly.GetExecutingAssembly();
                 var stream = assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                Bitmap bitmap = new Bitmap(stream);
-                bm = bitmap;
+                bm = new Bitmap(stream);
             }
             else
             {
@@ -146,8 +145,8 @@ namespace CalroNor.Ltd
                 so.Dispose();
                 // The shell thumbnail is first forced to 96x96, so its own aspect ratio is lost
                 // before the fit below.
-                System.Drawing.Size surveysize = new System.Drawing.Size(96,96);
-                using (Bitmap shellBmp = bmp) bmp = new Bitmap(shellBmp, surveysize);
+                System.Drawing.Size thumbSize = new System.Drawing.Size(96,96);
+                using (Bitmap shellBmp = bmp) bmp = new Bitmap(shellBmp, thumbSize);
                 bm=bmp;
             }
             m_ImageLocation = imageFilename;
@@ -188,7 +187,7 @@ namespace CalroNor.Ltd
             RowGrid = dg;
             index = rowIndex;
             Image bm = null;
-            String verName = RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString();
+            String itemId = RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["c_Id"])].Value.ToString();
             string newLocation = "";
             string newLocationAbs = "";
             String location                 = RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["Location"])].Value.ToString();
@@ -199,12 +198,12 @@ namespace CalroNor.Ltd
                     newLocationAbs = location;
                     ShellFile so = ShellFile.FromFilePath(location);
                     bm = so.Thumbnail.Bitmap;
-                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\From Rejected-" + Variables.currentLibName + "-\\" + verName + "\\Thumbnail150.png";
+                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\From Rejected-" + Variables.currentLibName + "-\\" + itemId + "\\Thumbnail150.png";
                     using (FileStream fs = File.Create(newLocation)) bm.Save(fs, System.Drawing.Imaging.ImageFormat.Png); // by stream: GDI+ under Mono takes no backslash paths
                 }
                 else
                 {
-                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\TS\\" + Variables.currentLibName + "\\" + verName + "\\Thumbnail150.png";
+                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\TS\\" + Variables.currentLibName + "\\" + itemId + "\\Thumbnail150.png";
                     newLocationAbs = getAbsoluteRelativePath(RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), Path.GetDirectoryName(Variables.secondaryLibLocation[Variables.currentLibName].ToString()) + "\\Data\\");
                 }
             }
@@ -213,14 +212,14 @@ namespace CalroNor.Ltd
                 if (location.Contains("From Rejected"))
                 {
                     newLocationAbs = location;
-                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\From Rejected\\" + verName + "\\Thumbnail150.png";
+                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\From Rejected\\" + itemId + "\\Thumbnail150.png";
                     ShellFile so = ShellFile.FromFilePath(location);
                     bm = so.Thumbnail.Bitmap;
                     using (FileStream fs = File.Create(newLocation)) bm.Save(fs, System.Drawing.Imaging.ImageFormat.Png); // by stream: GDI+ under Mono takes no backslash paths
                 }
                 else
                 {
-                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\Thumbnails\\" + verName + "\\Thumbnail150.png";
+                    newLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\Thumbnails\\" + itemId + "\\Thumbnail150.png";
                     newLocationAbs = getAbsoluteRelativePath(RowGrid.Rows[rowIndex].Cells[Convert.ToInt32(_dc["Location"])].Value.ToString(), Variables.centralFileStorePath);
                     location = newLocationAbs;
                     ShellFile so = ShellFile.FromFilePath(location);
@@ -235,7 +234,7 @@ namespace CalroNor.Ltd
             {
                 bm.Dispose();
             }
-            if (verName == "0")
+            if (itemId == "0")
             {
                 ShellFile so = ShellFile.FromFilePath(imageFilename);
                 bm = so.Thumbnail.Bitmap;
@@ -244,8 +243,7 @@ namespace CalroNor.Ltd
             {
                 var assembly = System.Reflection.Assembly.GetExecutingAssembly();
                 var stream = assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                Bitmap bitmap = new Bitmap(stream);
-                bm = bitmap;
+                bm = new Bitmap(stream);
             }
             else
             {
@@ -334,14 +332,14 @@ namespace CalroNor.Ltd
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
-                string tattt = "";
+                string ratingResource = "";
                 try
                 {
                     // The Rating cell holds a manifest resource name, and a different namespace
                     // prefix is rewritten to this assembly's. An empty or unknown name leaves img
                     // null.
-                    tattt = RowGrid.Rows[index].Cells[Convert.ToInt32(_dc["Rating"])].Value.ToString();
-                    tattt = tattt.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
+                    ratingResource = RowGrid.Rows[index].Cells[Convert.ToInt32(_dc["Rating"])].Value.ToString();
+                    ratingResource = ratingResource.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
                 }
                 catch
                 {
@@ -350,10 +348,8 @@ namespace CalroNor.Ltd
                 Stream resource = null;
                 try
                 {
-                    string resourceName = tattt;
                     var assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                    var stream = assembly.GetManifestResourceStream(resourceName);
-                    resource = stream;
+                    resource = assembly.GetManifestResourceStream(ratingResource);
                     img = new Bitmap(resource);
                 }
                 catch
@@ -379,8 +375,8 @@ namespace CalroNor.Ltd
                     // more text remains.
                     string rowname2 = filePath;
                     point2 = new Point(image_width - 40, image_height - 60);
-                    string strr = Path.GetDirectoryName(filePath);
-                    rowname2 = rowname2.Replace(strr, "");
+                    string folder = Path.GetDirectoryName(filePath);
+                    rowname2 = rowname2.Replace(folder, "");
                     rowname2 = rowname2.Replace(@"\", "");
                     string subname = rowname2;
                     if (rowname2.Length > 16)
