@@ -167,12 +167,12 @@ namespace CalroNor.Ltd
         /// </summary>
         private void AddFolder(object  dg2)
         {
-            DataGridView dg3=(DataGridView)dg2;
+            DataGridView grid=(DataGridView)dg2;
             if (this.OnStart != null)
             {
                 this.OnStart(this, new ThumbnailControllerEventArgs(null,0));
             }
-            this.AddFolderIntern(dg3);
+            this.AddFolderIntern(grid);
             if (this.OnEnd != null)
             {
                 this.OnEnd(this, new ThumbnailControllerEventArgs(null,0));
@@ -184,12 +184,12 @@ namespace CalroNor.Ltd
 
          private void AddFolderAttachments(object  results)
         {
-            string[] dg3 = (string[])results;
+            string[] paths = (string[])results;
             if (this.OnStart != null)
             {
                 this.OnStart(this, new ThumbnailControllerEventArgs(null, 0));
             }
-            this.AddFolderInternAttachments(dg3);
+            this.AddFolderInternAttachments(paths);
             if (this.OnEnd != null)
             {
                 this.OnEnd(this, new ThumbnailControllerEventArgs(null, 0));
@@ -204,7 +204,7 @@ namespace CalroNor.Ltd
         /// Works through the grid 30 rows per call, resuming from RowIndexStart. With
         /// NumberOfIntervals 1 and RowIndexStart 0, rows 1–30 are built and RowIndexStart reaches
         /// 30. Row 31 then matches 30 × 1, so NumberOfIntervals becomes 2, OnShowMore fires and the
-        /// call stops. The next call skips rows until in1 exceeds 30 and builds rows 31–60. With
+        /// call stops. The next call skips rows until rowPosition exceeds 30 and builds rows 31–60. With
         /// both at 0 the first row already matches, so that call builds nothing and only moves
         /// NumberOfIntervals to 1.
         /// </summary>
@@ -214,13 +214,13 @@ namespace CalroNor.Ltd
                 return;
             string fileLocation = "";
             System.Drawing.Image thumb = null;
-            System.Drawing.Image tmp3 = null;
+            System.Drawing.Image image = null;
             int rI = 0;
              SetDataColumns sc = new SetDataColumns();
          Hashtable dataCol = sc.returnDataColumns();
          Assembly _assembly;
 
-         int in1 = 0;
+         int rowPosition = 0;
          int interval = 30;
          foreach (DataGridViewRow dr in dg2.Rows)
          {
@@ -228,7 +228,7 @@ namespace CalroNor.Ltd
              // on that row only, and the loop moves on.
              try
              {
-                 in1++;
+                 rowPosition++;
                  // The page check runs before the cancel check, so a cancel is only seen between
                  // rows.
                  if (interval * NumberOfIntervals == this.m_RowIndexStart)
@@ -247,16 +247,16 @@ namespace CalroNor.Ltd
                          break;
                      }
                  }
-                 // in1 is the 1-based row position. While paused, rows up to RowIndexStart were
+                 // rowPosition is the 1-based row position. While paused, rows up to RowIndexStart were
                  // built by earlier calls and are skipped.
-                 if (!PauseScanning || (PauseScanning && in1 > this.m_RowIndexStart))
+                 if (!PauseScanning || (PauseScanning && rowPosition > this.m_RowIndexStart))
                  {
                      this.m_RowIndexStart = this.m_RowIndexStart + 1;
                      PauseScanning = false;
                      fileLocation = this.getAbsoluteRelativePath(dr.Cells[Convert.ToInt32(dataCol["Location"])].Value.ToString(), Variables.centralFileStorePath);
                      string tsTitleID = dr.Cells[Convert.ToInt32(dataCol["c_Id"])].Value.ToString();
                      //controlling the reading in of the correct thumbscreen depending on the state of the image
-                     string socialLocation=this.getAbsoluteRelativePath(dr.Cells[Convert.ToInt32(dataCol["Location"])].Value.ToString(), Variables.centralFileStorePath);
+                     string itemLocation=this.getAbsoluteRelativePath(dr.Cells[Convert.ToInt32(dataCol["Location"])].Value.ToString(), Variables.centralFileStorePath);
                      string status = dr.Cells[Convert.ToInt32(dataCol["Status"])].Value.ToString();
                      if (fileLocation.Length > 1)
                      {
@@ -284,19 +284,19 @@ namespace CalroNor.Ltd
                                  // A rejected item whose path lies in a local "From Rejected"
                                  // folder takes the shell thumbnail of the file instead of the
                                  // cached image.
-                                 if (status == "Rejected" && socialLocation.Contains("\\From Rejected")&& socialLocation.Contains("Local"))
+                                 if (status == "Rejected" && itemLocation.Contains("\\From Rejected")&& itemLocation.Contains("Local"))
                                  {
                                      
                                          ShellFile shellFile = ShellFile.FromFilePath(this.getAbsoluteRelativePath(dr.Cells[Convert.ToInt32(dataCol["Location"])].Value.ToString(), Variables.centralFileStorePath));
 
-                                         tmp3 = shellFile.Thumbnail.Bitmap;
+                                         image = shellFile.Thumbnail.Bitmap;
                                      
                                      
 
                                  }
                                  else
                                  {
-                                     tmp3 = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(tsPath))); // by stream: GDI+ under Mono takes no backslash paths
+                                     image = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(tsPath))); // by stream: GDI+ under Mono takes no backslash paths
                                  }
                              }
                              else
@@ -307,7 +307,7 @@ namespace CalroNor.Ltd
                                  // file name. If it does not match, the stream is null, the Bitmap
                                  // constructor throws and the catch skips the row.
                                  Stream failStream = _assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                                 tmp3 = new System.Drawing.Bitmap(failStream);
+                                 image = new System.Drawing.Bitmap(failStream);
                              }
                                                      }
                          else
@@ -315,7 +315,7 @@ namespace CalroNor.Ltd
                              _assembly = Assembly.GetExecutingAssembly();
 
                              Stream failStream = _assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                             tmp3 = new System.Drawing.Bitmap(failStream);
+                             image = new System.Drawing.Bitmap(failStream);
                          }
                      }
                      else
@@ -323,10 +323,10 @@ namespace CalroNor.Ltd
                          _assembly = Assembly.GetExecutingAssembly();
 
                          Stream failStream = _assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                         tmp3 = new System.Drawing.Bitmap(failStream);
+                         image = new System.Drawing.Bitmap(failStream);
 
                      }
-                     thumb = tmp3;
+                     thumb = image;
                      thumb.Tag = dr.Index;
                      rI = dr.Index;
                      if (thumb != null)
@@ -335,9 +335,9 @@ namespace CalroNor.Ltd
                          // disposed as soon as its handlers return.
                          this.OnAdd(this, new ThumbnailControllerEventArgs(fileLocation, rI));
                          thumb.Dispose();
-                         if (tmp3 != null)
+                         if (image != null)
                          {
-                             tmp3.Dispose();
+                             image.Dispose();
                          }
                      }
                  }
@@ -363,7 +363,7 @@ namespace CalroNor.Ltd
                 return;
             string fileLocation = "";
             System.Drawing.Image thumb = null;
-            System.Drawing.Image tmp3 = null;
+            System.Drawing.Image image = null;
             SetDataColumns sc = new SetDataColumns();
             Hashtable dataCol = sc.returnDataColumns();
             Assembly _assembly;
@@ -386,12 +386,12 @@ namespace CalroNor.Ltd
 
                                     ShellFile shellFile = ShellFile.FromFilePath(filePath);
 
-                                    tmp3 = shellFile.Thumbnail.Bitmap;
+                                    image = shellFile.Thumbnail.Bitmap;
                                     shellFile.Dispose();
                                     // Shell thumbnails are scaled to 96 × 96 without keeping the
                                     // aspect ratio.
                                     System.Drawing.Size sz = new System.Drawing.Size(96, 96);
-                                    using (System.Drawing.Image shellThumb = tmp3) tmp3 = new Bitmap(shellThumb, sz);
+                                    using (System.Drawing.Image shellThumb = image) image = new Bitmap(shellThumb, sz);
 
                                 }
                                 else
@@ -399,7 +399,7 @@ namespace CalroNor.Ltd
                                     _assembly = Assembly.GetExecutingAssembly();
 
                                     Stream failStream = _assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                                    tmp3 = new System.Drawing.Bitmap(failStream);
+                                    image = new System.Drawing.Bitmap(failStream);
                                 }
                             }
                             else
@@ -407,20 +407,20 @@ namespace CalroNor.Ltd
                                 _assembly = Assembly.GetExecutingAssembly();
 
                                 Stream failStream = _assembly.GetManifestResourceStream("CalroNor.Ltd.Images.ThumbMissingSmall.png");
-                                tmp3 = new System.Drawing.Bitmap(failStream);
+                                image = new System.Drawing.Bitmap(failStream);
 
                             }
                         
                    
-                    thumb = tmp3;
+                    thumb = image;
                     thumb.Tag = filePath;
                     if (thumb != null)
                     {
                         this.OnAdd(this, new ThumbnailControllerEventArgs(filePath, rI));
                         thumb.Dispose();
-                        if (tmp3 != null)
+                        if (image != null)
                         {
-                            tmp3.Dispose();
+                            image.Dispose();
                         }
                     }
                     rI = rI + 1;
@@ -461,11 +461,11 @@ namespace CalroNor.Ltd
             try
             {
 
-                // Without a match the split yields one element, so tmp3[1] throws and the empty
+                // Without a match the split yields one element, so parts[1] throws and the empty
                 // string is returned. Callers then show the placeholder, because its length is not
                 // over 1.
-                string[] tmp3 = Regex.Split(centralLibLocation, ".\\.\\.\\\\");
-                        truncatedPath = tmp3[1];
+                string[] parts = Regex.Split(centralLibLocation, ".\\.\\.\\\\");
+                        truncatedPath = parts[1];
                         
 
                
