@@ -63,7 +63,7 @@ namespace CalroNor.Ltd
                     // Finds the grid row by id rather than using the current row, so the row
                     // written is the one named by the caller. If no row has that id, First throws
                     // and the outer catch reports it.
-                    var currRow1 = dataGrid.Rows.Cast<DataGridViewRow>().Where(r => (r.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() == idOfRowToUpdate)).First();
+                    var rowToUpdate = dataGrid.Rows.Cast<DataGridViewRow>().Where(r => (r.Cells[Convert.ToInt32(columnIndexMap["c_Id"])].Value.ToString() == idOfRowToUpdate)).First();
                     bool retry = true;
 
                     XElement doc = null;
@@ -111,25 +111,25 @@ namespace CalroNor.Ltd
 
                     foreach (var fam in docFamilies)
                     {
-                        fam.Element("f_Category").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value.ToString();
-                        fam.Element("f_Description").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Description"])].Value.ToString();
-                        fam.Element("f_Name").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Name"])].Value.ToString();
-                        fam.Element("f_Keywords").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Keywords"])].Value.ToString();
-                        fam.Element("f_Sector").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Sector"])].Value.ToString();
-                        fam.Element("f_FileSize").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["FileSize"])].Value.ToString();
-                        fam.Element("f_Version").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Version"])].Value.ToString();
-                        fam.Element("f_DateModified").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["DateModified"])].Value.ToString();
-                        fam.Element("f_DocType").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["DocType"])].Value.ToString();
-                        fam.Element("f_Product").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Product"])].Value.ToString();
-                        fam.Element("f_Build").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Build"])].Value.ToString();
-                        fam.Element("f_Location").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString();
-                        var temp = currRow1.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString();
-                        fam.Element("f_author").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value.ToString();
-                        fam.Element("f_fileVersion").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["FileVersion"])].Value.ToString();
-                        fam.Element("f_lastUpdatedBy").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["LastUpdatedBy"])].Value.ToString();
-                        fam.Element("f_status").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString();
-                        fam.Element("f_comments").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Comments"])].Value.ToString();
-                        fam.Element("f_rating").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["Rating"])].Value.ToString();
+                        fam.Element("f_Category").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Category"])].Value.ToString();
+                        fam.Element("f_Description").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Description"])].Value.ToString();
+                        fam.Element("f_Name").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Name"])].Value.ToString();
+                        fam.Element("f_Keywords").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Keywords"])].Value.ToString();
+                        fam.Element("f_Sector").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Sector"])].Value.ToString();
+                        fam.Element("f_FileSize").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["FileSize"])].Value.ToString();
+                        fam.Element("f_Version").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Version"])].Value.ToString();
+                        fam.Element("f_DateModified").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["DateModified"])].Value.ToString();
+                        fam.Element("f_DocType").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["DocType"])].Value.ToString();
+                        fam.Element("f_Product").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Product"])].Value.ToString();
+                        fam.Element("f_Build").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Build"])].Value.ToString();
+                        fam.Element("f_Location").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString();
+                        var temp = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Location"])].Value.ToString();
+                        fam.Element("f_author").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Author"])].Value.ToString();
+                        fam.Element("f_fileVersion").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["FileVersion"])].Value.ToString();
+                        fam.Element("f_lastUpdatedBy").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["LastUpdatedBy"])].Value.ToString();
+                        fam.Element("f_status").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Status"])].Value.ToString();
+                        fam.Element("f_comments").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Comments"])].Value.ToString();
+                        fam.Element("f_rating").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["Rating"])].Value.ToString();
 
                         // Catalogue files may name the custom elements either "f_Custom1" or
                         // "f_custom1". A missing element makes Element return null and .Value
@@ -137,19 +137,19 @@ namespace CalroNor.Ltd
                         // exception reaches the outer catch and the rest of the update stops.
                         try
                         {
-                            fam.Element("f_Custom1").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom1"])].Value.ToString();
-                            fam.Element("f_Custom2").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom2"])].Value.ToString();
-                            fam.Element("f_Custom3").Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom3"])].Value.ToString();
+                            fam.Element("f_Custom1").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["custom1"])].Value.ToString();
+                            fam.Element("f_Custom2").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["custom2"])].Value.ToString();
+                            fam.Element("f_Custom3").Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["custom3"])].Value.ToString();
                         }
                         catch
                         {
-                            fam.Element("f_Custom1".ToLower()).Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom1"])].Value.ToString();
-                            fam.Element("f_Custom2".ToLower()).Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom2"])].Value.ToString();
-                            fam.Element("f_Custom3".ToLower()).Value = currRow1.Cells[Convert.ToInt32(columnIndexMap["custom3"])].Value.ToString();
+                            fam.Element("f_Custom1".ToLower()).Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["custom1"])].Value.ToString();
+                            fam.Element("f_Custom2".ToLower()).Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["custom2"])].Value.ToString();
+                            fam.Element("f_Custom3".ToLower()).Value = rowToUpdate.Cells[Convert.ToInt32(columnIndexMap["custom3"])].Value.ToString();
                         }
 
                     }
-                    updateDownloads(currRow1, true, false, downLoadsf);
+                    updateDownloads(rowToUpdate, true, false, downLoadsf);
 
                     // Save XML and all data
                     try
@@ -163,7 +163,7 @@ namespace CalroNor.Ltd
                                 doc.Save(readPath);
                                 // The check-in only happens after the catalogue has been saved. If
                                 // the save throws, the item stays checked out.
-                                checkin(currRow1);
+                                checkin(rowToUpdate);
                                 retry = false;
                             }
                             else
