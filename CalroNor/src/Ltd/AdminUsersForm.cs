@@ -17,7 +17,7 @@ namespace CalroNor.Ltd
     public string csUser = "YOUR_SERVICE_USER";
     public string csPassword = "YOUR_SERVICE_PASSWORD";
     private string webSUrl = "";
-    private IContainer components = (IContainer) null;
+    private IContainer components = null;
 
     public AdminUsersForm(string company, string webServiceUrl)
     {
@@ -32,10 +32,10 @@ namespace CalroNor.Ltd
       {
         System.Net.IWebProxy defaultWebProxy = System.Net.WebRequest.DefaultWebProxy;
         Uri proxy = defaultWebProxy.GetProxy(new Uri(this.webSUrl));
-        System.Net.WebProxy p = new System.Net.WebProxy(proxy);
-        p.Credentials = CredentialCache.DefaultCredentials;
+        System.Net.WebProxy webProxy = new System.Net.WebProxy(proxy);
+        webProxy.Credentials = CredentialCache.DefaultCredentials;
         SecureWebService secureWebService = new SecureWebService();
-        secureWebService.Proxy = (System.Net.IWebProxy) p;
+        secureWebService.Proxy = webProxy;
         dataSet = secureWebService.GetAdmins(this.csUser, this.csPassword, company);
       }
       catch (System.Exception)
@@ -56,21 +56,21 @@ namespace CalroNor.Ltd
         StringBuilder stringBuilder = new StringBuilder();
         // If there is no "User" table, this throws and the message below is shown. An empty table
         // shows nothing and no message.
-        foreach (DataRow row in (InternalDataCollectionBase) dataSet.Tables["User"].Rows)
+        foreach (DataRow row in dataSet.Tables["User"].Rows)
         {
           LinkLabel linkLabel = new LinkLabel();
           linkLabel.AutoSize = true;
           // Column 0 holds the address; columns 1 and 2 form the displayed name.
-          string str = row[0].ToString();
+          string emailAddress = row[0].ToString();
           string text = row[1].ToString() + " " + row[2].ToString();
           // The link starts after the name and one space. For "Ann Lee" (7 characters), the
           // address begins at index 8.
-          linkLabel.Links.Add(text.Length + 1, str.Length, (object) str);
-          linkLabel.Text = text + " " + str;
+          linkLabel.Links.Add(text.Length + 1, emailAddress.Length, emailAddress);
+          linkLabel.Text = text + " " + emailAddress;
           linkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
           // Each label goes on its own line.
-          this.flowLayoutPanel1.SetFlowBreak((Control) linkLabel, true);
-          this.flowLayoutPanel1.Controls.Add((Control) linkLabel);
+          this.flowLayoutPanel1.SetFlowBreak(linkLabel, true);
+          this.flowLayoutPanel1.Controls.Add(linkLabel);
         }
       }
       catch
