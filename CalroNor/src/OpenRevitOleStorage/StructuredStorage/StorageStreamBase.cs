@@ -7,7 +7,7 @@ namespace OpenRevitOleStorage.StructuredStorage
   /// </summary>
   public abstract class StorageStreamBase : StorageBase
   {
-    private StorageInfo fi = (StorageInfo) null;
+    private StorageInfo storage = null;
 
     public StorageStreamBase(string fileName, StorageInfo storage)
       : base(fileName)
@@ -18,8 +18,8 @@ namespace OpenRevitOleStorage.StructuredStorage
 
     public StorageInfo Storage
     {
-      get => this.fi;
-      set => this.fi = value;
+      get => this.storage;
+      set => this.storage = value;
     }
   }
 }
