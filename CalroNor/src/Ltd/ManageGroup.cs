@@ -112,25 +112,24 @@ namespace CalroNor.Ltd
         private System.ComponentModel.IContainer components = null;
         #endregion
         /// <summary>
-        /// ll is a file path whose folder holds top-level groups as NAME_group.xml and subgroups
+        /// localFilePath is a file path whose folder holds top-level groups as NAME_group.xml and subgroups
         /// under Groups\SUB\. Each list entry keeps both the shown name and the tree key.
         /// </summary>
-        public ManageGroup(string ll, DataGridView dg1, Hashtable dc, TreeView t1)
+        public ManageGroup(string localFilePath, DataGridView dg1, Hashtable dc, TreeView tree)
         {
             InitializeComponent();
-            localL = ll;
+            localL = localFilePath;
             dg = dg1;
             _dc = dc;
-            tree1 = t1;
-            string gd= Path.GetDirectoryName(localL);
+            tree1 = tree;
+            string groupDir= Path.GetDirectoryName(localL);
 
             // Top-level groups use the bare name as both display text and tree key, so
             // Front_group.xml gives "Front".
-            string[] groups = GetFiles(gd, "*_group.xml", SearchOption.TopDirectoryOnly);
+            string[] groups = GetFiles(groupDir, "*_group.xml", SearchOption.TopDirectoryOnly);
             foreach (string group in groups)
             {
-                string p = group;
-                string f = Path.GetFileName(p);
+                string f = Path.GetFileName(group);
                 f = f.Replace("_group.xml", "");
                 listBox1.Items.Add(new Item(f, f));
             }
@@ -142,8 +141,7 @@ namespace CalroNor.Ltd
                 string[] groups2 = GetFiles(groupspath, "*_group.xml", SearchOption.AllDirectories);
                 foreach (string group2 in groups2)
                 {
-                    string p = group2;
-                    string f = Path.GetFileName(p);
+                    string f = Path.GetFileName(group2);
                     // Greedy match from the first "--" to the last. "--Doors--Front_group.xml"
                     // gives display "Front" and key "--Doors--Front". Files without "--" match
                     // nothing and are not listed.
@@ -184,7 +182,7 @@ namespace CalroNor.Ltd
                 if (listBox1.SelectedItems.Count > 0)
                 {
                     string filePath = listBox1.SelectedItem.ToString();
-                    string gg = "";
+                    string groupFile = "";
                     Item item = (Item)listBox1.SelectedItem;
                     // A "--" in the key marks a subgroup, whose file sits under Groups\ in the
                     // folder named between the dashes.
@@ -195,18 +193,18 @@ namespace CalroNor.Ltd
                         foreach (Match match1 in mymatch)
                         {
                             string result1 = match1.ToString().Replace("--", "");
-                            gg = Path.GetDirectoryName(localL) + "\\Groups\\" + result1 + "\\" + item.Value + "_group.xml";
+                            groupFile = Path.GetDirectoryName(localL) + "\\Groups\\" + result1 + "\\" + item.Value + "_group.xml";
                             break;
                         }
                     }
                     else
                     {
-                        gg = Path.GetDirectoryName(localL) + "\\" + item.Name + "_group.xml";
+                        groupFile = Path.GetDirectoryName(localL) + "\\" + item.Name + "_group.xml";
                     }
                     // The file goes first. If the tree has no node with this key, the exception
                     // reaches the catch after the file is already deleted, and the list entry
                     // stays.
-                    File.Delete(gg);
+                    File.Delete(groupFile);
                     tree1.Nodes["GROUPS"].Nodes[item.Value].Remove();
                     tree1.ExpandAll();
                     listBox1.Items.Remove(item);
@@ -232,59 +230,59 @@ namespace CalroNor.Ltd
                 if (listBox1.SelectedItems.Count > 0)
                 {
                     string filePath = listBox1.SelectedItem.ToString();
-                    string before = "";
-                    string after = "";
+                    string newName = "";
+                    string newKey = "";
                     Item item = (Item)listBox1.SelectedItem;
-                    string fffe = "";
+                    string libName = "";
                     using (RenameGroup rg = new RenameGroup())
                     if (rg.ShowDialog(this) == DialogResult.OK)
                     {
-                        before = rg.newGroupName;
-                        string curr = "";
-                        string neww = "";
+                        newName = rg.newGroupName;
+                        string oldFile = "";
+                        string newFile = "";
                         if (item.Value.Contains("--"))
                         {
                             Regex myRegex = new Regex(@"--.*.--");
                             MatchCollection mymatch = myRegex.Matches(item.Value);
                             foreach (Match match1 in mymatch)
                             {
-                                fffe = match1.ToString().Replace("--", "");
-                                curr = Path.GetDirectoryName(localL) + "\\Groups\\" + fffe + "\\" + item.Value + "_group.xml";
+                                libName = match1.ToString().Replace("--", "");
+                                oldFile = Path.GetDirectoryName(localL) + "\\Groups\\" + libName + "\\" + item.Value + "_group.xml";
                                 // A subgroup keeps its folder and prefix. Renaming
                                 // "--Doors--Front" to "Back" writes
                                 // Groups\Doors\--Doors--Back_group.xml.
-                                neww = Path.GetDirectoryName(localL) + "\\Groups\\" + fffe + "\\--" + fffe + "--" + before + "_group.xml";
+                                newFile = Path.GetDirectoryName(localL) + "\\Groups\\" + libName + "\\--" + libName + "--" + newName + "_group.xml";
                                 break;
                             }
                         }
                         else
                         {
-                            curr = Path.GetDirectoryName(localL) + "\\" + item.Name + "_group.xml";
-                            neww = Path.GetDirectoryName(localL) + "\\" + before + "_group.xml";
+                            oldFile = Path.GetDirectoryName(localL) + "\\" + item.Name + "_group.xml";
+                            newFile = Path.GetDirectoryName(localL) + "\\" + newName + "_group.xml";
                         }
                         // File.Copy does not overwrite, so an existing target name throws before
                         // the original is deleted and nothing on disk changes.
-                        File.Copy(curr, neww);
-                        File.Delete(curr);
+                        File.Copy(oldFile, newFile);
+                        File.Delete(oldFile);
                         tree1.Nodes["GROUPS"].Nodes[item.Value].Remove();
                         if (item.Value.Contains("--"))
                         {
-                            after = "--" + fffe + "--" + before;
+                            newKey = "--" + libName + "--" + newName;
                             // The new node uses the full key as its name and the bare name as its
                             // text, with image index 5.
-                            tree1.Nodes["GROUPS"].Nodes.Add(after, before, 5, 5);
+                            tree1.Nodes["GROUPS"].Nodes.Add(newKey, newName, 5, 5);
                         }
                         else
                         {
-                            after = before;
-                            tree1.Nodes["GROUPS"].Nodes.Add(before, before, 5, 5);
+                            newKey = newName;
+                            tree1.Nodes["GROUPS"].Nodes.Add(newName, newName, 5, 5);
                         }
                         tree1.ExpandAll();
                         // The renamed entry is added back at the end of the list, not at its
                         // sorted place.
                         listBox1.Items.Remove(listBox1.SelectedItem);
                         MessageBox.Show("Updated Group(s)!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        listBox1.Items.Add(new Item(before, after));
+                        listBox1.Items.Add(new Item(newName, newKey));
                     }
                    
                 }
