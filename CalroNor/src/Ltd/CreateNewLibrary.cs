@@ -225,12 +225,12 @@ namespace CalroNor.Ltd
 
         }
         public CreateNewLibrary(string userName, string password, string webUrl, string comp, string xmlP,
-                                string secondaryLibFilePath, TreeView t1, bool isExistingLib, System.Data.DataSet dsSecond, string ur, string libType)
+                                string secondaryLibFilePath, TreeView tree, bool isExistingLib, System.Data.DataSet dsSecond, string role, string libType)
         {
             // Must run first, because it fills comboBox1's items that the SelectedIndex settings
             // below rely on.
             InitializeComponent();
-            userRole = ur;
+            userRole = role;
             if (isExistingLib)
             {
                 this.Text = "Add existing library";
@@ -274,7 +274,7 @@ namespace CalroNor.Ltd
             }
             dsSecondaryFams = dsSecond;
             isExistingL = isExistingLib;
-            treeView1 = t1;
+            treeView1 = tree;
             webServiceUrl = webUrl;
             company = comp;
             secLibPath = secondaryLibFilePath;
@@ -302,7 +302,7 @@ namespace CalroNor.Ltd
         private void browseToXmlFile()
         {
             // A new topmost form is the owner so the warning shows above other windows.
-            MessageBox.Show((IWin32Window)(new Form { TopMost = true }), "###IMPORTANT!!###\n\n Please ensure all users have access to this shared file\n\n", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(new Form { TopMost = true }, "###IMPORTANT!!###\n\n Please ensure all users have access to this shared file\n\n", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
             using (System.Windows.Forms.OpenFileDialog diag = new System.Windows.Forms.OpenFileDialog())
             {
                 diag.Title = "Please select a CS library file";
@@ -316,11 +316,11 @@ namespace CalroNor.Ltd
                     // \\srv\libs\Alpha\CS\revitCLib.xml gives location \\srv\libs\Alpha and name
                     // Alpha.
                     txtbLocation.Text = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(diag.FileName));
-                    string temp = txtbLocation.Text;
-                    int index = temp.LastIndexOfAny(new[] { '\\', '/' });
+                    string parentPath = txtbLocation.Text;
+                    int index = parentPath.LastIndexOfAny(new[] { '\\', '/' });
                     if (index > 0)
-                        temp = temp.Substring(0, index);
-                    txtBLibName.Text = txtbLocation.Text.Replace(temp, "");
+                        parentPath = parentPath.Substring(0, index);
+                    txtBLibName.Text = txtbLocation.Text.Replace(parentPath, "");
                     txtBLibName.Text = txtBLibName.Text.Replace("\\", "").Replace("/", "");                    
                 }
             }
@@ -338,7 +338,7 @@ namespace CalroNor.Ltd
                 }
                 else
                 {
-                    MessageBox.Show((IWin32Window)(new Form { TopMost = true }), "You must set a library name first. The library name must be between 3 and 20 characters", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(new Form { TopMost = true }, "You must set a library name first. The library name must be between 3 and 20 characters", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             else
@@ -349,7 +349,7 @@ namespace CalroNor.Ltd
 
         private void button1_Click(object sender, EventArgs e)
         {
-            bool createLib = false;
+            bool createFailed = false;
             try
             {
                 txtbLocation.Text = txtbLocation.Text.Trim();
@@ -358,11 +358,11 @@ namespace CalroNor.Ltd
                     // The last path segment becomes the library name, e.g. \\srv\libs\Alpha gives
                     // Alpha. A trailing separator leaves an empty name, which the length check
                     // below rejects.
-                    string temp = txtbLocation.Text;
-                    int index = temp.LastIndexOfAny(new[] { '\\', '/' });
+                    string parentPath = txtbLocation.Text;
+                    int index = parentPath.LastIndexOfAny(new[] { '\\', '/' });
                     if (index > 0)
-                        temp = temp.Substring(0, index);
-                    txtBLibName.Text = txtbLocation.Text.Replace(temp, "");
+                        parentPath = parentPath.Substring(0, index);
+                    txtBLibName.Text = txtbLocation.Text.Replace(parentPath, "");
                     txtBLibName.Text = txtBLibName.Text.Replace("\\", "").Replace("/", "");
                 }
             }
@@ -371,8 +371,8 @@ namespace CalroNor.Ltd
                 MessageBox.Show("Invalid location path! " + ex.Message, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            InvalidChars c = new InvalidChars();
-            if (c.isCharInvalid(txtBLibName))
+            InvalidChars invalidChars = new InvalidChars();
+            if (invalidChars.isCharInvalid(txtBLibName))
             {
                 errorProvider1.SetError(txtBLibName, "Invalid character");
                 return;
@@ -424,18 +424,18 @@ namespace CalroNor.Ltd
                 // folder.
                 if (!File.Exists(txtbLocation.Text + "\\CS\\revitCLib.xml"))
                 {
-                    string test = "";
+                    string missingFile = "";
                     // Keeps the file part from being appended twice in the message when the full
                     // file path was typed.
                     if (txtbLocation.Text.Contains("\\CS\\revitCLib.xml"))
                     {
-                        test = txtbLocation.Text;
+                        missingFile = txtbLocation.Text;
                     }
                     else
                     {
-                        test = txtbLocation.Text + "\\CS\\revitCLib.xml";
+                        missingFile = txtbLocation.Text + "\\CS\\revitCLib.xml";
                     }
-                    errorProvider1.SetError(txtbLocation, "Could not find file! " + test);
+                    errorProvider1.SetError(txtbLocation, "Could not find file! " + missingFile);
                     return;
                 }
             }
@@ -520,21 +520,21 @@ namespace CalroNor.Ltd
                     // The first attempt goes through the system default proxy resolved for the
                     // service URL, using the current user's credentials. On any failure the call
                     // is retried with the service's default settings.
-                    System.Net.IWebProxy webClient = System.Net.WebRequest.DefaultWebProxy;
-                    Uri uriAddress = webClient.GetProxy(new System.Uri(webServiceUrl));
+                    System.Net.IWebProxy webProxy = System.Net.WebRequest.DefaultWebProxy;
+                    Uri uriAddress = webProxy.GetProxy(new System.Uri(webServiceUrl));
                     System.Net.WebProxy wProxy = new System.Net.WebProxy(uriAddress);
                     wProxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
-                    CalroNor.Ltd.net.melnoto.www1.SecureWebService ss = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
-                    ss.Proxy = wProxy;
-                    resBack = ss.createNewLibrary(csUser, csPassword, company, txtBLibName.Text, txtbLocation.Text, readOnly.ToString(), type);
+                    CalroNor.Ltd.net.melnoto.www1.SecureWebService webService = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
+                    webService.Proxy = wProxy;
+                    resBack = webService.createNewLibrary(csUser, csPassword, company, txtBLibName.Text, txtbLocation.Text, readOnly.ToString(), type);
                 }
                 catch (Exception)
                 {
                     try
                     {
 
-                        CalroNor.Ltd.net.melnoto.www1.SecureWebService ss = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
-                        resBack = ss.createNewLibrary(csUser, csPassword, company, txtBLibName.Text, txtbLocation.Text, readOnly.ToString(), type);
+                        CalroNor.Ltd.net.melnoto.www1.SecureWebService webService = new CalroNor.Ltd.net.melnoto.www1.SecureWebService();
+                        resBack = webService.createNewLibrary(csUser, csPassword, company, txtBLibName.Text, txtbLocation.Text, readOnly.ToString(), type);
                     }
                     catch
                     {
@@ -543,8 +543,7 @@ namespace CalroNor.Ltd
                             // The file path's directory is the CS folder, so this removes
                             // <location>\<name>\CS and everything in it. It runs only for a
                             // library this dialog just created.
-                            string deleteLogFolder = System.IO.Path.GetDirectoryName(txtbLocation.Text) + @"\";
-                            System.IO.Directory.Delete(deleteLogFolder, true);
+                            System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(txtbLocation.Text) + @"\", true);
                         }
                         MessageBox.Show("Could not create new library! Internet connection required!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -557,7 +556,7 @@ namespace CalroNor.Ltd
                 }
                 else
                 {
-                    createLib = true;
+                    createFailed = true;
                     MessageBox.Show(resBack, "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
@@ -567,7 +566,7 @@ namespace CalroNor.Ltd
                 type = "Open";
             }
             //add to client machine secondarylib file
-            if (!createLib)
+            if (!createFailed)
             {
                 System.Xml.Linq.XElement xel = System.Xml.Linq.XElement.Load(secLibPath);
                 // The next id is one past the last l_Id in document order, e.g. a last l_Id of 7
@@ -642,19 +641,19 @@ namespace CalroNor.Ltd
 
                 //get sharedLibrary node
                 TreeNode sNode = treeView1.Nodes["SHARED LIBRARIES"];
-                TreeNode temperyNode = sNode.Nodes[libType];
+                TreeNode typeNode = sNode.Nodes[libType];
 
                 if (Variables.secondaryLibReadOnly[txtBLibName.Text].ToString().Trim() == "False")
                 {
                     // Nodes are keyed by the library file path and show the library name. Writable
                     // libraries get a "My Rejected" child keyed by that path plus " Rejected".
-                    temperyNode.Nodes.Add(txtbLocation.Text, txtBLibName.Text, 5, 5);
-                    TreeNode otherNode = treeView1.Nodes["SHARED LIBRARIES"].Nodes[libType].Nodes[txtbLocation.Text];
-                    otherNode.Nodes.Add(txtbLocation.Text+" Rejected", "My Rejected", 1, 1);
+                    typeNode.Nodes.Add(txtbLocation.Text, txtBLibName.Text, 5, 5);
+                    TreeNode libNode = treeView1.Nodes["SHARED LIBRARIES"].Nodes[libType].Nodes[txtbLocation.Text];
+                    libNode.Nodes.Add(txtbLocation.Text+" Rejected", "My Rejected", 1, 1);
                 }
                 else
                 {
-                    temperyNode.Nodes.Add(txtbLocation.Text, txtBLibName.Text, 1, 1);
+                    typeNode.Nodes.Add(txtbLocation.Text, txtBLibName.Text, 1, 1);
                 }
                 treeView1.ExpandAll();
                 MessageBox.Show("Successfully created new library!", "CalroNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
