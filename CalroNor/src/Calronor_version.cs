@@ -98,8 +98,8 @@ namespace CalroNor
             // back, so the dialog appears again next time.
             frmThumbnailSize objthumb = new frmThumbnailSize();
             objthumb.ShowDialog();
-            // Cancel leaves downloadThumbnails false and so yields the small size, 50.
-            if (objthumb.downloadThumbnails == true)
+            // Cancel leaves largeThumbnails false and so yields the small size, 50.
+            if (objthumb.largeThumbnails == true)
                 ThumbSize = 185;
             else
                 ThumbSize = 50;

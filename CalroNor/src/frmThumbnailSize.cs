@@ -11,8 +11,8 @@ namespace CalroNor
 {
     public partial class frmThumbnailSize : System.Windows.Forms.Form
     {
-        public bool downloadAttributes { get; set; }
-        public bool downloadThumbnails { get; set; }
+        public bool smallThumbnails { get; set; }
+        public bool largeThumbnails { get; set; }
 
         public frmThumbnailSize()
         {
@@ -26,10 +26,9 @@ namespace CalroNor
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            // Larger maps to downloadThumbnails and Smaller maps to downloadAttributes; callers
-            // read downloadThumbnails as "large size".
-            this.downloadThumbnails = this.rdoLarger.Checked;
-            this.downloadAttributes = this.rdoSmaller.Checked;
+            // Larger maps to largeThumbnails and Smaller maps to smallThumbnails.
+            this.largeThumbnails = this.rdoLarger.Checked;
+            this.smallThumbnails = this.rdoSmaller.Checked;
             // This overrides the Cancel that the button's own DialogResult would otherwise
             // produce.
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
