@@ -23,11 +23,11 @@ namespace CalroNor.Ltd
         private string localL;
         private TreeView tree1;
 
-        public NewGroup(string localFilePath, TreeView t1)
+        public NewGroup(string localFilePath, TreeView tree)
         {
             InitializeComponent();
             localL = localFilePath;
-            tree1 = t1;
+            tree1 = tree;
         }
 
         private void button1_Click(object sender, EventArgs e)
