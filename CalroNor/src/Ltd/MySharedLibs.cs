@@ -17,19 +17,18 @@ namespace CalroNor.Ltd
             InitializeComponent();
             foreach (DictionaryEntry entry in Variables.secondaryLibLocation)
             {
-                Label n = new Label();
-                n.AutoSize = true;
-                Font theFont = new Font(n.Font, FontStyle.Bold);
-                n.Font = theFont;
-                Label l = new Label();
-                l.AutoSize = true;
-                n.Text = entry.Key.ToString() ;
+                Label nameLabel = new Label();
+                nameLabel.AutoSize = true;
+                nameLabel.Font = new Font(nameLabel.Font, FontStyle.Bold);
+                Label locationLabel = new Label();
+                locationLabel.AutoSize = true;
+                nameLabel.Text = entry.Key.ToString() ;
 
-                l.Text=entry.Value.ToString();
+                locationLabel.Text=entry.Value.ToString();
                 
-            flowLayoutPanel1.Controls.Add(n);
-            flowLayoutPanel1.Controls.Add(l);
-            flowLayoutPanel1.SetFlowBreak(l, true);
+            flowLayoutPanel1.Controls.Add(nameLabel);
+            flowLayoutPanel1.Controls.Add(locationLabel);
+            flowLayoutPanel1.SetFlowBreak(locationLabel, true);
             }
             
         }
