@@ -105,14 +105,14 @@ namespace GaldeLio.FamilyExporter
                 }
                 catch
                 {
-                    String settingsFileName = AppDocEvents.AssemblyDirectory;
-                    String calroNorAppLocation = settingsFileName + @"\LibraryLocations.xml";
+                    String assemblyDirectory = AppDocEvents.AssemblyDirectory;
+                    String libraryLocationsPath = assemblyDirectory + @"\LibraryLocations.xml";
                     String CSappLocation = "";
 
                     // get and set xml
                     var doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    doc.Load(calroNorAppLocation);
+                    doc.Load(libraryLocationsPath);
                     XmlNodeList nodeList = doc.GetElementsByTagName(@"f_l_AppLocation");
                     // If the file has several f_l_AppLocation elements, the last one wins.
                     foreach (XmlElement node in nodeList)
@@ -133,7 +133,7 @@ namespace GaldeLio.FamilyExporter
                             locationNode.InnerText = od.FileName;
 
                             CSappLocation = od.FileName;
-                            doc.Save(calroNorAppLocation);
+                            doc.Save(libraryLocationsPath);
 
                         }
 

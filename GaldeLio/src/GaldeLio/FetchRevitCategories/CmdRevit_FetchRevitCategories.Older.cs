@@ -78,17 +78,17 @@ namespace GaldeLio.FetchRevitCategories
                 var doc = app.ActiveUIDocument.Document;
 
 
-                var dataLogPath2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                var localAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 
                 // revitLib.xml is looked for in the CS folder under local application data.
-                var settingsFileName2 = dataLogPath2 + @"\CS\revitLib.xml";
+                var revitLibPath = localAppDataPath + @"\CS\revitLib.xml";
                 switch (MessageBox.Show("Are you sure you want to fetch the revit categories for you unassigned families?\n\n###IMPORTANT PLEASE CLOSE DOWN ANY OPEN CALRONOR SESSIONS FIRTS###\n\n", "Update local library categories For CalroNor Library", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     case DialogResult.Yes:
 
                         // Only the Yes answer constructs Progress. Nothing further is called on it
                         // here.
-                        var pr = new Progress(app, settingsFileName2);
+                        var pr = new Progress(app, revitLibPath);
                         break;
                     case DialogResult.No:
                         break;

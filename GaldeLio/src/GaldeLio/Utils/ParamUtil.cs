@@ -56,8 +56,7 @@ namespace GaldeLio.Utils
                             break;
 
                         case StorageType.ElementId:
-                            ElementId id = parameter.AsElementId();
-                            parameterToSet.Set(id);
+                            parameterToSet.Set(parameter.AsElementId());
                             break;
 
                         case StorageType.Integer:
