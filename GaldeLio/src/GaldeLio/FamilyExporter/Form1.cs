@@ -162,7 +162,7 @@ namespace GaldeLio.FamilyExporter
         Button btnExport;
         Label label1;
         List<TreeCategory> items = new List<TreeCategory>();
-        List<TreeCategory> nullItems = new List<TreeCategory>();
+        List<TreeCategory> treeItems = new List<TreeCategory>();
         DateTime dt = DateTime.Now;
         public string dtString = "";
         private string _path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\CS\FromProjects\";
@@ -272,9 +272,9 @@ namespace GaldeLio.FamilyExporter
                 }
 
                 DateTime dt = System.DateTime.Now;
-                int cc = 0;
+                int checkedCount = 0;
 
-                cc = CountChildrenCheckedNodes(treeView1);
+                checkedCount = CountChildrenCheckedNodes(treeView1);
 
                 Show();
 
@@ -285,7 +285,7 @@ namespace GaldeLio.FamilyExporter
                         select f;
 
                 progressBar1.Value = 0;
-                progressBar1.Maximum = cc;
+                progressBar1.Maximum = checkedCount;
                 progressBar1.Visible = true;
                 lblProgress.Visible = true;
 
@@ -312,7 +312,7 @@ namespace GaldeLio.FamilyExporter
                                         Thread.Sleep(50);
                                         i++;
                                         progressBar1.Value = progressBar1.Value + 1;
-                                        lblProgress.Text = "Exported " + progressBar1.Value + "/" + cc;
+                                        lblProgress.Text = "Exported " + progressBar1.Value + "/" + checkedCount;
                                         lblProgress.Update();
                                         // Files are grouped as _path\VersionName\CategoryName\.
                                         // _path already ends in a backslash, so the result
@@ -347,14 +347,14 @@ namespace GaldeLio.FamilyExporter
                                                 // closed here.
                                                 if (category.Name != @"Curtain Wall Mullion Category")
                                                 {
-                                                    Autodesk.Revit.DB.SaveAsOptions op1 = new Autodesk.Revit.DB.SaveAsOptions();
-                                                    op1.OverwriteExistingFile = true;
-                                                    op1.Rename = true;
+                                                    Autodesk.Revit.DB.SaveAsOptions saveOptions = new Autodesk.Revit.DB.SaveAsOptions();
+                                                    saveOptions.OverwriteExistingFile = true;
+                                                    saveOptions.Rename = true;
 
                                                     // Rename = true together with OverwriteExistingFile
                                                     // lets SaveAs write to the target path even though
                                                     // the family document has a different original name.
-                                                    fd.SaveAs(_path + @"\" + rApp.Application.VersionName + @"\" + category.Name + @"\" + f.Name + ".rfa", op1);
+                                                    fd.SaveAs(_path + @"\" + rApp.Application.VersionName + @"\" + category.Name + @"\" + f.Name + ".rfa", saveOptions);
                                                     
                                                     // Closing without saving releases the family
                                                     // document. The library record below reads only the
@@ -413,16 +413,16 @@ namespace GaldeLio.FamilyExporter
 
         public UIApplication loadData(UIApplication app)
         {
-            Autodesk.Revit.DB.Document fwd = app.ActiveUIDocument.Document;
-            Autodesk.Revit.DB.FilteredElementCollector fwc = new Autodesk.Revit.DB.FilteredElementCollector(fwd);
-            fwc.OfClass(typeof(Family));
-            var fw = from Autodesk.Revit.DB.Family f in fwc
+            Autodesk.Revit.DB.Document doc = app.ActiveUIDocument.Document;
+            Autodesk.Revit.DB.FilteredElementCollector collector = new Autodesk.Revit.DB.FilteredElementCollector(doc);
+            collector.OfClass(typeof(Family));
+            var fw = from Autodesk.Revit.DB.Family f in collector
                      select f;
             StringBuilder strw = new StringBuilder();
 
             int _ParentID = 0;
             int _countWanted = 0;
-            foreach (Family f in fwc)
+            foreach (Family f in collector)
             {
                 Autodesk.Revit.DB.Category category = f.FamilyCategory;
                 if (0 < f.Symbols.Size)
@@ -443,32 +443,32 @@ namespace GaldeLio.FamilyExporter
 
             // Only the first entry per category name is kept, so each category keeps the id of its
             // first family. Children are linked to these ids below.
-            nullItems = removeDuplicates(items);
+            treeItems = removeDuplicates(items);
             // Child ids continue after the highest possible root id so that they stay distinct
             // from category ids.
-            _countWanted = nullItems.Count;
-            foreach (Family f in fwc)
+            _countWanted = treeItems.Count;
+            foreach (Family f in collector)
             {
                 if (0 < f.Symbols.Size && !f.IsInPlace && f.IsEditable)
                 {
-                    string _T = f.Name;
-                    Autodesk.Revit.DB.Category _C = f.FamilyCategory;
+                    string familyName = f.Name;
+                    Autodesk.Revit.DB.Category category = f.FamilyCategory;
                     // Loops over the category entries kept by removeDuplicates, so each family is
                     // added once, under its category's node.
                     foreach (TreeCategory t in removeDuplicates(items))
                     {
-                        if (t.NodeText == _C.Name)
+                        if (t.NodeText == category.Name)
                         {
                             _ParentID = t.ID;
                             _countWanted++;
-                            nullItems.Add(new TreeCategory(_countWanted, _ParentID, f.Name));
+                            treeItems.Add(new TreeCategory(_countWanted, _ParentID, f.Name));
                         }
                     }
                 }
             }
             // Sorts by name only. LoadBaseNodes and getChildren keep this order, so roots and
             // children appear alphabetically.
-            nullItems.Sort(delegate(TreeCategory p1, TreeCategory p2)
+            treeItems.Sort(delegate(TreeCategory p1, TreeCategory p2)
             {
                 return p1.NodeText.CompareTo(p2.NodeText);
             });
@@ -492,20 +492,17 @@ namespace GaldeLio.FamilyExporter
                 // Root nodes are the entries with the smallest ParentID. Ids are never negative,
                 // so this is 0, the value given to categories.
                 int lowestID = 0;
-                foreach (TreeCategory category in nullItems)
+                foreach (TreeCategory category in treeItems)
                 {
-                    TreeCategory _Category = category as TreeCategory;
-                    if (_Category.ParentID < lowestID)
-                        lowestID = _Category.ParentID;
+                    if (category.ParentID < lowestID)
+                        lowestID = category.ParentID;
                 }
-                foreach (TreeCategory category in nullItems)
+                foreach (TreeCategory category in treeItems)
                 {
-                    TreeCategory _Category = category as TreeCategory;
-
-                    if (_Category.ParentID == lowestID)
+                    if (category.ParentID == lowestID)
                     {
-                        TreeNode node = treeView1.Nodes.Add(_Category.NodeText);
-                        node.Tag = _Category;
+                        TreeNode node = treeView1.Nodes.Add(category.NodeText);
+                        node.Tag = category;
                         getChildren(node);
                     }
                 }
@@ -524,15 +521,14 @@ namespace GaldeLio.FamilyExporter
             {
                 TreeNode childNode = null;
                 TreeCategory _tag = (TreeCategory)node.Tag;
-                foreach (TreeCategory category in nullItems)
+                foreach (TreeCategory category in treeItems)
                 {
-                    TreeCategory _Category = category as TreeCategory;
                     // Direct children only. The tree is two levels deep: categories, then
                     // families.
-                    if (_Category.ParentID == _tag.ID)
+                    if (category.ParentID == _tag.ID)
                     {
-                        childNode = node.Nodes.Add(_Category.NodeText);
-                        childNode.Tag = _Category;
+                        childNode = node.Nodes.Add(category.NodeText);
+                        childNode.Tag = category;
                     }
                 }
             }
@@ -549,12 +545,12 @@ namespace GaldeLio.FamilyExporter
         {
             List<TreeCategory> noDupes = new List<TreeCategory>();
             int id = 0;
-            foreach (TreeCategory nodeText in inputList)
+            foreach (TreeCategory item in inputList)
             {
-                if (!Contains(noDupes, nodeText.NodeText))
+                if (!Contains(noDupes, item.NodeText))
                 {
                     id = id + 1;
-                    noDupes.Add(nodeText);
+                    noDupes.Add(item);
                 }
             }       // complexity is O(n^2) here
             return noDupes;
@@ -771,9 +767,9 @@ namespace GaldeLio.FamilyExporter
         }
 
         //add family to calronor project
-        private void SetDataContext(string results, Autodesk.Revit.DB.Family f, string libPath)
+        private void SetDataContext(string familyFile, Autodesk.Revit.DB.Family f, string libPath)
         {
-           if (File.Exists(results))
+           if (File.Exists(familyFile))
             {
                 try
                 {
@@ -892,12 +888,11 @@ namespace GaldeLio.FamilyExporter
                     dr["f_Description"] = "";
                     dr["f_Keywords"] = "";
                     dr["f_Sector"] = "";
-                    FileInfo fInfo = new FileInfo(results);
+                    FileInfo fInfo = new FileInfo(familyFile);
                     // Size in megabytes, to two decimals. For example, 1,572,864 bytes / 1024 /
                     // 1024 = 1.50, stored as "1.50 MB".
-                    String FileSize = ConvertBytesToMegabytes(fInfo.Length).ToString("0.00") + " MB";
-                    dr["f_FileSize"] = FileSize;
-                    dr["f_DateModified"] = File.GetLastWriteTime(results).ToString();
+                    dr["f_FileSize"] = ConvertBytesToMegabytes(fInfo.Length).ToString("0.00") + " MB";
+                    dr["f_DateModified"] = File.GetLastWriteTime(familyFile).ToString();
                     string _location = this._path + @"\" + f.Document.Application.VersionName + @"\" + c.Name + @"\";
                     
                     dr["f_Location"] = _location + f.Name + ".rfa";
@@ -916,23 +911,23 @@ namespace GaldeLio.FamilyExporter
                         this.Close();
                         return;
                     }
-                    string _User = "";
-                    string _lastUpdatedBy = "";
+                    string firstName = "";
+                    string lastName = "";
 
                     // If an element appears more than once, the last firstname and lastname win.
                     foreach (XmlElement Element in oXMLDoc.GetElementsByTagName("firstname"))
                     {
-                        _User = Element.InnerText;
+                        firstName = Element.InnerText;
                     }
-                    XmlNodeList fnElements = oXMLDoc.GetElementsByTagName("lastname");
-                    foreach (XmlElement Element in fnElements)
+                    XmlNodeList lastNameElements = oXMLDoc.GetElementsByTagName("lastname");
+                    foreach (XmlElement Element in lastNameElements)
                     {
-                        _lastUpdatedBy = Element.InnerText;
+                        lastName = Element.InnerText;
                     }
                     dr["c_Id"] = "0";
-                    dr["f_author"] = _User + " " + _lastUpdatedBy;
+                    dr["f_author"] = firstName + " " + lastName;
                     dr["f_fileVersion"] = "1";
-                    dr["f_lastUpdatedBy"] = _User + " " + _lastUpdatedBy;
+                    dr["f_lastUpdatedBy"] = firstName + " " + lastName;
                     dr["f_status"] = "Missing Basic Info";
                     dr["f_downloads"] = "0";
                     dr["f_rating"] = @"CalroNor.Ltd.Images.0stars.png";
@@ -956,15 +951,15 @@ namespace GaldeLio.FamilyExporter
                     // id.
                     ds.WriteXml(lp);
 
-                    string ESResPath = _location + f.Name + ".xml";
-                    string ESRvtFile = this._path + @"\" + f.Document.Application.VersionName + @"\" + c.Name + @"\" + f.Name + ".rfa";
+                    string partAtomPath = _location + f.Name + ".xml";
+                    string savedFamilyPath = this._path + @"\" + f.Document.Application.VersionName + @"\" + c.Name + @"\" + f.Name + ".rfa";
 
-                    if (ESRvtFile.Length > 0)
+                    if (savedFamilyPath.Length > 0)
                     {
                         // The part data XML goes next to the saved .rfa, with the same base name.
                         // The .rfa must already be on disk, which is why this method is called
                         // only after SaveAs and Close.
-                        f.Document.Application.ExtractPartAtomFromFamilyFile(ESRvtFile, ESResPath);
+                        f.Document.Application.ExtractPartAtomFromFamilyFile(savedFamilyPath, partAtomPath);
                     }
                 }
                 catch (Exception e)
