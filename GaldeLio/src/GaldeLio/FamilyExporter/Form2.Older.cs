@@ -110,13 +110,13 @@ namespace GaldeLio.FamilyExporter
                 Category cat = family.FamilyCategory;
                 if (!family.Symbols.IsEmpty && !family.IsInPlace && family.IsEditable)
                 {
-                    string test = family.Name;
-                    test = test.Replace("'", "''");
+                    string fName = family.Name;
+                    fName = fName.Replace("'", "''");
                     // Apostrophes are doubled because RowFilter takes string literals in single
                     // quotes; a name like O'Brien would otherwise end the literal early. A family
                     // counts as available only if a row is Approved, for Revit 2013, and matches
                     // both name and category.
-                    tempDV.RowFilter = "f_status = 'Approved' and f_Name = '" + test + "' and f_Category = '" + cat.Name.Replace("'", "''") + "' and f_Version = 'Revit 2013'";
+                    tempDV.RowFilter = "f_status = 'Approved' and f_Name = '" + fName + "' and f_Category = '" + cat.Name.Replace("'", "''") + "' and f_Version = 'Revit 2013'";
                     if (tempDV.Count > 0)
                     {
                         x++;
@@ -217,9 +217,9 @@ namespace GaldeLio.FamilyExporter
                 Category cat = family.FamilyCategory;
                 if (!family.Symbols.IsEmpty && !family.IsInPlace && family.IsEditable)
                 {
-                    string test = family.Name;
-                    test = test.Replace("'", "''");
-                    tempDV.RowFilter = "f_status = 'Approved' and f_Name = '" + test + "' and f_Category = '" + cat.Name.Replace("'", "''") + "' and f_Version = 'Revit 2013'";
+                    string fName = family.Name;
+                    fName = fName.Replace("'", "''");
+                    tempDV.RowFilter = "f_status = 'Approved' and f_Name = '" + fName + "' and f_Category = '" + cat.Name.Replace("'", "''") + "' and f_Version = 'Revit 2013'";
                     if (tempDV.Count > 0)
                     {
                         x++;
@@ -398,24 +398,24 @@ namespace GaldeLio.FamilyExporter
         /// Stored locations contain a relative segment. The part after the first match of any
         /// character followed by "..\" is appended to the file store path. Example:
         /// "\..\Doors\A.rfa" splits to "" and "Doors\A.rfa", giving the store path + "Doors\A.rfa".
-        /// If there is no match, the split yields one element, gg[1] throws, and the location comes
+        /// If there is no match, the split yields one element, parts[1] throws, and the location comes
         /// back unchanged.
         /// </summary>
         public string getAbsoluteRelativePath(string centralLibLocation, string fileStoreLocation)
         {
-            string re1 = centralLibLocation;
+            string path = centralLibLocation;
             try
             {
                 // yay! regex!
-                string[] gg = System.Text.RegularExpressions.Regex.Split(centralLibLocation, @".\.\.\\");
-                re1 = gg[1];
-                re1 = fileStoreLocation + re1; //build path based on calronor location from db.
+                string[] parts = System.Text.RegularExpressions.Regex.Split(centralLibLocation, @".\.\.\\");
+                path = parts[1];
+                path = fileStoreLocation + path; //build path based on calronor location from db.
 
-                return re1;
+                return path;
             }
             catch (Exception e)
             {
-                return re1;
+                return path;
             }
 
         }
@@ -444,20 +444,18 @@ namespace GaldeLio.FamilyExporter
                 csTotal = 0;
                 foreach (TreeCategoryLoc tcl in nullItems)
                 {
-                    TreeCategoryLoc temp = tcl;
                     // The first pass only finds the minimum; roots are added in a second pass over
                     // the same list.
-                    if (temp.ParentID < minID)
-                        minID = temp.ParentID;
+                    if (tcl.ParentID < minID)
+                        minID = tcl.ParentID;
                 }
                 foreach (TreeCategoryLoc tcl in nullItems)
                 {
-                    TreeCategoryLoc temp = tcl;
-                    if (temp.ParentID == minID)
+                    if (tcl.ParentID == minID)
                     {
-                        TreeNode node = treeView1.Nodes.Add(temp.NodeText);
-                        node.Tag = temp;
-                        node.Name = temp.locationText;
+                        TreeNode node = treeView1.Nodes.Add(tcl.NodeText);
+                        node.Tag = tcl;
+                        node.Name = tcl.locationText;
                         getChildren(node);
                     }
                 }

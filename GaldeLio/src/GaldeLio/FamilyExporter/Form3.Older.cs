@@ -50,11 +50,11 @@ namespace GaldeLio.FamilyExporter
             projectTotal = 0;
             totalNotInCs = 0;
             this.rApp = app;
-            System.Xml.XmlDocument xdocHtml = new System.Xml.XmlDocument();
+            System.Xml.XmlDocument envSettingsDoc = new System.Xml.XmlDocument();
           
             try
             {
-                xdocHtml.Load(envSetttingsDir);
+                envSettingsDoc.Load(envSetttingsDir);
             }
             catch (IOException)
             {
@@ -243,11 +243,11 @@ namespace GaldeLio.FamilyExporter
                 {
                     case DialogResult.Yes:
                         // do something if yes option is clicked
-                        Variables.overwriteExistingParameters = 1001;
+                        Variables.overwriteExistingParameters = (int)OverwriteOptions.FamiliesandParameters;
                         break;
                     case DialogResult.No:
                         // do something if no option is clicked
-                        Variables.overwriteExistingParameters = 1002;
+                        Variables.overwriteExistingParameters = (int)OverwriteOptions.OverwriteandDoNotOverWriteParameters;
                         break;
                 }
                 if (this.rApp == null)
@@ -297,12 +297,12 @@ namespace GaldeLio.FamilyExporter
                 lblProgress.Visible = true;
                 int loadedCount = 0;
 
-                foreach (TreeNode treeNodez in treeView1.Nodes)
+                foreach (TreeNode treeNode in treeView1.Nodes)
                 {
-                    foreach (TreeNode childNodez in treeNodez.Nodes)
-                        if (childNodez.Checked)
+                    foreach (TreeNode childNode in treeNode.Nodes)
+                        if (childNode.Checked)
                         {
-                            string s = childNodez.Name;
+                            string s = childNode.Name;
                             Thread.Sleep(50);
                             loadedCount++;
                             try
@@ -407,19 +407,15 @@ namespace GaldeLio.FamilyExporter
                     csTotal = 0;
                     foreach (TreeCategoryLoc item in items)
                     {
-
-                        TreeCategoryLoc tc = (TreeCategoryLoc)item;
-                        if (tc.ParentID < BaseID) BaseID = tc.ParentID;
+                        if (item.ParentID < BaseID) BaseID = item.ParentID;
                     }
                     foreach (TreeCategoryLoc item in items)
                     {
-
-                        TreeCategoryLoc tc = (TreeCategoryLoc)item;
-                        if (tc.ParentID == BaseID)
+                        if (item.ParentID == BaseID)
                         {
-                            TreeNode node = treeView1.Nodes.Add(tc.NodeText);
-                                node.Tag = tc;
-                                node.Name = tc.locationText;
+                            TreeNode node = treeView1.Nodes.Add(item.NodeText);
+                                node.Tag = item;
+                                node.Name = item.locationText;
                             getChildren(node);
                         }
                     }

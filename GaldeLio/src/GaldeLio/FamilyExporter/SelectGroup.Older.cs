@@ -102,10 +102,9 @@ namespace GaldeLio.FamilyExporter
 
                 foreach (string FilePath in FilePaths)
                 {
-                    string fp = FilePath;
-                    string filename = Path.GetFileName(fp);
+                    string filename = Path.GetFileName(FilePath);
                     filename = filename.Replace("_group.xml", "");
-                    comboBox1.Items.Add(new Item(filename, Path.GetFullPath(fp)));
+                    comboBox1.Items.Add(new Item(filename, Path.GetFullPath(FilePath)));
                 }
 
                 if (Directory.Exists(Path.GetDirectoryName(secondaryLibsFilePath) + "\\Groups\\"))
@@ -115,8 +114,7 @@ namespace GaldeLio.FamilyExporter
 
                     foreach (string FilePath in filePaths)
                     {
-                        string fp = FilePath;
-                        string filename = Path.GetFileName(fp);
+                        string filename = Path.GetFileName(FilePath);
 
                         // The greedy pattern spans from the first "--" to the last, e.g.
                         // "Doors--x1--_group.xml" lists as "Doors". Files with no such span are
@@ -129,7 +127,7 @@ namespace GaldeLio.FamilyExporter
                             string removeVal = match.ToString();
                             disname = filename.Replace(removeVal, "");
                             disname = disname.Replace("_group.xml", "");
-                            comboBox1.Items.Add(new Item(disname, Path.GetFullPath(fp)));
+                            comboBox1.Items.Add(new Item(disname, Path.GetFullPath(FilePath)));
                             comboBox1.SelectedIndex = 0;
                             break;
                         }

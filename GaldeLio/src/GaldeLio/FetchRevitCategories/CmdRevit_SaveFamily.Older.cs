@@ -58,22 +58,22 @@ namespace GaldeLio.FetchRevitCategories
                 if (doc.IsFamilyDocument)
                 {
                     string AssemblyPath = AssemblyDirectory;
-                    string FamilyName = "";
+                    string familyPath = "";
                     string xmlPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\revitLib.xml";
                     string docTitle = "";
                     Family family = doc.OwnerFamily;
                     Category cat = family.FamilyCategory;
-                    FamilyName = family.Document.PathName;
+                    familyPath = family.Document.PathName;
                     docTitle = family.Document.Title;
-                    Form1 ctStFrmTest = new Form1(app.Application, doc, FamilyName, xmlPath, docTitle);
+                    Form1 form = new Form1(app.Application, doc, familyPath, xmlPath, docTitle);
                 }
                 else
                 {
-                    FamilyExporter.CmdRevit_Factory_Family_Exporter Revit_CtFStFam = new FamilyExporter.CmdRevit_Factory_Family_Exporter();
+                    FamilyExporter.CmdRevit_Factory_Family_Exporter factoryExporter = new FamilyExporter.CmdRevit_Factory_Family_Exporter();
                     try
                     {
                         string xmlPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\revitLib.xml";
-                        Revit_CtFStFam.LoadForm(app, xmlPath);
+                        factoryExporter.LoadForm(app, xmlPath);
                         Variables.firstTimeAskingUserToOverwrite = false;
                         return Result.Succeeded;
                     }
