@@ -107,7 +107,7 @@ namespace CalroNor.Ltd
         private System.ComponentModel.Container components = null;
 
         public AdvancedSearch(
-            Form1 for1, bool isStandalone, string firstName, string lastName, TreeView treeView1,
+            Form1 form1, bool isStandalone, string firstName, string lastName, TreeView treeView1,
             string currentView, bool isCentralLib, string localFilePath,
             DataSet dsCentral, DataSet dsFamilies, DataSet dsCentralSecondaryFamilies,
             DataGridView dg2, string curGrid,
@@ -147,7 +147,7 @@ namespace CalroNor.Ltd
             cbParameterValue.SelectedIndex = 0;
             cbFileName.SelectedIndex = 0;
             cbKeywords.SelectedIndex = 0;
-            f1 = for1;
+            f1 = form1;
             flowLayoutPanel1 = flp;
             dataGridView2 = dg2;
             m_Controller = m_cont;
@@ -156,10 +156,9 @@ namespace CalroNor.Ltd
             currentGrid = curGrid;
             dsCentralFamilies = dsCentral;
             // create the dataset for the category listbox
-            string path1 = xmlPath + "\\revitCategories.xml";
             // revitCategories.xml must hold its categories in the first table, with a column named
             // f_Category.
-            dsAllCats.ReadXml(path1);
+            dsAllCats.ReadXml(xmlPath + "\\revitCategories.xml");
             dtAllCats = dsAllCats.Tables[0];
 
             // nice to be selected first, will be sorted once through the system
@@ -211,8 +210,7 @@ namespace CalroNor.Ltd
 
             // now bringing the flowlayoutpanel to the front again
             (currentGrid == "image" ? (Control)flowLayoutPanel1 : dataGridView2).BringToFront();
-            int numRows = dv.Count;
-            numRowsLbl.Text = (numRows + " Library items");
+            numRowsLbl.Text = (dv.Count + " Library items");
         }
 
         /// <summary>
@@ -273,7 +271,7 @@ namespace CalroNor.Ltd
             BackgroundWorker worker = sender as BackgroundWorker;
 
             // start the timer  - outputs the time component to test the speed of the search process
-            DateTime Date1 = DateTime.Now;
+            DateTime startTime = DateTime.Now;
 
 
             e.Result = "";
@@ -524,8 +522,7 @@ namespace CalroNor.Ltd
             worker.ReportProgress(100);
 
 
-            DateTime Date2 = DateTime.Now;
-            TimeSpan span = Date2 - Date1;
+            TimeSpan span = DateTime.Now - startTime;
 
             e.Result = "Duration: " + span.TotalMilliseconds.ToString() + " ms.";
             // The exclusions are added to the view's filter only after the loop, so the rows being
@@ -559,8 +556,7 @@ namespace CalroNor.Ltd
 
                 // now bringing the flowlayoutpanel to the front again
                 (currentGrid == "image" ? (Control)flowLayoutPanel1 : dataGridView2).BringToFront();
-                int numRows = dv.Count;
-                numRowsLbl.Text = (numRows + " Library items");
+                numRowsLbl.Text = (dv.Count + " Library items");
             }
         }
 
@@ -696,70 +692,70 @@ namespace CalroNor.Ltd
             StringBuilder r2011Query = new StringBuilder();
             StringBuilder r2012Query = new StringBuilder();
             StringBuilder r2013Query = new StringBuilder();
-            StringBuilder r2011QueryRev = new StringBuilder();
+            StringBuilder versionFilter = new StringBuilder();
 
             // All four or none of the version boxes give "1=1", which matches every version. The
             // Unknown box stands for 2009, 2010 and <Unknown>.
             if ((chkUnknown.Checked == true && chk2013.Checked == true && chk2011.Checked == true && chk2012.Checked == true) ||
                           (chkUnknown.Checked == false && chk2013.Checked == false && chk2011.Checked == false && chk2012.Checked == false))
             {
-                r2011QueryRev.Append("1=1");
+                versionFilter.Append("1=1");
             }
             else if (chkUnknown.Checked == true && chk2013.Checked == true && chk2012.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2010'  or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
+                versionFilter.Append("  f_Version = 'Revit 2010'  or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
             }
             else if (chkUnknown.Checked == true && chk2013.Checked == true && chk2011.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2011'  ");
+                versionFilter.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2011'  ");
             }
             else if (chkUnknown.Checked == true && chk2012.Checked == true && chk2011.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2011'  or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
+                versionFilter.Append("  f_Version = 'Revit 2011'  or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
             }
             else if (chk2011.Checked == true && chk2013.Checked == true && chk2012.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2011' or f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
+                versionFilter.Append("  f_Version = 'Revit 2011' or f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
             }
             else if (chk2013.Checked == true && chk2011.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2011' or f_Version = 'Revit 2013'  ");
+                versionFilter.Append("  f_Version = 'Revit 2011' or f_Version = 'Revit 2013'  ");
             }
             else if (chk2013.Checked == true && chk2012.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
+                versionFilter.Append("  f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
             }
             else if (chk2013.Checked == true && chkUnknown.Checked == true)
             {
-                r2011QueryRev.Append("  f_Version = 'Revit 2010'  or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
+                versionFilter.Append("  f_Version = 'Revit 2010'  or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
             }
             else if (chk2011.Checked == true && chk2012.Checked == true)
             {
-                r2011QueryRev.Append(" f_Version = 'Revit 2011' or f_Version = 'Revit 2012'  ");
+                versionFilter.Append(" f_Version = 'Revit 2011' or f_Version = 'Revit 2012'  ");
             }
             else if (chk2012.Checked == true && chkUnknown.Checked == true)
             {
-                r2011QueryRev.Append(" f_Version = 'Revit 2012'  or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
+                versionFilter.Append(" f_Version = 'Revit 2012'  or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
             }
             else if (chk2011.Checked == true && chkUnknown.Checked == true)
             {
-                r2011QueryRev.Append(" f_Version = 'Revit 2011' or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
+                versionFilter.Append(" f_Version = 'Revit 2011' or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
             }
             else if (chk2011.Checked == true)
             {
-                r2011QueryRev.Append("f_Version = 'Revit 2011'");
+                versionFilter.Append("f_Version = 'Revit 2011'");
             }
             else if (chk2013.Checked == true)
             {
-                r2011QueryRev.Append("f_Version = 'Revit 2013'");
+                versionFilter.Append("f_Version = 'Revit 2013'");
             }
             else if (chkUnknown.Checked == true)
             {
-                r2011QueryRev.Append("f_Version = 'Revit 2009' or f_Version = '<Unknown>'  or f_Version = 'Revit 2010'");
+                versionFilter.Append("f_Version = 'Revit 2009' or f_Version = '<Unknown>'  or f_Version = 'Revit 2010'");
             }
             else if (chk2012.Checked == true)
             {
-                r2011QueryRev.Append("f_Version = 'Revit 2012'");
+                versionFilter.Append("f_Version = 'Revit 2012'");
             }
 
             this.dv = new DataView();
@@ -787,9 +783,9 @@ namespace CalroNor.Ltd
             // query for keywords
             if (intLength == 1)
             {
-                if (r2011QueryRev.ToString().Length > 0)
+                if (versionFilter.ToString().Length > 0)
                 {
-                    row.Append("(" + r2011QueryRev.ToString() + ") and ( f_Keywords " + keywordsContains + " like '%" + splitArray[0] + "%' )");
+                    row.Append("(" + versionFilter.ToString() + ") and ( f_Keywords " + keywordsContains + " like '%" + splitArray[0] + "%' )");
                 }
                 else
                 {
@@ -862,30 +858,29 @@ namespace CalroNor.Ltd
 
             try
             {
-                string temp2 = comboBox1.SelectedValue.ToString().Replace("'", "''");
+                string category = comboBox1.SelectedValue.ToString().Replace("'", "''");
                 if (textBStr.Length > 0 || textBFileNameStr.Length > 0)
                 {
-                    string tempRow = r2011QueryRev.ToString();
-                    if (r2011QueryRev.ToString().Length > 0)
+                    if (versionFilter.ToString().Length > 0)
                     {
                         // The f_Id in the "not in" list is always excluded from the results.
-                        dv.RowFilter = "(" + tempRow + ") and " + row.Append(" and ( f_Category = '" + temp2 + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                        dv.RowFilter = "(" + versionFilter.ToString() + ") and " + row.Append(" and ( f_Category = '" + category + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                     }
                     else
                     {
-                        String v5 = row.Append(" and ( f_Category = '" + temp2 + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
-                        dv.RowFilter = row.Append(" and ( f_Category = '" + temp2 + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                        String rowFilter = row.Append(" and ( f_Category = '" + category + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                        dv.RowFilter = row.Append(" and ( f_Category = '" + category + "'  )").ToString() + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                     }
                 }
                 else
                 {
-                    if (r2011QueryRev.ToString().Length > 0)
+                    if (versionFilter.ToString().Length > 0)
                     {
-                        dv.RowFilter = "f_Category = '" + temp2 + "' and (" + r2011QueryRev.ToString() + ")" + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                        dv.RowFilter = "f_Category = '" + category + "' and (" + versionFilter.ToString() + ")" + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                     }
                     else
                     {
-                        dv.RowFilter = "f_Category = '" + temp2 + "'" + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                        dv.RowFilter = "f_Category = '" + category + "'" + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                     }
                 }
             }
@@ -1000,7 +995,7 @@ namespace CalroNor.Ltd
                 string[] rows = fulltext.Split("\n".ToCharArray());
                 // Each header cell is cleaned of quotes and ampersands. An empty cell, as in the
                 // first column of a type catalogue, adds no rows.
-                foreach (string st in strArray)
+                foreach (string header in strArray)
                 {
 
                     bool gettingChars = false;
@@ -1010,37 +1005,37 @@ namespace CalroNor.Ltd
                     // once per header cell.
                     while (gettingChars == false)
                     {
-                        string temp = st + theString;
-                        string[] tempRowSpace = temp.Split(new char[] { ',' });
-                        temp = tempRowSpace[0];
-                        temp = temp.Replace("'", "");
-                        temp = temp.Replace("&", "");
-                        if (temp.Length > 0)
+                        string parameterName = header + theString;
+                        string[] tempRowSpace = parameterName.Split(new char[] { ',' });
+                        parameterName = tempRowSpace[0];
+                        parameterName = parameterName.Replace("'", "");
+                        parameterName = parameterName.Replace("&", "");
+                        if (parameterName.Length > 0)
                         {
                             // removing the {} attributes
                             Regex rx = new Regex(@"(.*?)+##", RegexOptions.IgnoreCase | RegexOptions.Multiline);
-                            temp = rx.Match(temp).Value.ToString();
+                            parameterName = rx.Match(parameterName).Value.ToString();
                             // since the previous one don't give you the unique name, lets remove the ##
-                            temp = temp.Replace("##", "");
+                            parameterName = parameterName.Replace("##", "");
 
-                            foreach (string s2 in rows)
+                            foreach (string line in rows)
                             {
-                                string rowTrim = s2.Trim();
+                                string rowTrim = line.Trim();
                                 if (rowTrim.Length > 1)
                                 {
                                     string[] rowSplitSpace = rowTrim.Split(delimiter.ToCharArray());
-                                    foreach (string st2 in rowSplitSpace.Skip(Array.IndexOf(strArray, st)).Take(1))
+                                    foreach (string cell in rowSplitSpace.Skip(Array.IndexOf(strArray, header)).Take(1))
                                     {
                                         // now we can create datarows..  just exclude the header.
-                                        if (Array.IndexOf(strArray, st) > 0)
+                                        if (Array.IndexOf(strArray, header) > 0)
                                         {
                                             DataRow datr1;
                                             datr1 = ds.Tables[dtName].NewRow();
                                             // Type holds the first cell of the data line.
                                             // Parameter holds the cleaned header text.
                                             datr1[col1] = rowSplitSpace[0];
-                                            datr1[col2] = temp;
-                                            datr1[col3] = st2;
+                                            datr1[col2] = parameterName;
+                                            datr1[col3] = cell;
                                             ds.Tables[dtName].Rows.Add(datr1);
                                         }
                                     }
