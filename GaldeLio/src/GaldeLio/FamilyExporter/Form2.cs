@@ -506,10 +506,10 @@ namespace GaldeLio.FamilyExporter
             {
 
                 case DialogResult.Yes:
-                    Variables.overwriteExistingParameters = 1001;
+                    Variables.overwriteExistingParameters = (int)OverwriteOptions.FamiliesandParameters;
                     break;
                 case DialogResult.No:
-                    Variables.overwriteExistingParameters = 1002;
+                    Variables.overwriteExistingParameters = (int)OverwriteOptions.OverwriteandDoNotOverWriteParameters;
                     break;
             }
 

@@ -317,10 +317,10 @@ namespace GaldeLio.FamilyExporter
             MessageBoxIcon.Question))
                 {
                     case DialogResult.Yes:
-                        Variables.overwriteExistingParameters = 1001;
+                        Variables.overwriteExistingParameters = (int)OverwriteOptions.FamiliesandParameters;
                         break;
                     case DialogResult.No:
-                        Variables.overwriteExistingParameters = 1002; 
+                        Variables.overwriteExistingParameters = (int)OverwriteOptions.OverwriteandDoNotOverWriteParameters; 
                         break;
                 }
 
