@@ -337,8 +337,7 @@ namespace GaldeLio.FamilyExporter
             }
             Variables.centralFileStorePath = Path.GetDirectoryName(Variables.centralFilePath) + @"\" + "Data" + @"\";
             dvCs = dv;
-            CalroNor.Ltd.SetDataColumns sd = new CalroNor.Ltd.SetDataColumns();
-            _dc2 = sd.returnDataColumns();
+            _dc2 = new CalroNor.Ltd.SetDataColumns().returnDataColumns();
 
             rApp = app;
 
@@ -678,17 +677,15 @@ namespace GaldeLio.FamilyExporter
                 this.csTotal = 0;
                 foreach (TreeCategoryLoc item in nullItems)
                 {
-                    TreeCategoryLoc theta = item as TreeCategoryLoc;
-                    if (theta.ParentID < parentID) parentID = theta.ParentID;
+                    if (item.ParentID < parentID) parentID = item.ParentID;
                 }
                 foreach (TreeCategoryLoc item in nullItems)
                 {
-                    TreeCategoryLoc theta = item as TreeCategoryLoc;
-                    if (theta.ParentID == parentID)
+                    if (item.ParentID == parentID)
                     {
-                        TreeNode tn = treeView1.Nodes.Add(theta.NodeText);
-                        tn.Tag = theta;
-                        tn.Name = theta.locationText;
+                        TreeNode tn = treeView1.Nodes.Add(item.NodeText);
+                        tn.Tag = item;
+                        tn.Name = item.locationText;
                         getChildren(tn);
                     }
                 }

@@ -409,7 +409,7 @@ namespace GaldeLio.FamilyExporter
             FilteredElementCollector collector = new FilteredElementCollector(doc);
             collector.OfClass(typeof(Family));
             IEnumerable<Family> Families = from element in collector.Cast<Family>()
-                                           select element as Family;
+                                           select element;
             StringBuilder S = new StringBuilder();
             int cID;
             int i = 0;
@@ -425,7 +425,7 @@ namespace GaldeLio.FamilyExporter
 
                 if (family.Symbols.IsEmpty == false && family.IsInPlace == false && family.IsEditable == true)
                 {
-                    string fam_name = ((Autodesk.Revit.DB.Element)family).Name;
+                    string fam_name = family.Name;
                     fam_name = fam_name.Replace("'", "''");
 
                     dvur.RowFilter = "f_status = 'Approved' and f_Name = '" + fam_name + "' and f_Category = '" + cat.Name.Replace("'", "''") + "' and f_Version = 'Revit 2014'";
@@ -448,7 +448,7 @@ namespace GaldeLio.FamilyExporter
 
                 if (family.Symbols.IsEmpty == false && family.IsInPlace == false && family.IsEditable == true)
                 {
-                    string fam_name = ((Autodesk.Revit.DB.Element)family).Name;
+                    string fam_name = family.Name;
                     fam_name = fam_name.Replace("'", "''");
                     Autodesk.Revit.DB.Category cat = family.FamilyCategory;
 
@@ -633,14 +633,14 @@ namespace GaldeLio.FamilyExporter
                 csTotal = 0;
                 foreach (TreeCategoryLoc item in items)
                 {
-                    TreeCategoryLoc category = (TreeCategoryLoc)item;
+                    TreeCategoryLoc category = item;
                     if (category.ParentID < base_parentID)
                         base_parentID = category.ParentID;
                 }
                 foreach (TreeCategoryLoc item in items)
                 {
 
-                    TreeCategoryLoc category = (TreeCategoryLoc)item;
+                    TreeCategoryLoc category = item;
 
                     if (category.ParentID == base_parentID)
                     {

@@ -171,8 +171,7 @@ namespace GaldeLio.FamilyExporter
                 {
                     Assembly assem = Assembly.GetExecutingAssembly();
                     str = assem.GetManifestResourceStream("GaldeLio.Images.ThumbMissingSmall.png");
-                    Bitmap newImg = new Bitmap(str);
-                    img = newImg;
+                    img = new Bitmap(str);
                 }
                 else
                 {
@@ -243,8 +242,8 @@ namespace GaldeLio.FamilyExporter
                 iWidth = (int)(iWidth * ratio);
                 iHeight = (int)(iHeight * ratio);
 
-                int x = 4 + (int)((iMaxArea - iWidth) / 2);
-                int y = 4 + (int)((iWinArea - iHeight) / 2);
+                int x = 4 + (iMaxArea - iWidth) / 2;
+                int y = 4 + (iWinArea - iHeight) / 2;
 
                 // Drawn from a copy, which is disposed at the end of the paint.
                 Bitmap tempImg = new Bitmap(m_Image);

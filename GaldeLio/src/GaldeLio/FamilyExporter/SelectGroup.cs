@@ -39,12 +39,11 @@ namespace GaldeLio.FamilyExporter
 
                 foreach (string filePath in fileArray)
                 {
-                    string fullFilePath = filePath;
                     string fileName = Path.GetFileName(filePath);
                     // The shown name is the file name without "_group.xml", so "Doors_group.xml"
                     // shows as "Doors".
                     fileName = fileName.Replace("_group.xml", "");
-                    comboBox1.Items.Add(new Item(fileName, Path.GetFullPath(fullFilePath)));
+                    comboBox1.Items.Add(new Item(fileName, Path.GetFullPath(filePath)));
                 }
 
                 //now check for any sub groups that need displaying
@@ -57,7 +56,6 @@ namespace GaldeLio.FamilyExporter
 
                     foreach (string filePath in fileArray2)
                     {
-                        string fullFilePath = filePath;
                         string fileName = Path.GetFileName(filePath);
 
                         // Matches greedily from the first "--" to the last "--" in the name, and
@@ -75,7 +73,7 @@ namespace GaldeLio.FamilyExporter
                             displayString = fileName.Replace(matchString, "");
                             displayString = displayString.Replace("_group.xml", "");
 
-                            comboBox1.Items.Add(new Item(displayString, Path.GetFullPath(fullFilePath)));
+                            comboBox1.Items.Add(new Item(displayString, Path.GetFullPath(filePath)));
                             comboBox1.SelectedIndex = 0;
                             // Only the first match is used; the greedy pattern yields a single
                             // match covering the whole span anyway.
