@@ -92,7 +92,7 @@ namespace GaldeLio.Tests
             SearchPallete palette = Application.OpenForms.OfType<SearchPallete>().Single();
             Pump(() => Cards(palette).Count() == 4);
             Assert.Equal("4 Library items", palette.numRows.Text);
-            Assert.Equal(new[] { "Trapdoor", "Bi-Fold", "Desk", "Single-Flush" }, Cards(palette).Select(c => c.dg2[c.index]["f_Name"]));
+            Assert.Equal(new[] { "Trapdoor", "Bi-Fold", "Desk", "Single-Flush" }, Cards(palette).Select(c => c.dv[c.index]["f_Name"]));
 
             Request(palette, 0, "Load Family");
             Request(palette, 2, "Place Instance");

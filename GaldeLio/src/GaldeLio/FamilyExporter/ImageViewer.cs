@@ -15,14 +15,14 @@ namespace GaldeLio.FamilyExporter
 {
     /// <summary>
     /// One library item drawn as a card: a scaled thumbnail plus family, category, version,
-    /// download count and rating, all taken from row index of dg2.
+    /// download count and rating, all taken from row index of dv.
     /// </summary>
     public class ImageViewer : UserControl
     {
-        private SetDataColumns s = new SetDataColumns();
+        private SetDataColumns setDataColumns = new SetDataColumns();
         private Image m_Image;   
         private string m_ImageLocation;
-        public DataView dg2;
+        public DataView dv;
         public int index = 0;
         private bool m_IsThumbnail;
         private bool m_IsActive;
@@ -33,8 +33,8 @@ namespace GaldeLio.FamilyExporter
         {
             m_IsThumbnail = false;
             m_IsActive = false;
-            // Maps column names to column positions in dg2; each value must convert to an int.
-            _dc = s.returnDataColumns();
+            // Maps column names to column positions in dv; each value must convert to an int.
+            _dc = setDataColumns.returnDataColumns();
             InitializeComponent();
 
         }
@@ -138,19 +138,19 @@ namespace GaldeLio.FamilyExporter
 
         /// <summary>
         /// Must run before the first paint, because OnPaint draws nothing while m_Image is null and
-        /// reads its text from dg2 at index.
+        /// reads its text from dv at index.
         /// </summary>
-        public void LoadImage(string imageFilename, int width, int height, int rowIndex, DataView dg)
+        public void LoadImage(string imageFilename, int width, int height, int rowIndex, DataView view)
         {
             
             try
             {
-                 dg2= dg;
+                 dv= view;
                  index = rowIndex;
                 
                 Image img;
-                System.IO.Stream str = null;
-                string newId = dg2[rowIndex][Convert.ToInt32(_dc["c_Id"])].ToString();
+                System.IO.Stream stream = null;
+                string newId = dv[rowIndex][Convert.ToInt32(_dc["c_Id"])].ToString();
 
                 string thumbnailLoc = "";
                 // Thumbnails are stored per item under its c_Id, in a separate tree for a
@@ -163,15 +163,15 @@ namespace GaldeLio.FamilyExporter
                 {
                     thumbnailLoc = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\TS\\" + Variables.currentLibName + "\\" + newId + "\\Thumbnail150.png";
                 }
-                string location = getAbsoluteRelativePath((string)dg2[rowIndex][Convert.ToInt32(_dc["Location"])], FamilyExporter.Variables.centralFileStorePath);
-                string status = (string)dg2[rowIndex][Convert.ToInt32(_dc["Status"])];
+                string location = getAbsoluteRelativePath((string)dv[rowIndex][Convert.ToInt32(_dc["Location"])], FamilyExporter.Variables.centralFileStorePath);
+                string status = (string)dv[rowIndex][Convert.ToInt32(_dc["Status"])];
 
                 // Items without a thumbnail file get the embedded placeholder image.
                 if (File.Exists(thumbnailLoc) == false)
                 {
                     Assembly assem = Assembly.GetExecutingAssembly();
-                    str = assem.GetManifestResourceStream("GaldeLio.Images.ThumbMissingSmall.png");
-                    img = new Bitmap(str);
+                    stream = assem.GetManifestResourceStream("GaldeLio.Images.ThumbMissingSmall.png");
+                    img = new Bitmap(stream);
                 }
                 else
                 {
@@ -205,9 +205,9 @@ namespace GaldeLio.FamilyExporter
                 g.Dispose();
 
                 img.Dispose();
-                if (str != null)
+                if (stream != null)
                 {
-                    str.Dispose();
+                    stream.Dispose();
                 }
 
             }
@@ -250,7 +250,7 @@ namespace GaldeLio.FamilyExporter
                 int iHeight2 = tempImg.Height;
                 int iWidth2 = tempImg.Width;
                 SolidBrush brush;
-                string status = (string)dg2[index][Convert.ToInt32(_dc["Status"])];
+                string status = (string)dv[index][Convert.ToInt32(_dc["Status"])];
                 // Items awaiting approval get a light grey card instead of white.
                 if(status == "Awaiting Approval")
                 {
@@ -299,19 +299,19 @@ namespace GaldeLio.FamilyExporter
                 // prefixes are rewritten in order, first to the middle one and then to this
                 // assembly's, so both old forms resolve: "RevitFactory.ExtractImage.Images.x.png"
                 // becomes "GaldeLio.Images.x.png".
-                String imageMap = (String)dg2[index][Convert.ToInt32(_dc["Rating"])];
+                String imageMap = (String)dv[index][Convert.ToInt32(_dc["Rating"])];
                 imageMap = imageMap.Replace("RevitFactory.ExtractImage.Images", "CalroNor.Ltd.Images");
                 imageMap = imageMap.Replace("CalroNor.Ltd.Images", "GaldeLio.Images");
 
                 Assembly assem = Assembly.GetExecutingAssembly();
                 // An unknown name gives a null stream, and building the Bitmap from it throws into
                 // the catch below.
-                System.IO.Stream p = assem.GetManifestResourceStream(imageMap);
+                System.IO.Stream ratingStream = assem.GetManifestResourceStream(imageMap);
 
-                Bitmap imageFinished = new Bitmap(p);
+                Bitmap imageFinished = new Bitmap(ratingStream);
 
                 //Draw Family text
-                string title1 = (String)dg2[index][Convert.ToInt32(_dc["Name"])];
+                string title1 = (String)dv[index][Convert.ToInt32(_dc["Name"])];
                 // Text over 16 characters is cut to the first 16 plus "..", so at most 18 are
                 // drawn; the same rule applies to every field.
                 if (title1.Length > 16)
@@ -324,7 +324,7 @@ namespace GaldeLio.FamilyExporter
                 g.DrawString(title1, myFontThin, b1, p2, drawFormat2);
 
                 //Draw Category text
-                string title2 = (String)dg2[index][Convert.ToInt32(_dc["Category"])];
+                string title2 = (String)dv[index][Convert.ToInt32(_dc["Category"])];
                 if (title2.Length > 16)
                 {
                     //get the left most characters;
@@ -337,7 +337,7 @@ namespace GaldeLio.FamilyExporter
                 g.DrawString(title2, myFontThin, b1, p2, drawFormat2);
 
                 //Draw Version text
-                string title3 = (String)dg2[index][Convert.ToInt32(_dc["Version"])];
+                string title3 = (String)dv[index][Convert.ToInt32(_dc["Version"])];
                 if (title3.Length > 16)
                 {
                     //get the left most characters;
@@ -352,17 +352,17 @@ namespace GaldeLio.FamilyExporter
                 //Draw Downloads text
                 string title4;
                 //check to see if downloads hashTabled has the current downloads in.
-                string newId = dg2[index][Convert.ToInt32(_dc["c_Id"])].ToString();
+                string newId = dv[index][Convert.ToInt32(_dc["c_Id"])].ToString();
                 // Downloads recorded locally for this item are added to the stored count, and both
                 // must parse as int. Example: 3 local and 12 stored shows "15".
                 if(FamilyExporter.Variables.downloadsHash.ContainsKey(newId))
                 {
-                    title4 = (int.Parse(FamilyExporter.Variables.downloadsHash[newId].ToString()) + int.Parse(dg2[index][Convert.ToInt32(_dc["Downloads"])].ToString())).ToString();
+                    title4 = (int.Parse(FamilyExporter.Variables.downloadsHash[newId].ToString()) + int.Parse(dv[index][Convert.ToInt32(_dc["Downloads"])].ToString())).ToString();
                 }
                 else
                 {
                    
-                    title4 = dg2[index][Convert.ToInt32(_dc["Downloads"])].ToString();
+                    title4 = dv[index][Convert.ToInt32(_dc["Downloads"])].ToString();
                 }
                 if (title4.Length > 16)
                 {
@@ -397,9 +397,9 @@ namespace GaldeLio.FamilyExporter
                         {
                             imageFinished.Dispose();
                         }
-                        if (p != null)
+                        if (ratingStream != null)
                         {
-                            p.Dispose();
+                            ratingStream.Dispose();
                         }
                         brush.Dispose();
                         b1.Dispose();
