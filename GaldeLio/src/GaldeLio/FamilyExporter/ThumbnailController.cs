@@ -75,7 +75,7 @@ namespace GaldeLio.FamilyExporter
             Hashtable dataCol = new SetDataColumns().returnDataColumns();
             string fileLocation = "";
             int interval = 30;
-            for (int in1 = 1; in1 <= dv.Count; in1++)
+            for (int rowNumber = 1; rowNumber <= dv.Count; rowNumber++)
             {
                 // A row that fails (view changed meanwhile, palette closed) is skipped.
                 try
@@ -89,12 +89,12 @@ namespace GaldeLio.FamilyExporter
                     }
                     if (CancelScanning)
                         break;
-                    if (!PauseScanning || in1 > RowIndexStart)
+                    if (!PauseScanning || rowNumber > RowIndexStart)
                     {
                         RowIndexStart = RowIndexStart + 1;
                         PauseScanning = false;
-                        fileLocation = getAbsoluteRelativePath(dv[in1 - 1][Convert.ToInt32(dataCol["Location"])].ToString(), Variables.centralFileStorePath);
-                        OnAdd?.Invoke(this, new ThumbnailControllerEventArgs(fileLocation, in1 - 1));
+                        fileLocation = getAbsoluteRelativePath(dv[rowNumber - 1][Convert.ToInt32(dataCol["Location"])].ToString(), Variables.centralFileStorePath);
+                        OnAdd?.Invoke(this, new ThumbnailControllerEventArgs(fileLocation, rowNumber - 1));
                     }
                 }
                 catch (Exception)
