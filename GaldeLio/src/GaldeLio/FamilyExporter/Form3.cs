@@ -501,13 +501,13 @@ namespace GaldeLio.FamilyExporter
                 }
                 StringBuilder S = new StringBuilder();
 
-                int p = CountChildrenCheckedNodes(treeView1);
+                int checkedNodes = CountChildrenCheckedNodes(treeView1);
                 this.Show();
                 
                 Autodesk.Revit.DB.Document taskDoc = app.ActiveUIDocument.Document;
                 Autodesk.Revit.DB.Document reportFamilyDoc = doc.Document;
                 this.progressBar1.Value = 0;
-                this.progressBar1.Maximum = p;
+                this.progressBar1.Maximum = checkedNodes;
                 this.progressBar1.Visible = true;
                 this.lblProgress.Visible = true;
 
@@ -540,7 +540,7 @@ namespace GaldeLio.FamilyExporter
                                         else
                                         {
                                             progressBar1.Value += 1;
-                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + p;
+                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + checkedNodes;
                                             this.lblProgress.Update();
                                         }
                                     }
@@ -553,7 +553,7 @@ namespace GaldeLio.FamilyExporter
                                         else
                                         {
                                             progressBar1.Value += 1;
-                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + p;
+                                            lblProgress.Text = "Refreshed " + progressBar1.Value + "/" + checkedNodes;
                                             this.lblProgress.Update();
                                         }
                                     }
@@ -1027,17 +1027,17 @@ namespace GaldeLio.FamilyExporter
 
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    foreach (DictionaryEntry hh in form.familySymbolsToLoadHsh)
+                    foreach (DictionaryEntry entry in form.familySymbolsToLoadHsh)
                     {
-                        if (familySymbolsHsh.ContainsKey(hh.Key))
+                        if (familySymbolsHsh.ContainsKey(entry.Key))
                         {
-                            familySymbolsHsh.Remove(hh.Key);
-                            familySymbolsHsh.Add(hh.Key, hh.Value);
+                            familySymbolsHsh.Remove(entry.Key);
+                            familySymbolsHsh.Add(entry.Key, entry.Value);
                             break;
                         }
                         else
                         {
-                            familySymbolsHsh.Add(hh.Key, hh.Value);
+                            familySymbolsHsh.Add(entry.Key, entry.Value);
                             break;
                         }
                     }
