@@ -164,7 +164,7 @@ namespace GaldeLio
             // The order of AddItem calls sets the order of buttons on the panel.
             RibbonItem pushButton1 = ribbonPanelCalroNor.AddItem(buttonData);
             ribbonPanelCalroNor.AddSeparator();
-            RibbonItem btnTestLibrary = ribbonPanelCalroNor.AddItem(buttonData3);
+            RibbonItem btnSaveFamilies = ribbonPanelCalroNor.AddItem(buttonData3);
             ribbonPanelCalroNor.AddSeparator();
             RibbonItem btnOpenSearchPanel = ribbonPanelCalroNor.AddItem(buttonData2);
             ribbonPanelCalroNor.AddSeparator();

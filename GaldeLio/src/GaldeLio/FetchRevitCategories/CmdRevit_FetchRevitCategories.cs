@@ -60,7 +60,7 @@ namespace GaldeLio.FetchRevitCategories
                 Document doc = app.ActiveUIDocument.Document;
 
                 // Path of the local library file under the user's local application data folder.
-                string appdatafolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\CS\\revitLib.xml";
+                string revitLibXml = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\CS\\revitLib.xml";
 
                 DialogResult answer = System.Windows.Forms.MessageBox.Show("Are you sure you want to fetch the revit categories for you unassigned families?\n\n###IMPORTANT PLEASE CLOSE DOWN ANY OPEN CALRONOR SESSIONS FIRTS###\n\n", "Update local library categories For CalroNor Library", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 switch (answer)
@@ -68,7 +68,7 @@ namespace GaldeLio.FetchRevitCategories
                     case DialogResult.Yes:
                         // Only Yes builds the progress window; No leaves the library file
                         // untouched.
-                        Progress                    cat_Progress = new Progress                 (app, appdatafolder);
+                        Progress                    cat_Progress = new Progress                 (app, revitLibXml);
                         break;
 
                     case DialogResult.No:

@@ -80,11 +80,11 @@ namespace GaldeLio.FetchRevitCategories
                 else
                 {
                     //Load Factory Forms
-                    FamilyExporter.CmdRevit_Factory_Family_Exporter frmExporter = new FamilyExporter.CmdRevit_Factory_Family_Exporter();
+                    FamilyExporter.CmdRevit_Factory_Family_Exporter exporterCommand = new FamilyExporter.CmdRevit_Factory_Family_Exporter();
                     try
                     {
                         string progDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\CS\\revitLib.xml";
-                        frmExporter.LoadForm(app, progDataPath);
+                        exporterCommand.LoadForm(app, progDataPath);
                         FamilyExporter.Variables.firstTimeAskingUserToOverwrite = false;
                         return Autodesk.Revit.UI.Result.Succeeded;
                     }

@@ -50,10 +50,10 @@ namespace GaldeLio.FetchRevitCategories
             app = commandData.Application;
             doc = app.ActiveUIDocument.Document;
 
-            SearchPallete pal_1 = null;
+            SearchPallete palette = null;
             Form frm = IsFormAlreadyOpen(typeof(GaldeLio.FamilyExporter.SearchPallete));
             // The cast cannot fail, because the lookup matches the exact type only.
-            if ((pal_1 = (SearchPallete)frm) == null)   //if form is not already open, open it
+            if ((palette = (SearchPallete)frm) == null)   //if form is not already open, open it
             {
                 try
                 {
