@@ -48,7 +48,7 @@ namespace CalroNor.Ltd
 
         Hashtable _dataColumns;
 
-        public AdvancedSearch(SearchPallete for1, DataSet dsCentral, FlowLayoutPanel flp, ThumbnailController m_cont, DataView dg2)
+        public AdvancedSearch(SearchPallete searchPallete, DataSet dsCentral, FlowLayoutPanel flp, ThumbnailController m_cont, DataView view)
         {
             InitializeComponent();
             // Index 0 is "Any", so no host filter applies until the user picks one.
@@ -85,14 +85,13 @@ namespace CalroNor.Ltd
 
 
 
-            this.f1 = for1;
+            this.f1 = searchPallete;
             this.flowLayoutPanel1 = flp;
-            this.dv = dg2;
+            this.dv = view;
             this.dsCentralFamilies = dsCentral;
-            String revitCategories = xmlPath + "\\" + "revitCategories.xml";
             // Tables[0] of this file must have an f_Category column, and a missing file throws out
             // of the constructor.
-            dsAllCats.ReadXml(revitCategories);
+            dsAllCats.ReadXml(xmlPath + "\\" + "revitCategories.xml");
             //..Sort Categories
             dtAllCats = dsAllCats.Tables[0];
 
@@ -128,8 +127,7 @@ namespace CalroNor.Ltd
             f1.m_Controller.NumberOfIntervals = 1;
             this.AddFolder();
             f1.flowLayoutPanel1.BringToFront();
-            int viewRows = this.dv.Count;
-            f1.numRows.Text = viewRows + " Library items";
+            f1.numRows.Text = this.dv.Count + " Library items";
 
             // Counts families skipped because their xml was missing, or type parameters were
             // excluded, while a host was requested.
@@ -539,8 +537,7 @@ namespace CalroNor.Ltd
                 f1.m_Controller.NumberOfIntervals = 1;
                 this.AddFolder();
                 f1.flowLayoutPanel1.BringToFront();
-                int viewRows = this.dv.Count;
-                f1.numRows.Text = viewRows + " Library items";
+                f1.numRows.Text = this.dv.Count + " Library items";
             }
         }
 
@@ -670,7 +667,7 @@ namespace CalroNor.Ltd
                 viewQueryStr = "";
 
                 // Variables used for appending version numbers to string.
-                StringBuilder v1 = new StringBuilder();
+                StringBuilder versionFilter = new StringBuilder();
 
                 // && binds tighter than ||, so this reads as "all four checked" or "none checked".
                 // The branches below go from three boxes to two to one, so a wider set is matched
@@ -683,63 +680,63 @@ namespace CalroNor.Ltd
                 }
                 else if ((chkUnknown.Checked == true) && (chk2013.Checked == true) && (chk2012.Checked == true))
                 {
-                    v1.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2011'  or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
+                    versionFilter.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2011'  or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
                 }
                 else if ((chkUnknown.Checked == true) && (chk2013.Checked == true) && (chk2014.Checked == true))
                 {
-                    v1.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2011' or f_Version = 'Revit 2014'   ");
+                    versionFilter.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2011' or f_Version = 'Revit 2014'   ");
                 }
                 else if ((chkUnknown.Checked == true) && (chk2012.Checked == true) && (chk2014.Checked == true) )
                 {
-                    v1.Append("  f_Version = 'Revit 2011' or f_Version = 'Revit 2014'   or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
+                    versionFilter.Append("  f_Version = 'Revit 2011' or f_Version = 'Revit 2014'   or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>' or f_Version = 'Revit 2012'  ");
                 }
                 else if ((chk2014.Checked == true) && (chk2013.Checked == true) && (chk2012.Checked == true))
                 {
-                    v1.Append("  f_Version = 'Revit 2014' or f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
+                    versionFilter.Append("  f_Version = 'Revit 2014' or f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
                 }
                 else if ((chk2014.Checked == true) && (chk2013.Checked == true))
                 {
-                    v1.Append("  f_Version = 'Revit 2014' or f_Version = 'Revit 2013'  ");
+                    versionFilter.Append("  f_Version = 'Revit 2014' or f_Version = 'Revit 2013'  ");
                 }
                 else if ((chk2013.Checked == true) && (chk2012.Checked == true))
                 {
-                    v1.Append("  f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
+                    versionFilter.Append("  f_Version = 'Revit 2013' or f_Version = 'Revit 2012'  ");
                 }
                 else if ((chk2013.Checked == true) && (chkUnknown.Checked == true))
                 {
-                    v1.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2011'  " + 
+                    versionFilter.Append("  f_Version = 'Revit 2010' or f_Version = 'Revit 2011'  " + 
                         " or f_Version = 'Revit 2013' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
                 }
                 else if ((chk2014.Checked == true) && (chk2012.Checked == true))
                 {
-                    v1.Append(" f_Version = 'Revit 2014' or f_Version = 'Revit 2012'  ");
+                    versionFilter.Append(" f_Version = 'Revit 2014' or f_Version = 'Revit 2012'  ");
                 }
                 else if ((chk2012.Checked == true) && (chkUnknown.Checked == true))
                 {
-                    v1.Append(" f_Version = 'Revit 2012' or f_Version = 'Revit 2011'  " + 
+                    versionFilter.Append(" f_Version = 'Revit 2012' or f_Version = 'Revit 2011'  " + 
                         " or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
                 }
                 else if ((chk2014.Checked == true) && (chkUnknown.Checked == true))
                 {
-                    v1.Append(" f_Version = 'Revit 2011' or f_Version = 'Revit 2014' " + 
+                    versionFilter.Append(" f_Version = 'Revit 2011' or f_Version = 'Revit 2014' " + 
                         " or f_Version = 'Revit 2010' or f_Version = 'Revit 2009' or f_Version = '<Unknown>'  ");
                 }
                 else if (chk2014.Checked == true)
                 {
-                    v1.Append("f_Version = 'Revit 2014'");
+                    versionFilter.Append("f_Version = 'Revit 2014'");
                 }
                 else if (chk2013.Checked == true)
                 {
-                    v1.Append("f_Version = 'Revit 2013'");
+                    versionFilter.Append("f_Version = 'Revit 2013'");
                 }
                 else if (chkUnknown.Checked == true)
                 {
-                    v1.Append("f_Version = 'Revit 2009' or f_Version = 'Revit 2011' " + 
+                    versionFilter.Append("f_Version = 'Revit 2009' or f_Version = 'Revit 2011' " + 
                         "or f_Version = '<Unknown>'  or f_Version = 'Revit 2010'");
                 }
                 else if (chk2012.Checked  == true)
                 {
-                    v1.Append("f_Version = 'Revit 2012'");
+                    versionFilter.Append("f_Version = 'Revit 2012'");
                 }
 
                 // The view passed to the constructor is replaced by a new view of the table,
@@ -769,9 +766,9 @@ namespace CalroNor.Ltd
                 if (textBArrayCount == 1) //there is a single keyword
                 {
 
-                    if (v1.ToString().Length > 0)
+                    if (versionFilter.ToString().Length > 0)
                     {
-                        textQuery.Append("(" + v1.ToString() +
+                        textQuery.Append("(" + versionFilter.ToString() +
                             ") and ( f_Keywords " + keywordsContains + " like '%" + textBArray[0] + "%' )");
                     }
                     else
@@ -870,10 +867,10 @@ namespace CalroNor.Ltd
 
                     if (textBStr.Length > 0 || textBFileNameStr.Length > 0)
                     {
-                        if (v1.ToString().Length > 0)
+                        if (versionFilter.ToString().Length > 0)
                         {
                             dv.RowFilter = textQuery.Append(" and ( f_Category = '" +
-                                categoryNow + "'  )").ToString() + (textBArrayCount == 1 ? "" : " and (" + v1.ToString() + ")") + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                                categoryNow + "'  )").ToString() + (textBArrayCount == 1 ? "" : " and (" + versionFilter.ToString() + ")") + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                         }
                         else
                         {
@@ -888,10 +885,10 @@ namespace CalroNor.Ltd
                     }
                     else
                     {
-                        if (v1.ToString().Length > 0)
+                        if (versionFilter.ToString().Length > 0)
                         {
                             dv.RowFilter = "f_Category = '" + categoryNow + 
-                                "' and (" + v1.ToString() + ")" + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
+                                "' and (" + versionFilter.ToString() + ")" + viewQueryStr + " and f_Id not in (273) " + standAloneRestrict;
                         }
                         else
                         {
@@ -1035,53 +1032,53 @@ namespace CalroNor.Ltd
                 reader.Close();
                 string[] allLines = entireText.Split("\n".ToCharArray());
 
-                foreach (String strng in column_names)
+                foreach (String header in column_names)
                 {
                     
                     bool noFinalResult = false;
                     String catalogLine = "";
                     while (noFinalResult == false)
                     {
-                        String testLine = strng + catalogLine;
+                        String parameterName = header + catalogLine;
                         //..Split the string on the comma.
-                        string[] result2 = testLine.Split(new char[] { ',' });
+                        string[] parts = parameterName.Split(new char[] { ',' });
 
                         //..First position of array is the type catalog value.
-                        testLine = result2[0];
+                        parameterName = parts[0];
                         // Quotes and ampersands are dropped from the header cell, and an empty
                         // cell adds no rows.
-                        testLine = testLine.Replace("'", "");
-                        testLine = testLine.Replace("&", "");
+                        parameterName = parameterName.Replace("'", "");
+                        parameterName = parameterName.Replace("&", "");
                         
                         // Keep the header text up to the closing ##.
 
-                        if (testLine.Length > 0)
+                        if (parameterName.Length > 0)
                         {
                             Regex rTcEnd = new Regex(@"(.*?)+##", RegexOptions.IgnoreCase);
                             // A header cell without "##" gives an empty match, so its rows get an
                             // empty Parameter.
-                            testLine = rTcEnd.Match(testLine).Value.ToString();
-                            testLine = testLine.Replace("##", "");
+                            parameterName = rTcEnd.Match(parameterName).Value.ToString();
+                            parameterName = parameterName.Replace("##", "");
 
                             // Now deal with parameter/value pairs.
-                            foreach (String rstrng in allLines)
+                            foreach (String line in allLines)
                             {
-                                String rstrng2 = rstrng.Trim();
+                                String trimmedLine = line.Trim();
                                 // Trim removes the "\r" left by splitting on "\n". Lines of one
                                 // character or less, such as a blank CRLF line, are skipped.
-                                if (rstrng2.Length > 1)
+                                if (trimmedLine.Length > 1)
                                 {
-                                    String[] rstrng3 = rstrng2.Split(delimiter.ToCharArray());
+                                    String[] cells = trimmedLine.Split(delimiter.ToCharArray());
                                     //..Ignore first 0 position, as it's the type catalog value.
 
-                                    foreach (String rstrng4 in rstrng3.Skip(Array.IndexOf(column_names, strng)).Take(1))
+                                    foreach (String cell in cells.Skip(Array.IndexOf(column_names, header)).Take(1))
                                     {
-                                    	 if (Array.IndexOf(column_names, strng) > 0)
+                                    	 if (Array.IndexOf(column_names, header) > 0)
                                         {
                                             DataRow dr = dsTxtData.Tables[dtName].NewRow();
-                                            dr[typeCol] = rstrng3[0];
-                                            dr[paramCol] = testLine;
-                                            dr[valueCol] = rstrng4;
+                                            dr[typeCol] = cells[0];
+                                            dr[paramCol] = parameterName;
+                                            dr[valueCol] = cell;
                                             dsTxtData.Tables[dtName].Rows.Add(dr);
                                         }
 
