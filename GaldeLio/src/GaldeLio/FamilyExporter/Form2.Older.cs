@@ -28,11 +28,11 @@ namespace GaldeLio.FamilyExporter
     public class Form2:System.Windows.Forms.Form
     {
         /// <summary>
-        /// items holds one category entry per available family, duplicates included; nullItems
+        /// items holds one category entry per available family, duplicates included; treeItems
         /// holds the unique categories followed by the family entries that form the tree.
         /// </summary>
         List<TreeCategoryLoc> items = new List<TreeCategoryLoc>();
-        List<TreeCategoryLoc> nullItems = new List<TreeCategoryLoc>();
+        List<TreeCategoryLoc> treeItems = new List<TreeCategoryLoc>();
         Hashtable _dc2; UIApplication rApp;
         DateTime dt = DateTime.Now;
         public string dtString = "";
@@ -128,12 +128,12 @@ namespace GaldeLio.FamilyExporter
                 }
                 tempDV = null;
             }
-            // nullItems starts as the unique category nodes, each with ParentID 0; family nodes
+            // treeItems starts as the unique category nodes, each with ParentID 0; family nodes
             // are appended to it below.
-            nullItems = removeDuplicates(items);
+            treeItems = removeDuplicates(items);
             // Family node IDs continue from the category count, so the first family gets Count +
             // 1.
-            x = nullItems.Count;
+            x = treeItems.Count;
             foreach (Family family in collector) // run through project list and add in children i.e project families
             {
                 DataView tempDV = null;
@@ -158,7 +158,7 @@ namespace GaldeLio.FamilyExporter
                                 string locText = getAbsoluteRelativePath(tempDV[0][Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                                 firstColumn = t.ID;
                                 x++;
-                                nullItems.Add(new TreeCategoryLoc(x, firstColumn, family.Name, locText));
+                                treeItems.Add(new TreeCategoryLoc(x, firstColumn, family.Name, locText));
                             }
                             else
                             {
@@ -168,7 +168,7 @@ namespace GaldeLio.FamilyExporter
                                 // "disabled" in the location slot marks a family that has no
                                 // approved library row. getChildren colours it red and leaves it
                                 // out of csTotal, and the check handlers refuse to tick it.
-                                nullItems.Add(new TreeCategoryLoc(x, firstColumn, family.Name, "disabled"));
+                                treeItems.Add(new TreeCategoryLoc(x, firstColumn, family.Name, "disabled"));
                             }
 
                         }
@@ -177,7 +177,7 @@ namespace GaldeLio.FamilyExporter
             }
             // Sorting by NodeText puts categories and families alphabetically; the tree builder
             // links them by ParentID, so mixing the two kinds in one list is harmless.
-            this.nullItems.Sort(((TreeCategoryLoc p1, TreeCategoryLoc p2) => p1.NodeText.CompareTo(p2.NodeText)));
+            this.treeItems.Sort(((TreeCategoryLoc p1, TreeCategoryLoc p2) => p1.NodeText.CompareTo(p2.NodeText)));
             // csTotal is counted while the tree is built, so the counts below must come after this
             // call.
             buildtree();           
@@ -228,8 +228,8 @@ namespace GaldeLio.FamilyExporter
                 }
                 tempDV = null;
             }
-            nullItems = removeDuplicates(items);
-            x = nullItems.Count;
+            treeItems = removeDuplicates(items);
+            x = treeItems.Count;
             foreach (Family family in collector) // run through project list and add in children i.e project families
             {
                 DataView tempDV = null;
@@ -250,7 +250,7 @@ namespace GaldeLio.FamilyExporter
                                 string locText = getAbsoluteRelativePath(tempDV[0][Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                                 firstColumn = t.ID;
                                 x++;
-                                nullItems.Add(new TreeCategoryLoc(x, firstColumn, family.Name, locText));
+                                treeItems.Add(new TreeCategoryLoc(x, firstColumn, family.Name, locText));
                             
                             }
 
@@ -259,7 +259,7 @@ namespace GaldeLio.FamilyExporter
                 }
             }
 
-            this.nullItems.Sort(((TreeCategoryLoc p1, TreeCategoryLoc p2) => p1.NodeText.CompareTo(p2.NodeText)));
+            this.treeItems.Sort(((TreeCategoryLoc p1, TreeCategoryLoc p2) => p1.NodeText.CompareTo(p2.NodeText)));
             buildtree();
 
 
@@ -442,14 +442,14 @@ namespace GaldeLio.FamilyExporter
                 // csTotal is reset here and rebuilt by getChildren, one for each non-disabled
                 // family node.
                 csTotal = 0;
-                foreach (TreeCategoryLoc tcl in nullItems)
+                foreach (TreeCategoryLoc tcl in treeItems)
                 {
                     // The first pass only finds the minimum; roots are added in a second pass over
                     // the same list.
                     if (tcl.ParentID < minID)
                         minID = tcl.ParentID;
                 }
-                foreach (TreeCategoryLoc tcl in nullItems)
+                foreach (TreeCategoryLoc tcl in treeItems)
                 {
                     if (tcl.ParentID == minID)
                     {
@@ -476,7 +476,7 @@ namespace GaldeLio.FamilyExporter
             try{
             TreeNode node2 = null;
             TreeCategoryLoc parent = (TreeCategoryLoc)node.Tag;
-            foreach (TreeCategoryLoc tcl in nullItems)
+            foreach (TreeCategoryLoc tcl in treeItems)
             {
                 if (tcl.ParentID == parent.ID)
                 {
@@ -755,14 +755,14 @@ namespace GaldeLio.FamilyExporter
         }
 
         /// <summary>
-        /// Both branches clear items and nullItems first, because the load methods append to them;
+        /// Both branches clear items and treeItems first, because the load methods append to them;
         /// reloading without clearing would duplicate nodes.
         /// </summary>
         private void chkShowAvailable_CheckedChanged(object sender, EventArgs e)
         {
             if (chkShowAvailable.Checked)
             {
-                nullItems.Clear();
+                treeItems.Clear();
                 items.Clear();
                 selectedFamiliesCount = 0;
                 csTotal = 0;
@@ -781,7 +781,7 @@ namespace GaldeLio.FamilyExporter
             }
             else
             {
-                nullItems.Clear();
+                treeItems.Clear();
                 items.Clear();
                 selectedFamiliesCount = 0;
                 csTotal = 0;

@@ -295,7 +295,7 @@ namespace GaldeLio.FamilyExporter
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         List<TreeCategoryLoc> items = new List<TreeCategoryLoc>();
-        List<TreeCategoryLoc> nullItems = new List<TreeCategoryLoc>();
+        List<TreeCategoryLoc> treeItems = new List<TreeCategoryLoc>();
         private DateTime dt = DateTime.Now;
         public string dtString = "";
         String lp = "";
@@ -384,8 +384,8 @@ namespace GaldeLio.FamilyExporter
 
                 dvPrj = null;
             }
-            nullItems = removeDuplicates(items);
-            id = nullItems.Count;
+            treeItems = removeDuplicates(items);
+            id = treeItems.Count;
             foreach (Family af in collector)
             {
                 DataView dvPrj = new DataView(dv.Table);
@@ -404,19 +404,19 @@ namespace GaldeLio.FamilyExporter
                                 String reloadLocation = getAbsoluteRelativePath(dvPrj[0][Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                                 parentNode = tree.ID;
                                 id = id + 1;
-                                nullItems.Add(new TreeCategoryLoc(id, parentNode, af.Name, reloadLocation));
+                                treeItems.Add(new TreeCategoryLoc(id, parentNode, af.Name, reloadLocation));
                             }
                             else
                             {
                                 parentNode = tree.ID;
                                 id = id + 1;
-                                nullItems.Add(new TreeCategoryLoc(id, parentNode, af.Name, "disabled"));
+                                treeItems.Add(new TreeCategoryLoc(id, parentNode, af.Name, "disabled"));
                             }
                         }
                     }
                 }
             }
-            nullItems.Sort(delegate(TreeCategoryLoc p1, TreeCategoryLoc p2) { return p1.NodeText.CompareTo(p2.NodeText); });
+            treeItems.Sort(delegate(TreeCategoryLoc p1, TreeCategoryLoc p2) { return p1.NodeText.CompareTo(p2.NodeText); });
             buildtree();
             totalNotInCs = this.projectTotal - this.csTotal;
             this.lblNotInCs.Text = totalNotInCs.ToString();
@@ -456,8 +456,8 @@ namespace GaldeLio.FamilyExporter
 
                 dvPrj = null;
             }
-            nullItems = removeDuplicates(items);
-            id = nullItems.Count;
+            treeItems = removeDuplicates(items);
+            id = treeItems.Count;
             foreach (Family af in collector)
             {
                 DataView dvPrj = new DataView(dv.Table);
@@ -476,13 +476,13 @@ namespace GaldeLio.FamilyExporter
                                 String reloadLocation = getAbsoluteRelativePath(dvPrj[0][Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                                 parentNode = tree.ID;
                                 id = id + 1;
-                                nullItems.Add(new TreeCategoryLoc(id, parentNode, af.Name, reloadLocation));
+                                treeItems.Add(new TreeCategoryLoc(id, parentNode, af.Name, reloadLocation));
                             }
                         }
                     }
                 }
             }
-            nullItems.Sort(delegate(TreeCategoryLoc p1, TreeCategoryLoc p2) { return p1.NodeText.CompareTo(p2.NodeText); });
+            treeItems.Sort(delegate(TreeCategoryLoc p1, TreeCategoryLoc p2) { return p1.NodeText.CompareTo(p2.NodeText); });
             buildtree();
             totalNotInCs = this.projectTotal - this.csTotal;
             this.lblNotInCs.Text = totalNotInCs.ToString();
@@ -675,11 +675,11 @@ namespace GaldeLio.FamilyExporter
             {
                 int parentID = 0;
                 this.csTotal = 0;
-                foreach (TreeCategoryLoc item in nullItems)
+                foreach (TreeCategoryLoc item in treeItems)
                 {
                     if (item.ParentID < parentID) parentID = item.ParentID;
                 }
-                foreach (TreeCategoryLoc item in nullItems)
+                foreach (TreeCategoryLoc item in treeItems)
                 {
                     if (item.ParentID == parentID)
                     {
@@ -701,7 +701,7 @@ namespace GaldeLio.FamilyExporter
                 TreeNode tn = null;
                 TreeCategoryLoc parentItem = (TreeCategoryLoc)node.Tag;
 
-                foreach (TreeCategoryLoc item in nullItems)
+                foreach (TreeCategoryLoc item in treeItems)
                 {
                     if (item.ParentID == parentItem.ID)
                     {
@@ -955,7 +955,7 @@ namespace GaldeLio.FamilyExporter
         {
             if (this.chkShowAvailable.Checked)
             {
-                nullItems.Clear(); items.Clear();
+                treeItems.Clear(); items.Clear();
                 this.selectedFamiliesCount = 0;
                 this.csTotal = 0;
                 this.projectTotal = 0;
@@ -971,7 +971,7 @@ namespace GaldeLio.FamilyExporter
             }
             else
             {
-                nullItems.Clear(); items.Clear();
+                treeItems.Clear(); items.Clear();
                 this.selectedFamiliesCount = 0;
                 this.csTotal = 0;
                 this.projectTotal = 0;

@@ -26,7 +26,7 @@ namespace GaldeLio.FamilyExporter
     {
         #region Private Fields
         List<TreeCategoryLoc> items = new List<TreeCategoryLoc>();
-        List<TreeCategoryLoc> nullItems = new List<TreeCategoryLoc>();
+        List<TreeCategoryLoc> treeItems = new List<TreeCategoryLoc>();
         DateTime dt = System.DateTime.Now;
         public string dtString = "";
         string lp = "";
@@ -171,8 +171,8 @@ namespace GaldeLio.FamilyExporter
                 newDVcs = null;
             }
 
-            nullItems=removeDuplicates(items);
-              _pid = nullItems.Count;
+            treeItems=removeDuplicates(items);
+              _pid = treeItems.Count;
             foreach (Autodesk.Revit.DB.Family fam in col)
             {
                 DataView newDVcs = null;
@@ -196,7 +196,7 @@ namespace GaldeLio.FamilyExporter
                                 string fName = getAbsoluteRelativePath(newDVcs[0][Convert.ToInt32(_dc2["Location"])].ToString(), Variables.centralFileStorePath);
                                 _id = t.ID;
                                 _pid++;
-                                nullItems.Add(new TreeCategoryLoc(_pid , _id, fam.Name, fName));
+                                treeItems.Add(new TreeCategoryLoc(_pid , _id, fam.Name, fName));
                                
                             }
                         }
@@ -206,12 +206,12 @@ namespace GaldeLio.FamilyExporter
                 }
             }
 
-            nullItems.Sort(
+            treeItems.Sort(
             delegate(TreeCategoryLoc p1, TreeCategoryLoc p2)
             {
                 return p1.NodeText.CompareTo(p2.NodeText);
             });
-            items = nullItems; // buildtree reads items
+            items = treeItems; // buildtree reads items
             buildtree();
             totalNotInCs = projectTotal - csTotal;
             lblFamiliesInCs.Text = csTotal.ToString();

@@ -36,7 +36,7 @@ namespace GaldeLio.FamilyExporter
         private Button button1;
         private System.Windows.Forms.Label label3;
         private List<TreeCategoryLoc> items = new List<TreeCategoryLoc>();
-        private List<TreeCategoryLoc> nullItems = new List<TreeCategoryLoc>();
+        private List<TreeCategoryLoc> treeItems = new List<TreeCategoryLoc>();
         private Label lbl4;
         private Label lbl2;
         private PictureBox pictureBox1;
@@ -439,8 +439,8 @@ namespace GaldeLio.FamilyExporter
                 }
                 dvur = null;
             }
-            nullItems = removeDuplicates(items);
-            i = nullItems.Count;
+            treeItems = removeDuplicates(items);
+            i = treeItems.Count;
             foreach (Family family in collector)
             {
                 DataView dvu = null;
@@ -466,18 +466,18 @@ namespace GaldeLio.FamilyExporter
                                 cID = c.ID;
 
                                 i++;
-                                nullItems.Add(new TreeCategoryLoc(i, cID, family.Name, location));
+                                treeItems.Add(new TreeCategoryLoc(i, cID, family.Name, location));
                             }
                         }
                     }
                 }
             }
             //here we sort out the directory structure of the library
-            nullItems.Sort(delegate(TreeCategoryLoc p1, TreeCategoryLoc p2)
+            treeItems.Sort(delegate(TreeCategoryLoc p1, TreeCategoryLoc p2)
             {
                 return p1.NodeText.CompareTo(p2.NodeText);
             });
-            items = nullItems; // buildtree reads items
+            items = treeItems; // buildtree reads items
 
             buildtree();
             totalNotInCs = projectTotal - csTotal;
