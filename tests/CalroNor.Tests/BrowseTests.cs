@@ -247,16 +247,16 @@ namespace CalroNor.Tests
 
             var searches = new (Action<Func<string, object>> set, string[] shown)[]
             {
-                (field => ((TextBox)field("txtBParameterType")).Text = "Width", new[] { "Door Single" }),
+                (field => ((TextBox)field("txtBParameterName")).Text = "Width", new[] { "Door Single" }),
                 // An unreadable catalogue is reported, not shown as a complete search: the grid keeps what it showed.
-                (field => { ((ComboBox)field("comboBox1")).SelectedValue = "Windows"; ((TextBox)field("txtBParameterType")).Text = "Width"; }, new[] { "Door Single" }),
-                (field => ((TextBox)field("txtBParameterType")).Text = "Height", new string[0]),
+                (field => { ((ComboBox)field("comboBox1")).SelectedValue = "Windows"; ((TextBox)field("txtBParameterName")).Text = "Width"; }, new[] { "Door Single" }),
+                (field => ((TextBox)field("txtBParameterName")).Text = "Height", new string[0]),
                 (field => { ((TextBox)field("txtBFileName")).Text = "Door"; ((CheckBox)field("chk2013")).Checked = false; }, new string[0]),
-                (field => { ((TextBox)field("txtBParameterType")).Text = "Depth"; ((TextBox)field("txtBParameterValue")).Text = "915"; }, new string[0]),
+                (field => { ((TextBox)field("txtBParameterName")).Text = "Depth"; ((TextBox)field("txtBParameterValue")).Text = "915"; }, new string[0]),
                 // A second click while the first search runs is refused; the first search's result stands.
                 (field =>
                 {
-                    ((TextBox)field("txtBParameterType")).Text = "Height";
+                    ((TextBox)field("txtBParameterName")).Text = "Height";
                     ((Button)field("button1")).PerformClick();
                     for (int i = 0; i < 2000 && ((ProgressBar)field("progressBar1")).Value == 0; i++) { Application.DoEvents(); Thread.Sleep(1); }
                     try { ((Button)field("button1")).PerformClick(); }

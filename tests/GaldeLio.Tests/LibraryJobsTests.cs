@@ -229,7 +229,7 @@ namespace GaldeLio.Tests
                 Find(f, "txtBkeywords").Text = keywords;
                 foreach (CheckBox c in Controls(f).OfType<CheckBox>().Where(c => c.Name.StartsWith("chk2") || c.Name == "chkUnknown")) c.Checked = versions.Contains(c.Name);
                 ((ComboBox)Find(f, "cbHost")).SelectedItem = host;
-                Find(f, "txtBParameterType").Text = parameter;
+                Find(f, "txtBParameterName").Text = parameter;
                 Find(f, "txtBParameterValue").Text = value;
                 Click(f, "Search");
                 if (twice)

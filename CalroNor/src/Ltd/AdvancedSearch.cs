@@ -63,11 +63,11 @@ namespace CalroNor.Ltd
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.ComboBox cbParameterType;
 		/// <summary>
-		/// txtBParameterName is the "Type Name" box and is matched against the Type column. Its
+		/// txtBParameterType is the "Type Name" box and is matched against the Type column. Its
 		/// contains / does not contain switch is cbParameterType, which is read into
 		/// paramTypeContains.
 		/// </summary>
-		private System.Windows.Forms.TextBox txtBParameterName;
+		private System.Windows.Forms.TextBox txtBParameterType;
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.CheckBox chk2013;
@@ -77,10 +77,10 @@ namespace CalroNor.Ltd
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.TextBox txtBkeywords;
         /// <summary>
-        /// txtBParameterType is the "Parameter Name" box and is matched against the Parameter
+        /// txtBParameterName is the "Parameter Name" box and is matched against the Parameter
         /// column. Its switch is cbParameterName, which is read into paramNameContains.
         /// </summary>
-        private System.Windows.Forms.TextBox txtBParameterType;
+        private System.Windows.Forms.TextBox txtBParameterName;
         private System.Windows.Forms.ComboBox cbParameterName;
         private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.TextBox txtBParameterValue;
@@ -320,38 +320,38 @@ namespace CalroNor.Ltd
 
                 // tried 5 different ways but eventually this LINQ to dataset method worked,
                 // that was the only way because there is no answer for string.equals(string s, StringComarisor) for linq to dataset 
-                if ((txtBParameterName.Text.Length > 0 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length > 0))
+                if ((txtBParameterType.Text.Length > 0 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length > 0))
                 {
                     try
                     {
 
                         var row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                   select r;
                         // can probably merge the next two "if" statements
                         if (paramNameContains == true && paramTypeContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                   select r;
                         }
                         else if (paramNameContains == false && paramTypeContains == true)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                   select r;
                         }
                         else if (paramNameContains == false && paramTypeContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                   select r;
                         }
@@ -372,33 +372,33 @@ namespace CalroNor.Ltd
                         this.matchFound = false;
                     }
                 }
-                else if ((txtBParameterName.Text.Length > 0 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length < 1))
+                else if ((txtBParameterType.Text.Length > 0 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length < 1))
                 {
                     try
                     {
                         var row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   select r;
                         if (paramNameContains == true && paramTypeContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   select r;
                         }
                         else if (paramNameContains == false && paramTypeContains == true)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   select r;
                         }
                         else if (paramNameContains == false && paramTypeContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   select r;
                         }
 
@@ -416,18 +416,18 @@ namespace CalroNor.Ltd
                         this.matchFound = false;
                     }
                 }
-                else if ((txtBParameterName.Text.Length > 0 && txtBParameterType.Text.Length < 1 && txtBParameterValue.Text.Length < 1))
+                else if ((txtBParameterType.Text.Length > 0 && txtBParameterName.Text.Length < 1 && txtBParameterValue.Text.Length < 1))
                 {
                     try
                     {
                         var row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
+                                  where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
                                   select r;
 
                         if (paramTypeContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
+                                  where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
                                   select r;
                         }
 
@@ -445,18 +445,18 @@ namespace CalroNor.Ltd
                         this.matchFound = false;
                     }
                 }
-                else if ((txtBParameterName.Text.Length < 1 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length < 1))
+                else if ((txtBParameterType.Text.Length < 1 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length < 1))
                 {
                     try
                     {
                         var row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   select r;
 
                         if (paramNameContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   select r;
                         }
 
@@ -474,19 +474,19 @@ namespace CalroNor.Ltd
                         this.matchFound = false;
                     }
                 }
-                else if ((txtBParameterName.Text.Length < 1 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length > 0))
+                else if ((txtBParameterType.Text.Length < 1 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length > 0))
                 {
                     try
                     {
                         var row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                   select r;
 
                         if (paramNameContains == false)
                         {
                             row = from r in dsTxt.Tables[dataTableName].AsEnumerable()
-                                  where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                  where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                   && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                   select r;
                         }
@@ -595,22 +595,22 @@ namespace CalroNor.Ltd
 
 
 
-            if (txtBParameterName.Text == string.Empty & txtBParameterType.Text == string.Empty & txtBkeywords.Text == string.Empty & txtBFileName.Text == string.Empty & txtBParameterValue.Text == string.Empty)
+            if (txtBParameterType.Text == string.Empty & txtBParameterName.Text == string.Empty & txtBkeywords.Text == string.Empty & txtBFileName.Text == string.Empty & txtBParameterValue.Text == string.Empty)
             {
-                errorProvider1.SetError(txtBParameterName, string.Empty);
                 errorProvider1.SetError(txtBParameterType, string.Empty);
+                errorProvider1.SetError(txtBParameterName, string.Empty);
             }
-            else if ((txtBParameterType.Text == string.Empty && txtBParameterValue.Text != string.Empty))
+            else if ((txtBParameterName.Text == string.Empty && txtBParameterValue.Text != string.Empty))
             {
                 // A parameter value can only be searched together with a parameter name, which is
-                // the text in txtBParameterType.
-                errorProvider1.SetError(txtBParameterType, "You must specify a Parameter Name Before searching a Parameter Value!");
+                // the text in txtBParameterName.
+                errorProvider1.SetError(txtBParameterName, "You must specify a Parameter Name Before searching a Parameter Value!");
                 return;
             }
             else
             {
-                errorProvider1.SetError(txtBParameterName, string.Empty);
                 errorProvider1.SetError(txtBParameterType, string.Empty);
+                errorProvider1.SetError(txtBParameterName, string.Empty);
             }
 
             // The main window is made at least 640 high so the results fit.
@@ -902,7 +902,7 @@ namespace CalroNor.Ltd
 
             // Type files are scanned in the background only when some parameter text is given.
             // Otherwise the main window is refreshed at once with the category and keyword filter.
-            if ((this.txtBParameterName.Text.Length > 0 || this.txtBParameterType.Text.Length > 0 || this.txtBParameterValue.Text.Length > 0) && (this.chkIncludeTypeParameters.Checked == true || this.chkIncludeTypeCat.Checked == true))
+            if ((this.txtBParameterType.Text.Length > 0 || this.txtBParameterName.Text.Length > 0 || this.txtBParameterValue.Text.Length > 0) && (this.chkIncludeTypeParameters.Checked == true || this.chkIncludeTypeCat.Checked == true))
             {
                 this.lblStatus.Text = "Reading Parameters...";
                 this.backgroundWorker1.RunWorkerAsync();
@@ -1225,8 +1225,8 @@ namespace CalroNor.Ltd
 		{
             txtBkeywords.Text = "";
             txtBFileName.Text = "";
-            txtBParameterName.Text = "";
             txtBParameterType.Text = "";
+            txtBParameterName.Text = "";
 			txtBParameterValue.Text = "";
 			comboBox1.SelectedIndex = 0;
 			cbParameterType.SelectedIndex = 0;
@@ -1307,12 +1307,12 @@ namespace CalroNor.Ltd
 			this.comboBox1 = new System.Windows.Forms.ComboBox();
 			this.label2 = new System.Windows.Forms.Label();
 			this.cbParameterType = new System.Windows.Forms.ComboBox();
-			this.txtBParameterName = new System.Windows.Forms.TextBox();
+			this.txtBParameterType = new System.Windows.Forms.TextBox();
 			this.button1 = new System.Windows.Forms.Button();
 			this.label3 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
 			this.txtBkeywords = new System.Windows.Forms.TextBox();
-			this.txtBParameterType = new System.Windows.Forms.TextBox();
+			this.txtBParameterName = new System.Windows.Forms.TextBox();
 			this.cbParameterName = new System.Windows.Forms.ComboBox();
 			this.label5 = new System.Windows.Forms.Label();
 			this.txtBParameterValue = new System.Windows.Forms.TextBox();
@@ -1376,12 +1376,12 @@ namespace CalroNor.Ltd
 			this.cbParameterType.Size = new System.Drawing.Size(121, 21);
 			this.cbParameterType.TabIndex = 12;
 			// 
-			// txtBParameterName
+			// txtBParameterType
 			// 
-			this.txtBParameterName.Location = new System.Drawing.Point(168, 176);
-			this.txtBParameterName.Name = "txtBParameterName";
-			this.txtBParameterName.Size = new System.Drawing.Size(165, 20);
-			this.txtBParameterName.TabIndex = 11;
+			this.txtBParameterType.Location = new System.Drawing.Point(168, 176);
+			this.txtBParameterType.Name = "txtBParameterType";
+			this.txtBParameterType.Size = new System.Drawing.Size(165, 20);
+			this.txtBParameterType.TabIndex = 11;
 			// 
 			// button1
 			// 
@@ -1418,12 +1418,12 @@ namespace CalroNor.Ltd
 			this.txtBkeywords.Size = new System.Drawing.Size(165, 20);
 			this.txtBkeywords.TabIndex = 9;
 			// 
-			// txtBParameterType
+			// txtBParameterName
 			// 
-			this.txtBParameterType.Location = new System.Drawing.Point(168, 218);
-			this.txtBParameterType.Name = "txtBParameterType";
-			this.txtBParameterType.Size = new System.Drawing.Size(165, 20);
-			this.txtBParameterType.TabIndex = 13;
+			this.txtBParameterName.Location = new System.Drawing.Point(168, 218);
+			this.txtBParameterName.Name = "txtBParameterName";
+			this.txtBParameterName.Size = new System.Drawing.Size(165, 20);
+			this.txtBParameterName.TabIndex = 13;
 			// 
 			// cbParameterName
 			// 
@@ -1669,7 +1669,7 @@ namespace CalroNor.Ltd
 			this.Controls.Add(this.txtBParameterValue);
 			this.Controls.Add(this.cbParameterValue);
 			this.Controls.Add(this.label6);
-			this.Controls.Add(this.txtBParameterType);
+			this.Controls.Add(this.txtBParameterName);
 			this.Controls.Add(this.cbParameterName);
 			this.Controls.Add(this.label5);
 			this.Controls.Add(this.txtBkeywords);
@@ -1680,7 +1680,7 @@ namespace CalroNor.Ltd
 			this.Controls.Add(this.chk2011);
 			this.Controls.Add(this.label3);
 			this.Controls.Add(this.button1);
-			this.Controls.Add(this.txtBParameterName);
+			this.Controls.Add(this.txtBParameterType);
 			this.Controls.Add(this.cbParameterType);
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.comboBox1);

@@ -36,12 +36,12 @@ namespace CalroNor.Ltd
             this.comboBox1 = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
             this.cbParameterType = new System.Windows.Forms.ComboBox();
-            this.txtBParameterName = new System.Windows.Forms.TextBox();
+            this.txtBParameterType = new System.Windows.Forms.TextBox();
             this.button1 = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.txtBkeywords = new System.Windows.Forms.TextBox();
-            this.txtBParameterType = new System.Windows.Forms.TextBox();
+            this.txtBParameterName = new System.Windows.Forms.TextBox();
             this.cbParameterName = new System.Windows.Forms.ComboBox();
             this.label5 = new System.Windows.Forms.Label();
             this.txtBParameterValue = new System.Windows.Forms.TextBox();
@@ -107,12 +107,12 @@ namespace CalroNor.Ltd
             this.cbParameterType.Size = new System.Drawing.Size(121, 21);
             this.cbParameterType.TabIndex = 12;
             // 
-            // txtBParameterName
+            // txtBParameterType
             // 
-            this.txtBParameterName.Location = new System.Drawing.Point(168, 176);
-            this.txtBParameterName.Name = "txtBParameterName";
-            this.txtBParameterName.Size = new System.Drawing.Size(165, 20);
-            this.txtBParameterName.TabIndex = 11;
+            this.txtBParameterType.Location = new System.Drawing.Point(168, 176);
+            this.txtBParameterType.Name = "txtBParameterType";
+            this.txtBParameterType.Size = new System.Drawing.Size(165, 20);
+            this.txtBParameterType.TabIndex = 11;
             // 
             // button1
             // 
@@ -149,12 +149,12 @@ namespace CalroNor.Ltd
             this.txtBkeywords.Size = new System.Drawing.Size(165, 20);
             this.txtBkeywords.TabIndex = 9;
             // 
-            // txtBParameterType
+            // txtBParameterName
             // 
-            this.txtBParameterType.Location = new System.Drawing.Point(168, 218);
-            this.txtBParameterType.Name = "txtBParameterType";
-            this.txtBParameterType.Size = new System.Drawing.Size(165, 20);
-            this.txtBParameterType.TabIndex = 13;
+            this.txtBParameterName.Location = new System.Drawing.Point(168, 218);
+            this.txtBParameterName.Name = "txtBParameterName";
+            this.txtBParameterName.Size = new System.Drawing.Size(165, 20);
+            this.txtBParameterName.TabIndex = 13;
             // 
             // cbParameterName
             // 
@@ -428,7 +428,7 @@ namespace CalroNor.Ltd
             this.Controls.Add(this.txtBParameterValue);
             this.Controls.Add(this.cbParameterValue);
             this.Controls.Add(this.label6);
-            this.Controls.Add(this.txtBParameterType);
+            this.Controls.Add(this.txtBParameterName);
             this.Controls.Add(this.cbParameterName);
             this.Controls.Add(this.label5);
             this.Controls.Add(this.txtBkeywords);
@@ -438,7 +438,7 @@ namespace CalroNor.Ltd
             this.Controls.Add(this.chkUnknown);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.button1);
-            this.Controls.Add(this.txtBParameterName);
+            this.Controls.Add(this.txtBParameterType);
             this.Controls.Add(this.cbParameterType);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.comboBox1);
@@ -461,7 +461,7 @@ namespace CalroNor.Ltd
         private System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox cbParameterType;
-        private System.Windows.Forms.TextBox txtBParameterName;
+        private System.Windows.Forms.TextBox txtBParameterType;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.CheckBox chk2013;
@@ -469,7 +469,7 @@ namespace CalroNor.Ltd
         private System.Windows.Forms.CheckBox chkUnknown;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox txtBkeywords;
-        private System.Windows.Forms.TextBox txtBParameterType;
+        private System.Windows.Forms.TextBox txtBParameterName;
         private System.Windows.Forms.ComboBox cbParameterName;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.TextBox txtBParameterValue;

@@ -304,45 +304,45 @@ namespace CalroNor.Ltd
                 //..Merge the datasets.
                 dsTxtData.Merge(dsXmlData);
 
-                // The text box names are crossed with their labels. txtBParameterName is the "Type
-                // Name" box and is tested against the Type column, while txtBParameterType is the
-                // "Parameter Name" box and is tested against Parameter. paramTypeContains comes
+                // txtBParameterType is the "Type Name" box and is tested against the Type column,
+                // while txtBParameterName is the "Parameter Name" box and is tested against
+                // Parameter. paramTypeContains comes
                 // from the combo beside the Type Name box, so it negates the Type test, and
                 // paramNameContains negates the Parameter test. These five branches cover every
                 // combination button1_Click accepts, because a value is rejected without a
                 // parameter name. When all three boxes are empty, none of them runs and matchFound
                 // keeps what the host check left.
-                if (txtBParameterName.Text.Length > 0 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length > 0)
+                if (txtBParameterType.Text.Length > 0 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length > 0)
                 {
                     try
                     {
                         var foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                         select r;
 
                         if (paramNameContains && !paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                         select r;
                         }
                         else if (!paramNameContains && paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                         select r;
                         }
                         else if (!paramNameContains && !paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                         select r;
                         }
@@ -366,34 +366,34 @@ namespace CalroNor.Ltd
                 }
 
                 //look for just name and type but no value
-                else if (txtBParameterName.Text.Length > 0 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length < 1)
+                else if (txtBParameterType.Text.Length > 0 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length < 1)
                 {
                     try
                     {
                         var foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         select r;
 
                         if (paramNameContains && !paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         select r;
                         }
                         else if (!paramNameContains && paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         select r;
                         }
                         else if (!paramNameContains && !paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
-                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        && !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         select r;
                         }
                         if (foundRows.Count() > 0 && hostMatch == true)
@@ -411,18 +411,18 @@ namespace CalroNor.Ltd
                     }
                 }
                 //lookfor just name no value or type
-                else if (txtBParameterName.Text.Length > 0 && txtBParameterType.Text.Length < 1 && txtBParameterValue.Text.Length < 1)
+                else if (txtBParameterType.Text.Length > 0 && txtBParameterName.Text.Length < 1 && txtBParameterValue.Text.Length < 1)
                 {
                     try
                     {
                         var foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
+                                        where r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
                                         select r;
 
                         if (!paramTypeContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterName.Text.ToLower())
+                                        where !r.Field<string>("Type").ToLower().Contains(txtBParameterType.Text.ToLower())
                                         select r;
                         }
 
@@ -443,18 +443,18 @@ namespace CalroNor.Ltd
                 }
                 // looking for just a type
 
-                else if (txtBParameterName.Text.Length < 1 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length < 1)
+                else if (txtBParameterType.Text.Length < 1 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length < 1)
                 {
                     try
                     {
                         var foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         select r;
 
                         if (!paramNameContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         select r;
                         }
                         if (foundRows.Count() > 0 && hostMatch == true)
@@ -472,19 +472,19 @@ namespace CalroNor.Ltd
                     }
                 }
                 //looking for type and value
-                else if (txtBParameterName.Text.Length < 1 && txtBParameterType.Text.Length > 0 && txtBParameterValue.Text.Length > 0)
+                else if (txtBParameterType.Text.Length < 1 && txtBParameterName.Text.Length > 0 && txtBParameterValue.Text.Length > 0)
                 {
                     try
                     {
                         var foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                         select r;
 
                         if (!paramNameContains)
                         {
                             foundRows = from r in dsTxtData.Tables[dtName].AsEnumerable()
-                                        where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterType.Text.ToLower())
+                                        where !r.Field<string>("Parameter").ToLower().Contains(txtBParameterName.Text.ToLower())
                                         && r.Field<string>("Value").ToLower().Contains(txtBParameterValue.Text.ToLower())
                                         select r;
                         }
@@ -572,25 +572,25 @@ namespace CalroNor.Ltd
                 }
                 // With every text box empty, only category and version filter the view. The error
                 // marks are cleared and the search goes on.
-                if (txtBParameterName.Text == string.Empty &&
-                    txtBParameterType.Text == string.Empty && txtBkeywords.Text == string.Empty && txtBFileName.Text == string.Empty && txtBParameterValue.Text == string.Empty)
+                if (txtBParameterType.Text == string.Empty &&
+                    txtBParameterName.Text == string.Empty && txtBkeywords.Text == string.Empty && txtBFileName.Text == string.Empty && txtBParameterValue.Text == string.Empty)
                 {
-                    this.errorProvider1.SetError(txtBParameterName, string.Empty);
                     this.errorProvider1.SetError(txtBParameterType, string.Empty);
+                    this.errorProvider1.SetError(txtBParameterName, string.Empty);
                 }
                 else
                 {
                     // A value without a parameter name is rejected, so DoWork never has to search
                     // a value on its own.
-                    if (txtBParameterType.Text == string.Empty && txtBParameterValue.Text != string.Empty)
+                    if (txtBParameterName.Text == string.Empty && txtBParameterValue.Text != string.Empty)
                     {
-                        this.errorProvider1.SetError(txtBParameterType, "You must specify a Parameter Name Before searching a Parameter Value!");
+                        this.errorProvider1.SetError(txtBParameterName, "You must specify a Parameter Name Before searching a Parameter Value!");
                         return;
                     }
                     else
                     {
-                        this.errorProvider1.SetError(txtBParameterName, string.Empty);
                         this.errorProvider1.SetError(txtBParameterType, string.Empty);
+                        this.errorProvider1.SetError(txtBParameterName, string.Empty);
                     }
                 }
 
@@ -920,7 +920,7 @@ namespace CalroNor.Ltd
                 //
                 // i.e. They are looking for some deep matching, and there are txt
                 // files that need reading.
-                if (((txtBParameterName.Text.Length > 0) || (txtBParameterType.Text.Length > 0) ||
+                if (((txtBParameterType.Text.Length > 0) || (txtBParameterName.Text.Length > 0) ||
                     (txtBParameterValue.Text.Length > 0) || this.cbHost.SelectedItem.ToString() != "Any" ) &&
                     ((this.chkIncludeTypeParameters.Checked == true) || (this.chkIncludeTypeCat.Checked == true)))
                 {
@@ -1368,8 +1368,8 @@ namespace CalroNor.Ltd
             txtBkeywords.Text = "";
             txtBFileName.Text = "";
 
-            txtBParameterName.Text = "";
             txtBParameterType.Text = "";
+            txtBParameterName.Text = "";
             txtBParameterValue.Text = "";
             
 
